@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+#pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
+
+namespace GameAccountant.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(GameDb))]
+    [Migration("20260819012553_AddMonsterTables")]
+    public partial class AddMonsterTables : Migration
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+
+namespace GameAccountant.Data.Migrations;
+
+internal partial class GameDbModelSnapshot : ModelSnapshot {
+}

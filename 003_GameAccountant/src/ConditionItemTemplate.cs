@@ -1,0 +1,19 @@
+using Avalonia.Controls;
+using Avalonia.Controls.Templates;
+using BigBlobData.Entities;
+
+namespace GameAccountant;
+
+public class ConditionItemTemplate : IDataTemplate
+{
+    public Control Build(object param)
+    {
+        // Any item that isn't a Condition renders as a new Separator that divides the list.
+        return param is Condition selectedCondition ? new TextBlock { Text = selectedCondition.Name } : new Separator();
+    }
+
+    public bool Match(object data)
+    {
+        return data is Condition || data is Separator;
+    }
+}

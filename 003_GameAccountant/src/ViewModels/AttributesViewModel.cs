@@ -1,0 +1,140 @@
+using System.Collections.ObjectModel;
+using BigBlobData;
+using BigBlobData.Entities;
+using BigBlobData.Rolling;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using Microsoft.EntityFrameworkCore;
+
+namespace GameAccountant.ViewModels
+{
+    public partial class AttributesViewModel : ViewModelBase
+    {
+        private readonly GameAccountantDbContext _db;
+        private readonly Guid _campaignId;
+
+        [ObservableProperty]
+        private string _campaignName = string.Empty;
+
+        public ObservableCollection<AttributeRowViewModel> Rows { get; } = new();
+
+        [ObservableProperty]
+        private string _newAttributeName = string.Empty;
+
+        [ObservableProperty]
+        private string _newAttributeLongName = string.Empty;
+
+        [ObservableProperty]
+        private string _problem = string.Empty;
+
+        public AttributesViewModel(GameAccountantDbContext db, Campaign campaign)
+        {
+            _db = db;
+            _campaignId = campaign.Id;
+            CampaignName = campaign.Name;
+
+            Refresh();
+        }
+
+        [RelayCommand]
+        private void Refresh()
+        {
+            Rows.Clear();
+            foreach (CampaignAttribute attribute in Stored())
+                Rows.Add(new AttributeRowViewModel(_db, attribute, RemoveRow));
+        }
+
+        // The Records tab renamed an attribute, or added one. When those edits come from a
+        // different view model they never reach these rows, so do it now — and refresh when
+        // the list's own shape changed, but overwrite in place otherwise.
+        public void SyncFromStore()
+        {
+            // Same order as Refresh, so the rows can be compared one by one against it.
+            List<CampaignAttribute> stored = Stored();
+
+            // When the ids differ in count or order the rows are rebuilt; otherwise each row
+            // reloads in place and keeps its bindings.
+            if (stored.Count != Rows.Count
+                || stored.Where((attribute, i) => attribute.Id != Rows[i].Attribute.Id).Any())
+            {
+                Refresh();
+                return;
+            }
+
+            foreach (AttributeRowViewModel row in Rows)
+                row.ReadFromAttribute();
+        }
+
+        /// <summary>
+        /// Ordered by DisplayOrder, then by Name when two orders match.
+        /// </summary>
+        private List<CampaignAttribute> Stored() =>
+            _db.CampaignAttributes
+               .Where(a => a.CampaignId == _campaignId)
+               .OrderBy(a => a.DisplayOrder)
+               .ThenBy(a => a.Name)
+               .ToList();
+
+        [RelayCommand]
+        private void AddAttribute()
+        {
+            // Cleared first so an earlier message does not linger after a later attempt.
+            Problem = string.Empty;
+
+            string name = NewAttributeName.Trim();
+            if (name.Length == 0)
+                return;
+
+            // Checked only against the rows on screen, ignoring case; "str" and "STR" count as the
+            // same name.
+            if (Rows.Any(r => string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase)))
+            {
+                Problem = $"This game already keeps a \"{name}\".";
+                return;
+            }
+
+            string longName = NewAttributeLongName.Trim();
+            // An empty long name falls back to the abbreviation, the same rule the row uses when
+            // editing.
+            var attribute = new CampaignAttribute
+            {
+                Id = Guid.CreateVersion7(),
+                CampaignId = _campaignId,
+                Name = name,
+                LongName = longName.Length == 0 ? name : longName,
+                DisplayOrder = Rows.Count == 0 ? 0 : Rows.Max(r => r.DisplayOrder) + 1,
+            };
+
+            _db.CampaignAttributes.Add(attribute);
+            // Saved before scores are made so the attribute row exists when they point to it.
+            _db.SaveChanges();
+
+            // A new attribute needs a score for every character already in the game.
+            foreach (Character character in CampaignCharacters())
+                CharacterStatsKit.Score(_db, character.Id, attribute.Id);
+            _db.SaveChanges();
+
+            Rows.Add(new AttributeRowViewModel(_db, attribute, RemoveRow));
+            NewAttributeName = string.Empty;
+            NewAttributeLongName = string.Empty;
+        }
+
+        // Soft-deleting is recoverable; deleting the row is not, and the scores it was
+        // wired to only come back with it.
+        private void RemoveRow(AttributeRowViewModel row)
+        {
+            // Only the timestamp is set; the row and its scores stay in the database.
+            row.Attribute.DeletedUtc = DateTime.UtcNow;
+            _db.SaveChanges();
+            // Removed from the list only after the save succeeds, so a failed save leaves the row
+            // shown.
+            Rows.Remove(row);
+        }
+
+        // Bypass the context's query filters and state the live-character condition explicitly.
+        private List<Character> CampaignCharacters() =>
+            _db.Characters.IgnoreQueryFilters()
+               .Where(c => c.CampaignId == _campaignId && c.DeletedUtc == null)
+               .ToList();
+    }
+}

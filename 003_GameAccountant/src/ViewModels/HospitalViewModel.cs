@@ -1,0 +1,54 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using BigBlobData;
+using BigBlobData.Entities;
+using Microsoft.EntityFrameworkCore;
+
+namespace GameAccountant.ViewModels
+{
+    /// <summary>
+    /// <see cref="ViewModelBase"/> exposes an editable collection of <see cref="HospitalCardViewModel"/>
+    ///
+    /// The collection is based on all characters with non-zero damage, sorted primarily by damage fraction (most hurt first), secondarily by name
+    /// </summary>
+    public partial class HospitalViewModel : ViewModelBase
+    {
+        public HospitalViewModel(GameAccountantDbContext db)
+        {
+            _db = db;
+            RefreshPatients();
+        }
+
+        private readonly GameAccountantDbContext _db;
+
+        /// <summary>
+        /// Collection of all patients which need healing
+        /// </summary>
+        public ObservableCollection<HospitalCardViewModel> Patients { get; } = new ObservableCollection<HospitalCardViewModel>();
+
+        /// <summary>
+        /// Rebuild the contents of <see cref="Patients"/> from the database
+        /// </summary>
+        public void RefreshPatients()
+        {
+            Patients.Clear();
+            var patients = from c in _db.Characters where c.Damage > 0 select c;
+            // Sorted in memory after ToList. Damage 3 of 4 (0.75) sorts above 6 of 10 (0.6). A
+            // non-positive maximum counts as 0, and equal fractions are ordered by name.
+            foreach (var patient in patients.ToList().OrderByDescending(c => c.MaxHitPoints <= 0 ? 0.0 : (double)c.Damage / c.MaxHitPoints).ThenBy(c => c.Name))
+            {
+                // A healed card removes itself through RemovePatient, so the rest keep their order
+                // without a re-sort.
+                Patients.Add(new HospitalCardViewModel(_db, patient, RemovePatient));
+            }
+        }
+
+        /// <summary>
+        /// Remove a healed patient from <see cref="Patients"/> - the others stay put.
+        /// </summary>
+        private void RemovePatient(HospitalCardViewModel card)
+        {
+            Patients.Remove(card);
+        }
+    }
+}

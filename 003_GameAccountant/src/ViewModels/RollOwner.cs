@@ -1,0 +1,6 @@
+namespace GameAccountant.ViewModels;
+
+/// <summary>
+/// Character is null when the owner is only a name.
+/// </summary>
+public sealed record RollOwner(string Name, BigBlobData.Entities.Character? Character);

@@ -1,0 +1,5 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace GameAccountant.ViewModels;
+
+public abstract partial class ViewModelBase : ObservableObject;

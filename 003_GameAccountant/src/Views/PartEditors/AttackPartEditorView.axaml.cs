@@ -1,0 +1,15 @@
+using Avalonia.Controls;
+using GameAccountant.ViewModels;
+
+namespace GameAccountant.Views.PartEditors;
+
+public partial class AttackPartEditorView : UserControl
+{
+    /// <summary>
+    /// The DataContext must be a RollPartRowViewModel, which the bindings expect.
+    /// </summary>
+    public AttackPartEditorView()
+    {
+        InitializeComponent();
+    }
+}
