@@ -45,3 +45,29 @@ public class CalendarWeekday : ISyncable
     public Guid OriginNodeId { get; set; }
     public DateTime? DeletedUtc { get; set; }
 }
+
+/// <summary>
+/// A campaign's calendar: the shape of its day and year. Its months and weekdays are
+/// <see cref="CalendarMonth"/> and <see cref="CalendarWeekday"/> rows.
+/// </summary>
+public class Calendar : ISyncable
+{
+    public Guid Id { get; set; }
+    /// <summary>Null for a calendar no campaign owns.</summary>
+    public Guid? CampaignId { get; set; }
+    public string Label { get; set; } = string.Empty;
+    public string Description { get; set; } = string.Empty;
+    public string Url { get; set; } = string.Empty;
+    public int NumHours { get; set; }
+    public int NumMinutes { get; set; }
+    /// <summary>Months that are not festival days.</summary>
+    public int NumMonths { get; set; }
+    public int WeekLength { get; set; }
+    public int EpochWeekday { get; set; }
+    public int StartYear { get; set; }
+    public bool HolidaysBreakWeekCycle { get; set; }
+    public DateTime CreatedUtc { get; set; }
+    public DateTime UpdatedUtc { get; set; }
+    public Guid OriginNodeId { get; set; }
+    public DateTime? DeletedUtc { get; set; }
+}

@@ -48,6 +48,11 @@ public class CounterResetType : ISyncable
     public bool ResetOnShort { get; set; }
 
     /// <summary>
+    /// A reset with a daily hour fires at dawn. Read-only, so it is not a column.
+    /// </summary>
+    public bool ResetOnDawn => DailyAtHour is not null;
+
+    /// <summary>
     /// The CounterResetType that was copied to make this one — null for the campaign's
     /// seeded originals.
     /// </summary>
