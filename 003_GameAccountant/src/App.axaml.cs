@@ -2,12 +2,12 @@ using System;
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
-using BigBlobData;
+using GameAccountant.Data;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
 using System.Net;
 using System.Net.Sockets;
-using BigBlobData.Sync;
+using GameAccountant.Data.Sync;
 
 namespace GameAccountant;
 
@@ -26,7 +26,7 @@ public class App : Application
     {
         if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktop)
         {
-            var db = GameAccountantDbContext.CreateDefault();
+            var db = SaveFile.Open();
 
             // Discovery always runs; the sync exchange only starts once the sync port is reserved.
             _discovery = StartDiscovery(db.NodeId);
@@ -37,14 +37,12 @@ public class App : Application
                 _sync = new SyncService(
                     db.NodeId,
                     _syncPortReservation,
-                    createContext: () =>
+                    openContext: () =>
                     {
                         // Each call builds a fresh context so background sync never shares the
                         // foreground one, since an EF Core context isn't meant for concurrent use.
-                        var peerContext = GameAccountantDbContext.CreateDefault();
-                        // Share the foreground clock with the background sync.
-                        peerContext.Clock = db.Clock;
-                        return peerContext;
+                        // SaveFile.Open hands every context the one shared clock.
+                        return SaveFile.Open();
                     },
                     discovery: _discovery);
                 _sync.StartListening();
@@ -77,7 +75,7 @@ public class App : Application
     {
         try
         {
-            var port = 47600;
+            var port = SyncService.DefaultPort;
             try
             {
                 // IPAddress.Any listens on every interface so peers on the local network can reach
@@ -94,7 +92,7 @@ public class App : Application
                 port = ((IPEndPoint)_syncPortReservation.LocalEndpoint).Port;
             }
 
-            var discovery = new PeerDiscovery(nodeId, port, GameAccountantDbContext.SaveDirectory);
+            var discovery = new PeerDiscovery(nodeId, port, SaveFile.Directory);
             discovery.Start();
             return discovery;
         }

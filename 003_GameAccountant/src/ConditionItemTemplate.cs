@@ -1,6 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
-using BigBlobData.Entities;
+using GameAccountant.Domain;
 
 namespace GameAccountant;
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using BigBlobData;
+using GameAccountant.Data;
 
 namespace GameAccountant.ViewModels;
 
@@ -17,10 +17,9 @@ public sealed class AboutViewModel : ViewModelBase
 
     public AboutViewModel()
     {
-        // The file name is fixed here rather than read from the context, so it must match what the
-        // data layer opens or SaveExists reports false.
-        SaveFile   = "gameaccountant_v14.db";
-        SaveFolder = GameAccountantDbContext.SaveDirectory;
+        // The name the data layer opens, so SaveExists looks for the file that is really used.
+        SaveFileName = SaveFile.FileName;
+        SaveFolder = SaveFile.Directory;
         // This is the runtime the app is running on, which may differ from the one it was built
         // against.
         Runtime    = Environment.Version.ToString();
@@ -43,14 +42,14 @@ public sealed class AboutViewModel : ViewModelBase
     public bool HasCommit => Commit.Length > 0;
 
     /// <summary>The files that matter, so a backup is unambiguous.</summary>
-    public string SaveFile   { get; }
+    public string SaveFileName { get; }
     /// <summary>
-    /// SaveExists combines this folder with SaveFile, so both should be set before it is read.
+    /// SaveExists combines this folder with SaveFileName, so both should be set before it is read.
     /// </summary>
     public string SaveFolder { get; }
 
     public string Runtime { get; }
 
     /// <summary>Whether the save file is present in the save folder.</summary>
-    public bool SaveExists => File.Exists(Path.Combine(SaveFolder, SaveFile));
+    public bool SaveExists => File.Exists(Path.Combine(SaveFolder, SaveFileName));
 }

@@ -1,5 +1,5 @@
 using System;
-using BigBlobData.Entities;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -18,10 +18,10 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class ActionChoiceViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Character _character;
 
-    public ActionChoiceViewModel(GameAccountantDbContext db, Character character)
+    public ActionChoiceViewModel(GameDb db, Character character)
     {
         _db = db;
         _character = character;

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Text;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 
 namespace GameAccountant.ViewModels
 {
     public partial class ActionLogViewModel : ViewModelBase
     {
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
 
         // The character whose log is shown; null means every character.
         private readonly Guid? _characterId;
@@ -37,7 +37,7 @@ namespace GameAccountant.ViewModels
         [ObservableProperty]
         private bool _showAllCharacters = false;
 
-        public ActionLogViewModel(GameAccountantDbContext db, Character character)
+        public ActionLogViewModel(GameDb db, Character character)
         {
             _db = db;
 

@@ -1,13 +1,13 @@
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels
 {
     public partial class AttributeBoxViewModel : ObservableObject
     {
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
         private readonly Character _character;
         private readonly CampaignAttribute _attribute;
         private readonly CharacterAttribute _score;
@@ -18,7 +18,7 @@ namespace GameAccountant.ViewModels
         /// </summary>
         private bool _isReloading;
 
-        public AttributeBoxViewModel(GameAccountantDbContext db, Character character,
+        public AttributeBoxViewModel(GameDb db, Character character,
                                      CampaignAttribute attribute, CharacterAttribute score,
                                      Action onChanged)
         {

@@ -1,5 +1,5 @@
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -10,12 +10,12 @@ namespace GameAccountant.ViewModels
         /// <summary>
         /// Each edit saves through this shared context straight away.
         /// </summary>
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
         private readonly CampaignAttribute _attribute;
         private readonly Action<AttributeRowViewModel> _onDelete;
         private bool _isReloading;
 
-        public AttributeRowViewModel(GameAccountantDbContext db, CampaignAttribute attribute,
+        public AttributeRowViewModel(GameDb db, CampaignAttribute attribute,
                                      Action<AttributeRowViewModel> onDelete)
         {
             _db = db;

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -10,7 +10,7 @@ namespace GameAccountant.ViewModels
 {
     public partial class AttributesViewModel : ViewModelBase
     {
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
         private readonly Guid _campaignId;
 
         [ObservableProperty]
@@ -27,7 +27,7 @@ namespace GameAccountant.ViewModels
         [ObservableProperty]
         private string _problem = string.Empty;
 
-        public AttributesViewModel(GameAccountantDbContext db, Campaign campaign)
+        public AttributesViewModel(GameDb db, Campaign campaign)
         {
             _db = db;
             _campaignId = campaign.Id;

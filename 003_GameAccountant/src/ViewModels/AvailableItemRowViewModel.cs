@@ -1,6 +1,6 @@
 using System;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -52,7 +52,7 @@ public partial class AvailableItemRowViewModel : ObservableObject
     public bool IsMagic => _magic != null;
 
     /// <summary>The magic line —
-    /// <see cref="MagicItemText.Describe(BigBlobData.Entities.MagicItem)"/> — or empty for a plain item.</summary>
+    /// <see cref="MagicItemText.Describe(GameAccountant.Domain.MagicItem)"/> — or empty for a plain item.</summary>
     public string MagicText => _magic == null ? string.Empty : MagicItemText.Describe(_magic);
 
     /// <summary>The body text under the head line — a magic entry's properties when it has any, otherwise the

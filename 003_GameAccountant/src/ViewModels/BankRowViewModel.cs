@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;
@@ -16,7 +16,7 @@ namespace GameAccountant.ViewModels;
 public class BankRowViewModel : ObservableObject
 {
     public BankRowViewModel(
-        BigBlobData.GameAccountantDbContext db,
+        GameAccountant.Data.GameDb db,
         Actor owner,
         IReadOnlyList<Coinage> coinages,
         IReadOnlyList<ActorCoinage> holdings,

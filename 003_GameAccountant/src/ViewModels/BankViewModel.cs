@@ -4,8 +4,8 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels;
@@ -13,7 +13,7 @@ namespace GameAccountant.ViewModels;
 // The bank. The Party Fund's coinage is shown and edited with everyone else's, and the fund can be handed out.
 public partial class BankViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
 
     public ObservableCollection<Coinage> Coinages { get; } = new();
     public ObservableCollection<BankRowViewModel> Rows { get; } = new();
@@ -52,7 +52,7 @@ public partial class BankViewModel : ViewModelBase
     // What the bank did to each purse, and by whom, most recent first.
     public ObservableCollection<BankAuditRow> AuditRows { get; } = new();
 
-    public BankViewModel(GameAccountantDbContext db)
+    public BankViewModel(GameDb db)
     {
         _db = db;
         Load();

@@ -1,6 +1,6 @@
 using System;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 
@@ -13,7 +13,7 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class CarriedItemRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly ActorInventory _item;
     private readonly MagicItem? _magic;
     private readonly Action<CarriedItemRowViewModel> _onDelete;

@@ -11,6 +11,6 @@ public sealed class CharacterMenuEntry
     /// <summary>
     /// Both are optional, so an entry can have neither a character nor a gesture.
     /// </summary>
-    public BigBlobData.Entities.Character? Character { get; init; }
+    public GameAccountant.Domain.Actor? Character { get; init; }
     public KeyGesture? Gesture { get; init; }
 }

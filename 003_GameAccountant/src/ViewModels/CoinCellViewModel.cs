@@ -1,6 +1,6 @@
 using System;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;
@@ -9,13 +9,13 @@ namespace GameAccountant.ViewModels;
 /// contributes to the row total. Keyed by <see cref="Coinage"/> (never a currency code string).</summary>
 public partial class CoinCellViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Guid _actorId;
     private readonly Action _changed;
     private ActorCoinage? _row;
     private readonly bool _initializing;
 
-    public CoinCellViewModel(GameAccountantDbContext db, Guid actorId, Coinage coinage, ActorCoinage? row, Action changed)
+    public CoinCellViewModel(GameDb db, Guid actorId, Coinage coinage, ActorCoinage? row, Action changed)
     {
         _db = db;
         _actorId = actorId;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using Avalonia.Data.Converters;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -19,7 +19,7 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class CounterRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Counter _counter;
     private readonly Action<CounterRowViewModel> _onDelete;
     private readonly Func<string, bool>? _tryExecuteAssociatedCommand;
@@ -42,7 +42,7 @@ public partial class CounterRowViewModel : ObservableObject
     public static IReadOnlyList<string> Categories { get; } = CounterCategory.Choices;
 
     public CounterRowViewModel(
-        GameAccountantDbContext db,
+        GameDb db,
         Counter counter,
         Action<CounterRowViewModel> onDelete,
         Func<string, bool>? tryExecuteAssociatedCommand = null,

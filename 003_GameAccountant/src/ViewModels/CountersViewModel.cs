@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.CodeDom.Compiler;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -16,7 +16,7 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class CountersViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Guid _characterId;
     private readonly string _defaultCategory;
 
@@ -34,7 +34,7 @@ public partial class CountersViewModel : ViewModelBase
 
     public static IReadOnlyList<string> Categories { get; } = CounterCategory.Choices;
 
-    public CountersViewModel(GameAccountantDbContext db, Character character, string defaultCategory)
+    public CountersViewModel(GameDb db, Character character, string defaultCategory)
     {
         _db            = db;
         _characterId   = character.Id;

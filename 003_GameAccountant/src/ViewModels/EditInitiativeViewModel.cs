@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.EntityFrameworkCore;
 
@@ -15,13 +15,13 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class EditInitiativeViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Action _saved;
 
     public ObservableCollection<InitiativeRowViewModel> Rows { get; } = new();
     public ObservableCollection<InitiativeRowViewModel> TiedRows { get; } = new();
 
-    public EditInitiativeViewModel(GameAccountantDbContext db, Encounter encounter,
+    public EditInitiativeViewModel(GameDb db, Encounter encounter,
         IEnumerable<EncounterCombatant> combatants, Action saved)
     {
         _db = db;

@@ -5,8 +5,8 @@ using System.Linq;
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Threading;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GameAccountant.Views;
@@ -15,12 +15,12 @@ namespace GameAccountant.ViewModels;
 
 public partial class EncounterViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly DispatcherTimer _timer;
     private Encounter? _encounter;
 
     public EncounterViewModel(
-        GameAccountantDbContext db,
+        GameDb db,
         ObservableCollection<Condition> availableConditions,
         ObservableCollection<CharacterType> availableCharacterTypes,
         ObservableCollection<object> groupedConditions)

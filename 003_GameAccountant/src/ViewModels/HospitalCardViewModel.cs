@@ -1,6 +1,6 @@
 using System;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.EntityFrameworkCore;
 
@@ -19,7 +19,7 @@ namespace GameAccountant.ViewModels
         /// <param name="db"></param>
         /// <param name="character"></param>
         /// <param name="onHealed"></param>
-        public HospitalCardViewModel(GameAccountantDbContext db, Character character, Action<HospitalCardViewModel> onHealed)
+        public HospitalCardViewModel(GameDb db, Character character, Action<HospitalCardViewModel> onHealed)
         {
             _db = db;
             Character = character;
@@ -35,7 +35,7 @@ namespace GameAccountant.ViewModels
             Damage = character.Damage;
         }
 
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
         /// <summary>
         /// Called when the underlying character is healed (damage drops to zero).
         /// The owning view model decides what happens to the card then.

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels
@@ -13,13 +13,13 @@ namespace GameAccountant.ViewModels
     /// </summary>
     public partial class HospitalViewModel : ViewModelBase
     {
-        public HospitalViewModel(GameAccountantDbContext db)
+        public HospitalViewModel(GameDb db)
         {
             _db = db;
             RefreshPatients();
         }
 
-        private readonly GameAccountantDbContext _db;
+        private readonly GameDb _db;
 
         /// <summary>
         /// Collection of all patients which need healing

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using BigBlobData;
+using GameAccountant.Data;
 using BigBlobData.DataPortability;
-using BigBlobData.Entities;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -25,10 +25,10 @@ public partial class ImportCharacterViewModel : ViewModelBase
         ("INT", "Intelligence"), ("WIS", "Wisdom"), ("CHA", "Charisma"),
     };
 
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Srd52CharacterSheet _sheet;
 
-    public ImportCharacterViewModel(GameAccountantDbContext db, Srd52CharacterSheet sheet)
+    public ImportCharacterViewModel(GameDb db, Srd52CharacterSheet sheet)
     {
         _db = db;
         _sheet = sheet;

@@ -1,6 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
-using BigBlobData.Entities;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -16,12 +16,12 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class InventoryViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
 
     // Magic items, by id, to show each item's charges.
     private Dictionary<Guid, MagicItem> _magic = new();
 
-    public InventoryViewModel(GameAccountantDbContext db)
+    public InventoryViewModel(GameDb db)
     {
         _db = db;
         // Magic must load before the selection is set, since selecting loads carried rows that

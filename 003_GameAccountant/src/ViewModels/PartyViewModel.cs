@@ -1,8 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -14,11 +14,11 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class PartyMemberViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Action _changed;
     private bool _initializing;
 
-    public PartyMemberViewModel(GameAccountantDbContext db, Character character, Action changed)
+    public PartyMemberViewModel(GameDb db, Character character, Action changed)
     {
         _db = db;
         _changed = changed;
@@ -59,7 +59,7 @@ public partial class PartyMemberViewModel : ObservableObject
 /// </summary>
 public partial class PartyViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Action _changed;
 
     public event Action<Character>? ShowRequested;
@@ -74,7 +74,7 @@ public partial class PartyViewModel : ViewModelBase
         ? "No characters in this campaign."
         : $"{ActiveCount} of {Members.Count} with the party.";
 
-    public PartyViewModel(GameAccountantDbContext db, Action changed)
+    public PartyViewModel(GameDb db, Action changed)
     {
         _db = db;
         _changed = changed;

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Threading;
-using BigBlobData.Sync;
+using GameAccountant.Data.Sync;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -38,7 +38,7 @@ public partial class PeerRowViewModel : ObservableObject
     public string Addresses =>
         string.Join(", ", Peer.Hosts.Select(h => $"{h}:{Peer.Port}"));
 
-    public string Origin => Peer.Source == PeerSource.Entered
+    public string Origin => Peer.Source == PeerSource.Manual
         ? "Added by hand"
         : "Found on this network";
 
@@ -47,7 +47,7 @@ public partial class PeerRowViewModel : ObservableObject
     /// would simply be found again, so offering to delete it would promise
     /// something it cannot keep.
     /// </summary>
-    public bool CanForget => Peer.Source == PeerSource.Entered;
+    public bool CanForget => Peer.Source == PeerSource.Manual;
 
     [ObservableProperty] private string _result;
     [ObservableProperty] private bool _isBusy;
@@ -71,12 +71,12 @@ public partial class PeersViewModel : ViewModelBase
     private string _newHost = string.Empty;
 
     [ObservableProperty]
-    private int _newPort = 47600;
+    private int _newPort = SyncService.DefaultPort;
 
     [ObservableProperty]
     private string _status = string.Empty;
 
-    public string ListeningOn => "This copy listens on port 47600.";
+    public string ListeningOn => $"This copy listens on port {_sync?.Port ?? SyncService.DefaultPort}.";
 
     public PeersViewModel(PeerDiscovery? discovery, SyncService? sync)
     {
@@ -156,7 +156,7 @@ public partial class PeersViewModel : ViewModelBase
     {
         // The source is checked again here rather than trusting the row's CanForget, so a network
         // peer is never removed.
-        if (_discovery != null && row.Peer.Source == PeerSource.Entered)
+        if (_discovery != null && row.Peer.Source == PeerSource.Manual)
         {
             _discovery.RemoveManualPeer(row.Peer.Host, row.Peer.Port);
             // The list is rebuilt now instead of waiting for PeersChanged, so the forgotten row
@@ -184,7 +184,7 @@ public partial class PeersViewModel : ViewModelBase
         {
             NewHost = string.Empty;
             // The port goes back to the default this copy listens on, ready for the next entry.
-            NewPort = 47600;
+            NewPort = SyncService.DefaultPort;
             Refresh();
             // Status is set after Refresh, because Refresh overwrites it with the peer count.
             Status = $"Added {host}. Use Sync to check it can be reached.";

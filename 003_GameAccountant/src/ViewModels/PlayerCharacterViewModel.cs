@@ -1,9 +1,9 @@
 using System.Collections;
 using System.Collections.ObjectModel;
 using Avalonia.Controls.ApplicationLifetimes;
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GameAccountant.Views;
@@ -16,7 +16,7 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class PlayerCharacterViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private Character _character;
     private CharacterProfile? _profile;
     private bool _isRefreshing;
@@ -133,7 +133,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
 
     public int CurrentHitPoints
     {
-        get => BigBlobData.HitPoints.Current(_character);
+        get => GameAccountant.Engine.HitPoints.Current(_character);
         set
         {
             // Writes arriving while the fields are loaded from the database are ignored, so a
@@ -141,26 +141,26 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             if (_isRefreshing) return;
             // The typed current value is stored as damage, which is what the database keeps;
             // setting Damage then saves through OnDamageChanged.
-            Damage = BigBlobData.HitPoints.DamageFor(_character, value);
+            Damage = GameAccountant.Engine.HitPoints.DamageFor(_character, value);
         }
     }
 
-    public int EffectiveMaxHitPoints => BigBlobData.HitPoints.Maximum(_character);
+    public int EffectiveMaxHitPoints => GameAccountant.Engine.HitPoints.Maximum(_character);
 
     public string Subtitle => Level > 0 ? $"Level {Level} {Class}" : Class;
 
-    public string ProficiencyBonusText => BigBlobData.Rolling.StatBlock.Signed(BigBlobData.Rolling.StatBlock.ProficiencyBonus(_character));
+    public string ProficiencyBonusText => GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.ProficiencyBonus(_character));
 
-    public string SpellSaveDcText => BigBlobData.Rolling.StatBlock.SpellcastingAbility(_character) is null
+    public string SpellSaveDcText => GameAccountant.Engine.StatBlock.SpellcastingAbility(_character) is null
         ? "—"
-        : BigBlobData.Rolling.StatBlock.SpellSaveDc(_db, _character).ToString();
+        : GameAccountant.Engine.StatBlock.SpellSaveDc(_db, _character).ToString();
 
-    public string SpellAttackText => BigBlobData.Rolling.StatBlock.SpellcastingAbility(_character) is null
+    public string SpellAttackText => GameAccountant.Engine.StatBlock.SpellcastingAbility(_character) is null
         ? "—"
-        : BigBlobData.Rolling.StatBlock.Signed(BigBlobData.Rolling.StatBlock.SpellAttackBonus(_db, _character));
+        : GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.SpellAttackBonus(_db, _character));
 
     public PlayerCharacterViewModel(
-        GameAccountantDbContext db,
+        GameDb db,
         Character character,
         ObservableCollection<Condition> availableConditions,
         ObservableCollection<object> groupedConditions)
@@ -833,14 +833,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     private void TakeDamage()
     {
         // HitPoints changes the entity first; the fields are then read back from it.
-        BigBlobData.HitPoints.Take(_character, HitPointChange);
+        GameAccountant.Engine.HitPoints.Take(_character, HitPointChange);
         ReadHitPointsBack();
     }
 
     [RelayCommand]
     private void Heal()
     {
-        BigBlobData.HitPoints.Heal(_character, HitPointChange);
+        GameAccountant.Engine.HitPoints.Heal(_character, HitPointChange);
         ReadHitPointsBack();
     }
 

@@ -1,7 +1,7 @@
 using System;
 using CommunityToolkit.Mvvm.ComponentModel;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 
 namespace GameAccountant.ViewModels;
 
@@ -11,14 +11,14 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class RollDefinitionRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     /// <summary>
     /// Set while the constructor copies entity values into the properties, so the generated change
     /// hooks skip saving and nothing is written just from loading a row.
     /// </summary>
     private bool _initializing;
 
-    public RollDefinitionRowViewModel(GameAccountantDbContext db, RollDefinition definition)
+    public RollDefinitionRowViewModel(GameDb db, RollDefinition definition)
     {
         _db = db;
         Definition = definition;

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -18,9 +18,9 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class RollDesignerViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
 
-    public RollDesignerViewModel(GameAccountantDbContext db)
+    public RollDesignerViewModel(GameDb db)
     {
         _db = db;
         // Condition names must be loaded before owners. Choosing an owner cascades into loading

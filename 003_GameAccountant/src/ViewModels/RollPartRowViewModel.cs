@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using BigBlobData.Formulas;
-using BigBlobData.Rolling;
+using GameAccountant.Engine;
 using GameAccountant.ViewModels.PartEditors;
 
 namespace GameAccountant.ViewModels;
@@ -16,13 +16,13 @@ namespace GameAccountant.ViewModels;
 /// switching the kind is switching the editor behind the row.</summary>
 public partial class RollPartRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Action<RollPartRowViewModel> _delete;
     private readonly Action _changed;
 
     private bool _initializing;
 
-    public RollPartRowViewModel(GameAccountantDbContext db, RollPart part,
+    public RollPartRowViewModel(GameDb db, RollPart part,
         IReadOnlyList<string> conditionNames, Action<RollPartRowViewModel> delete,
         Action changed)
     {
@@ -107,9 +107,9 @@ public partial class RollPartRowViewModel : ObservableObject
     /// Ability and skill can be left unset, so each starts with an empty entry. SaveAbilities has
     /// no empty entry, because a save always names an ability.
     /// </summary>
-    public static IReadOnlyList<string> Abilities { get; } = new[] { "" }.Concat(BigBlobData.Entities.Ability.All).ToArray();
-    public static IReadOnlyList<string> SaveAbilities { get; } = BigBlobData.Entities.Ability.All;
-    public static IReadOnlyList<string> Skills { get; } = new[] { "" }.Concat(BigBlobData.Entities.Skill.All).ToArray();
+    public static IReadOnlyList<string> Abilities { get; } = new[] { "" }.Concat(GameAccountant.Domain.Ability.All).ToArray();
+    public static IReadOnlyList<string> SaveAbilities { get; } = GameAccountant.Domain.Ability.All;
+    public static IReadOnlyList<string> Skills { get; } = new[] { "" }.Concat(GameAccountant.Domain.Skill.All).ToArray();
     public static IReadOnlyList<string> AppliesWhenChoices { get; } =
         new[] { "Always", "OnHit", "OnCriticalHit", "OnMiss", "OnFailedSave", "OnSuccessfulSave" };
     public static IReadOnlyList<string> RepeatModes { get; } = new[] { "Combined", "Separate" };

@@ -1,6 +1,6 @@
-using BigBlobData;
-using BigBlobData.Entities;
-using BigBlobData.Rolling;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;
@@ -11,12 +11,12 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class SkillRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Character _character;
     private readonly CharacterSkill _skill;
     private bool _isReloading;
 
-    public SkillRowViewModel(GameAccountantDbContext db, Character character, CharacterSkill skill)
+    public SkillRowViewModel(GameDb db, Character character, CharacterSkill skill)
     {
         _db = db;
         _character = character;

@@ -1,5 +1,5 @@
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.EntityFrameworkCore;
 
@@ -14,13 +14,13 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class SpellRowViewModel : ObservableObject
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Guid _characterId;
     private readonly Spell _spell;
     private readonly bool _initializing;
     private KnownSpell? _knownSpell;
 
-    public SpellRowViewModel(GameAccountantDbContext db, Guid characterId, Spell spell, KnownSpell? knownSpell)
+    public SpellRowViewModel(GameDb db, Guid characterId, Spell spell, KnownSpell? knownSpell)
     {
         _initializing = true;
         _db = db;

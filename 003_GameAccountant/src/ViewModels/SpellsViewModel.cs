@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
-using BigBlobData;
-using BigBlobData.Entities;
+using GameAccountant.Data;
+using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -16,13 +16,13 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public partial class SpellsViewModel : ViewModelBase
 {
-    private readonly GameAccountantDbContext _db;
+    private readonly GameDb _db;
     private readonly Guid _characterId;
     private List<SpellRowViewModel> _allRows = [];
 
     public ObservableCollection<SpellRowViewModel> Rows { get; } = [];
 
-    public SpellsViewModel(GameAccountantDbContext db, Character character)
+    public SpellsViewModel(GameDb db, Character character)
     {
         _db = db;
         _characterId = character.Id;

@@ -6,7 +6,7 @@ using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Media;
-using BigBlobData.Entities;
+using GameAccountant.Domain;
 using GameAccountant.ViewModels;
 
 namespace GameAccountant.Views

@@ -36,6 +36,7 @@ public partial class MainWindow : Window
         FollowCharacterMenus();
         RegisterHotkeys();
 
+#if CHARACTER_SHEET // Waits for the character sheet issue: PlayerCharacterViewModel is out of the build until then.
         // Bring the shown character's counter badges up to date each time
         // the window is activated.
         Activated += (_, _) =>
@@ -46,6 +47,7 @@ public partial class MainWindow : Window
                 character.SyncCounterBadges();
             }
         };
+#endif
     }
 
     private void RegisterHotkeys()

@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Data.Converters;
+using Avalonia.Input;
+using Avalonia.Platform;
+using Avalonia.Styling;
+using Avalonia.Threading;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using GameAccountant.Data;
+using GameAccountant.Data.Sync;
+using GameAccountant.Domain;
+using GameAccountant.Views;
+
+namespace GameAccountant.ViewModels;
+
+/// <summary>
+/// The main window: which screen is shown, the campaign it shows, the sidebar and menus, the
+/// theme and size, and the status bar. The campaign, theme, size, sidebar and titles are kept
+/// in the local preferences beside the save and come back at the next start.
+/// </summary>
+public partial class MainWindowViewModel : ViewModelBase
+{
+    public static KeyGesture SyncGesture { get; } = new(Key.F6);
+    public static KeyGesture PeersGesture { get; } = new(Key.P, KeyModifiers.Control | KeyModifiers.Shift);
+    public static KeyGesture RefreshGesture { get; } = new(Key.F5);
+    public static KeyGesture TitlesGesture { get; } = new(Key.T, KeyModifiers.Control | KeyModifiers.Shift);
+    public static KeyGesture CompactGesture { get; } = new(Key.OemMinus, KeyModifiers.Control);
+    public static KeyGesture NormalSizeGesture { get; } = new(Key.D0, KeyModifiers.Control);
+    public static KeyGesture LargePrintGesture { get; } = new(Key.OemPlus, KeyModifiers.Control);
+
+    /// <summary>A sidebar button's border: a thick bar on the left marks the screen shown.</summary>
+    public static IValueConverter ActiveBar { get; } =
+        new FuncValueConverter<bool, Thickness>(active => Bar(active));
+
+    /// <summary>A sidebar character's border, from its id and the id of the character shown.</summary>
+    public static IMultiValueConverter ActiveCharacterBar { get; } =
+        new FuncMultiValueConverter<object?, Thickness>(ids =>
+        {
+            var pair = ids.ToList();
+            return Bar(pair.Count == 2 && pair[0] is Guid id && pair[1] is Guid active && id == active);
+        });
+
+    private static Thickness Bar(bool active) => active ? new Thickness(6, 1, 1, 1) : new Thickness(1);
+
+    private readonly GameDb _db;
+    private readonly PeerDiscovery? _discovery;
+    private readonly SyncService? _sync;
+    private string _theme = "System";
+
+    public MainWindowViewModel(GameDb db, PeerDiscovery? discovery, SyncService? sync)
+    {
+        _db = db;
+        _discovery = discovery;
+        _sync = sync;
+
+        var preferences = LocalPreferences.Read(SaveFile.Directory);
+        CurrentCampaign = FindCampaign(LocalPreferences.CampaignId(SaveFile.Directory) ?? Domain.Campaign.SundayId);
+        IsSidebarVisible = preferences.GetValueOrDefault(LocalPreferences.Sidebar) != "true";
+        ShowTitles = preferences.GetValueOrDefault(LocalPreferences.Titles) == "fantastic";
+        UiScale.Current.Size = Enum.TryParse<UiSize>(preferences.GetValueOrDefault(LocalPreferences.Size), out var size)
+            ? size
+            : UiSize.Normal;
+        ApplyTheme(preferences.GetValueOrDefault(LocalPreferences.Theme) ?? "System");
+
+        // The size flags live on the shared UiScale, so the menu's radio marks follow it from there.
+        UiScale.Current.PropertyChanged += (_, _) =>
+        {
+            OnPropertyChanged(nameof(IsCompact));
+            OnPropertyChanged(nameof(IsNormalSize));
+            OnPropertyChanged(nameof(IsLargePrint));
+        };
+
+        // "System" keeps following the platform's colours, high contrast included, while chosen.
+        if (Application.Current?.PlatformSettings is { } platform)
+        {
+            platform.ColorValuesChanged += (_, colors) => Dispatcher.UIThread.Post(() =>
+            {
+                if (_theme == "System") SetVariant(AppThemes.ForSystem(colors));
+            });
+        }
+
+        // Both events come from background threads.
+        if (_sync is not null)
+        {
+            _sync.Changed += (_, e) => Dispatcher.UIThread.Post(() =>
+            {
+                HasIncomingRows = true;
+                StatusText = $"A peer sent rows ({e.Merge}). Refresh to see them.";
+            });
+            _sync.Activity += (_, line) => Dispatcher.UIThread.Post(() => StatusDetail = line);
+        }
+
+        StatusText = _sync is null ? "Sync is unavailable." : $"Sync listens on port {_sync.Port}.";
+
+        Hotkeys =
+        [
+            new Hotkey { Gesture = SyncGesture, What = "Sync now", Command = SyncNowCommand },
+            new Hotkey { Gesture = PeersGesture, What = "Peers", Command = ShowPeersCommand },
+            new Hotkey { Gesture = RefreshGesture, What = "Refresh from sync", Command = RefreshFromSyncCommand },
+            new Hotkey { Gesture = TitlesGesture, What = "Titles on or off", Command = ToggleTitlesCommand },
+            new Hotkey { Gesture = CompactGesture, What = "Compact", Command = SetUiSizeCommand, CommandParameter = "Compact" },
+            new Hotkey { Gesture = NormalSizeGesture, What = "Normal size", Command = SetUiSizeCommand, CommandParameter = "Normal" },
+            new Hotkey { Gesture = LargePrintGesture, What = "Large print", Command = SetUiSizeCommand, CommandParameter = "LargePrint" },
+        ];
+
+        LoadCampaign();
+    }
+
+    /// <summary>The campaign every screen shows.</summary>
+    public Campaign CurrentCampaign { get; private set; }
+
+    public Guid CampaignId => CurrentCampaign.Id;
+
+    /// <summary>The heading beside the menus: the campaign's name.</summary>
+    [ObservableProperty]
+    public partial string Heading { get; set; } = string.Empty;
+
+    /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
+    [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    public partial object? Content { get; set; }
+
+    public bool IsHomeActive => Content is WelcomeViewModel;
+
+    // The screens' own issues set these from Content when their view models join the build.
+    public bool IsEncounterActive => false;
+    public bool IsHospitalActive => false;
+    public bool IsRollsActive => false;
+    public bool IsBankActive => false;
+    public bool IsInventoryActive => false;
+    public bool IsPartyActive => false;
+
+    /// <summary>The campaign's player characters, for the Characters menu.</summary>
+    public ObservableCollection<Actor> Characters { get; } = [];
+
+    /// <summary>The characters with the party, listed under the sidebar's buttons.</summary>
+    public ObservableCollection<Actor> SidebarCharacters { get; } = [];
+
+    /// <summary>The character whose sheet is shown, if any.</summary>
+    [ObservableProperty]
+    public partial Guid? ActiveCharacterId { get; set; }
+
+    /// <summary>Entries of the Action Logs and Counters menus; the character issues fill them.</summary>
+    public ObservableCollection<CharacterMenuEntry> ActionLogMenuEntries { get; } = [];
+    public ObservableCollection<CharacterMenuEntry> CounterMenuEntries { get; } = [];
+
+    public IEnumerable<Hotkey> Hotkeys { get; }
+
+    [ObservableProperty]
+    public partial bool IsSidebarVisible { get; set; }
+
+    [ObservableProperty]
+    public partial bool ShowStatusBadges { get; set; } = true;
+
+    /// <summary>Whether condition badges are offered on the encounter's cards; follows the badges.</summary>
+    [ObservableProperty]
+    public partial bool EnableConditions { get; set; } = true;
+
+    [ObservableProperty]
+    public partial bool ShowTitles { get; set; }
+
+    public bool IsCompact => UiScale.Current.IsCompact;
+    public bool IsNormalSize => UiScale.Current.IsNormal;
+    public bool IsLargePrint => UiScale.Current.IsLargePrint;
+
+    [ObservableProperty]
+    public partial string StatusText { get; set; } = string.Empty;
+
+    [ObservableProperty]
+    public partial string StatusDetail { get; set; } = string.Empty;
+
+    /// <summary>Whether a peer has sent rows that the screens don't show yet.</summary>
+    [ObservableProperty]
+    public partial bool HasIncomingRows { get; set; }
+
+    [RelayCommand]
+    private void ShowHome() => Content = new WelcomeViewModel();
+
+    [RelayCommand]
+    private void SelectCampaign(string label)
+    {
+        CurrentCampaign = _db.Campaigns.Single(c => c.Label == label);
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Campaign, CurrentCampaign.Id.ToString());
+        LoadCampaign();
+    }
+
+    [RelayCommand]
+    private void ToggleSidebar()
+    {
+        IsSidebarVisible = !IsSidebarVisible;
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Sidebar, IsSidebarVisible ? "false" : "true");
+    }
+
+    [RelayCommand]
+    private void ToggleStatusBadges()
+    {
+        ShowStatusBadges = !ShowStatusBadges;
+        EnableConditions = ShowStatusBadges;
+    }
+
+    [RelayCommand]
+    private void ToggleTitles()
+    {
+        ShowTitles = !ShowTitles;
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Titles, ShowTitles ? "fantastic" : "clear");
+    }
+
+    [RelayCommand]
+    private void SetTheme(string name)
+    {
+        if (name == "Voiced")
+        {
+            StatusText = "The voiced theme is not made yet.";
+            return;
+        }
+
+        ApplyTheme(name);
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Theme, name);
+    }
+
+    [RelayCommand]
+    private void SetUiSize(string size)
+    {
+        UiScale.Current.Size = Enum.Parse<UiSize>(size);
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Size, size);
+    }
+
+    [RelayCommand]
+    private async Task SyncNow()
+    {
+        if (_sync is null)
+        {
+            StatusText = "Sync is unavailable.";
+            return;
+        }
+
+        StatusText = "Syncing…";
+        var results = await _sync.SyncWithAllAsync();
+        StatusText = results.Count == 0 ? "No peers to sync with." : $"Synced with {results.Count(r => r.Succeeded)} of {results.Count} peer(s).";
+        StatusDetail = string.Join("; ", results.Select(r => $"{r.Peer.Display}: {r.Error ?? r.Merge?.ToString()}"));
+    }
+
+    [RelayCommand]
+    private void RefreshFromSync()
+    {
+        // The one long-lived context would keep showing the rows as they were before the merge.
+        _db.ChangeTracker.Clear();
+        CurrentCampaign = FindCampaign(CurrentCampaign.Id);
+        LoadCharacters();
+        HasIncomingRows = false;
+        StatusText = "Showing what peers sent.";
+    }
+
+    [RelayCommand]
+    private async Task ShowAbout()
+    {
+        if (Owner is { } owner)
+        {
+            await new AboutWindow { DataContext = new AboutViewModel() }.ShowDialog(owner);
+        }
+    }
+
+    [RelayCommand]
+    private void Exit() => Lifetime?.Shutdown();
+
+    // Menu items and buttons of the screens that come with their own issues: bound now, and
+    // disabled until those issues fill them in.
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void SelectCharacter(Actor? character) { }
+    [RelayCommand(CanExecute = nameof(Later))] private void OpenActionLog(CharacterMenuEntry? entry) { }
+    [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
+    [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void Export() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void Import() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheet() { }
+    [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheetFromUrl() { }
+    private static bool Later() => false;
+
+    private static IClassicDesktopStyleApplicationLifetime? Lifetime =>
+        Application.Current?.ApplicationLifetime as IClassicDesktopStyleApplicationLifetime;
+
+    private static Avalonia.Controls.Window? Owner => Lifetime?.MainWindow;
+
+    /// <summary>The campaign with this id, or Sunday when the save no longer has it.</summary>
+    private Campaign FindCampaign(Guid id) =>
+        _db.Campaigns.FirstOrDefault(c => c.Id == id)
+        ?? _db.Campaigns.Single(c => c.Id == Domain.Campaign.SundayId);
+
+    /// <summary>Shows the current campaign: its name, its characters, and Home.</summary>
+    private void LoadCampaign()
+    {
+        Heading = CurrentCampaign.Label;
+        OnPropertyChanged(nameof(CurrentCampaign));
+        OnPropertyChanged(nameof(CampaignId));
+        LoadCharacters();
+        ActiveCharacterId = null;
+        Content = new WelcomeViewModel();
+    }
+
+    private void LoadCharacters()
+    {
+        var characters = _db.Actors
+            .Where(a => a.CampaignId == CurrentCampaign.Id && a.ActorTypeId == ActorType.PlayerCharacterId
+                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
+            .OrderBy(a => a.Label)
+            .ToList();
+        Characters.Clear();
+        SidebarCharacters.Clear();
+        foreach (var character in characters)
+        {
+            Characters.Add(character);
+            if (character.IsActive) SidebarCharacters.Add(character);
+        }
+    }
+
+    /// <summary>Puts a theme on the app: System resolves the platform's colours to one of the four.</summary>
+    private void ApplyTheme(string name)
+    {
+        _theme = name;
+        SetVariant(name switch
+        {
+            "Light" => ThemeVariant.Light,
+            "Dark" => ThemeVariant.Dark,
+            "HighContrastLight" => AppThemes.HighContrastLight,
+            "HighContrastDark" => AppThemes.HighContrastDark,
+            _ => Application.Current?.PlatformSettings?.GetColorValues() is { } colors
+                ? AppThemes.ForSystem(colors)
+                : ThemeVariant.Default,
+        });
+    }
+
+    private static void SetVariant(ThemeVariant variant)
+    {
+        if (Application.Current is { } app) app.RequestedThemeVariant = variant;
+    }
+}
