@@ -11,9 +11,9 @@ public static class RollExpression
 {
     /// <summary>
     /// Tags hold only letters, digits and underscores, the same set Tag produces, so every label
-    /// Tag builds is removed by Strip.
+    /// Tag builds is removed by Strip, accented letters and other scripts included.
     /// </summary>
-    private static readonly Regex Tags = new(@"\[[a-zA-Z_0-9]*\]", RegexOptions.Compiled);
+    private static readonly Regex Tags = new(@"\[[\p{L}\p{Nd}_]*\]", RegexOptions.Compiled);
     /// <summary>
     /// An empty count means one die, so "d6" still matches and ScaleDice treats it as "1d6".
     /// </summary>

@@ -106,10 +106,10 @@ public static class RollPartPreview
         int slotSteps = 0,
         Func<string, int?>? lookupValue = null) => part.Kind switch
         {
-            "Attack" => AttackPipeline.Build(AttackBonus(stats, roller, part), critical: false, fumble: false, StatBlock.CriticalOn(roller)),
+            "Attack" => AttackPipeline.Build(AttackBonus(stats, roller, part), hasAdvantage: false, hasDisadvantage: false, StatBlock.CriticalOn(roller)),
             // A Save part either rolls its save as an attack (SaveMode Make) or yields no dice.
             "Save" => part.SaveMode == "Make"
-                ? AttackPipeline.Build(StatBlock.SaveBonus(stats, roller, part.SaveAbility ?? "Dex") + part.FlatBonus, critical: false, fumble: false, naturalCritMin: 20)
+                ? AttackPipeline.Build(StatBlock.SaveBonus(stats, roller, part.SaveAbility ?? "Dex") + part.FlatBonus, hasAdvantage: false, hasDisadvantage: false, criticalOn: 20)
                 : string.Empty,
             "Wrap" => part.Expression?.Trim() ?? string.Empty,
             _ => BuildDamage(stats, roller, part, isCritical, SpellScaling.StepsFor(part, roller.Level, slotSteps, StatBlock.ProficiencyBonus(roller), lookupValue)),
