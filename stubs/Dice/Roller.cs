@@ -36,7 +36,7 @@ public static class Roller
     {
         public override string ToString() => Op + Count.ToString(CultureInfo.InvariantCulture);
 
-        /// <summary>Which of the values stay, ties going to the earlier one.</summary>
+        /// <summary>Which of the values stay; equal values are ordered by position, so the choice is steady.</summary>
         public bool[] Kept(IReadOnlyList<decimal> values)
         {
             int[] ascending = [.. Enumerable.Range(0, values.Count).OrderBy(i => values[i]).ThenBy(i => i)];
