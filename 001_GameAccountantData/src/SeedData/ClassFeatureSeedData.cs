@@ -10,5 +10,5 @@ public static partial class ClassFeatureSeedData
     /// <summary>
     /// Readonly fixes only the array reference; its elements can still be replaced.
     /// </summary>
-    public static readonly ClassFeature[] All;
+    public static readonly ClassFeature[] All = [];
 }

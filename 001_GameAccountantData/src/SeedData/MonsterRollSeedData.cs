@@ -15,12 +15,9 @@ namespace GameAccountant.Data.SeedData
             {
                 // Both parts below point at this Id through RollDefinitionId, so renaming it means
                 // changing those references in the same edit.
-                Id = "monster-encounter-2d20",
-                Name = "Monster Encounter (2d20)",
-                Slug = "monster-encounter",
-                DiceExpression = "2d20",
-                Description = "Two-part 2d20 roll: Part A generates the character you meet (class, origin, affiliation). Part B generates the monster response (likelihood, attitude, meter of interaction, result). Use this to generate character and monster from within this app.",
-                IsSeedData = true
+                Id = Guid.Parse("f3000000-0000-0000-0000-000000000001"),
+                Label = "Monster Encounter (2d20)",
+                Description = "Two-part 2d20 roll: Part A generates the character you meet (class, origin, affiliation). Part B generates the monster response (likelihood, attitude, meter of interaction, result). Use this to generate character and monster from within this app."
             }
         ];
 
@@ -31,28 +28,22 @@ namespace GameAccountant.Data.SeedData
         [
             new RollPart
             {
-                // Part Ids are fixed strings rather than generated values, so each seeded part
-                // keeps the same key. DisplayOrder 0 and 1 put character before monster response,
+                // Part Ids are fixed Guids rather than generated values, so each seeded part
+                // keeps the same key. Order 0 and 1 put character before monster response,
                 // and both parts are required with no conditions.
-                Id = "part-a-char-monster",
-                RollDefinitionId = "monster-encounter-2d20",
-                Name = "Character: By Class",
-                Identifier = "A",
-                DiceExpression = "1d20",
-                DisplayOrder = 0,
-                IsRequired = true,
-                Conditions = null
+                Id = Guid.Parse("f4000000-0000-0000-0000-000000000001"),
+                RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000001"),
+                Label = "Character: By Class",
+                Expression = "1d20",
+                Order = 0
             },
             new RollPart
             {
-                Id = "part-b-monster",
-                RollDefinitionId = "monster-encounter-2d20",
-                Name = "The Monster Response",
-                Identifier = "B",
-                DiceExpression = "2d20",
-                DisplayOrder = 1,
-                IsRequired = true,
-                Conditions = null
+                Id = Guid.Parse("f4000000-0000-0000-0000-000000000002"),
+                RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000001"),
+                Label = "The Monster Response",
+                Expression = "2d20",
+                Order = 1
             }
         ];
     }

@@ -1,4 +1,3 @@
-using GameAccountant.Data.Storage;
 using GameAccountant.Domain;
 
 namespace GameAccountant.Data.SeedData;
@@ -6,22 +5,22 @@ namespace GameAccountant.Data.SeedData;
 public static partial class Open5eMonsterRollSeedData
 {
     /// <summary>
-    /// Seed rows with fixed keys so the store can insert them deterministically; RollId 2 here must
-    /// match the RollId used by the parts below.
+    /// Seed rows with fixed keys so the store can insert them deterministically; Id here must
+    /// match the RollDefinitionId used by the parts below.
     /// </summary>
     public static readonly RollDefinition[] Definitions = 
     [
-        new RollDefinition(){ RollId = 2 , EncounterId = 1 , TemplateRollName = "Roll to Hit" , ResolveMode = ValueResolveMode.Add, RequiredRoll = 20, FailureResultText = "Fail", SuccessResultText = "Successfully hit" , SortOrder = 0 , RollOwnerType = RollOwnerType.Unit },
+        new RollDefinition(){ Id = Guid.Parse("f3000000-0000-0000-0000-000000000002") , Label = "Roll to Hit" },
 
     ];
     /// <summary>
-    /// Both parts belong to RollId 2. OperationOrder (0 then 5) sets the order they are applied in
+    /// Both parts belong to that definition. Order (0 then 5) sets the order they are applied in
     /// when the roll is resolved.
     /// </summary>
     public static readonly RollPart[] Parts = 
     [
-        new RollPart(){ RollPartId = 4 , RollId = 2 , SourceKind = RollPartSource.ModifierStatus, EffectMode = ValueEffectMode.Flat, OperationOrder = 0 , FixedAmount = 0 , StatusStatId = 1 , StatusStatModifier = 2 , ModifierSourceType = UnitModifierSourceType.Trained, ItemSource = null },
-        new RollPart(){ RollPartId = 5 , RollId = 2 , SourceKind = RollPartSource.Multiplier, EffectMode = ValueEffectMode.Flat, OperationOrder = 5 , FixedAmount = 1 , StatusStatId = 1 , StatusStatModifier = 3 , ModifierSourceType = UnitModifierSourceType.Status, ItemSource = null },
+        new RollPart(){ Id = Guid.Parse("f4000000-0000-0000-0000-000000000004") , RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000002") , Order = 0 , FlatBonus = 0 },
+        new RollPart(){ Id = Guid.Parse("f4000000-0000-0000-0000-000000000005") , RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000002") , Order = 5 , FlatBonus = 1 },
     ];
  
 }

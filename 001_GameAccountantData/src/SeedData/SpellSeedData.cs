@@ -17,27 +17,27 @@ public static class SpellSeedData
     public static readonly Spell[] All =
     [
         // Destruction (Novice)
-        new Spell { Name = "Flames",                School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Novice,
-                    Cost = 14, Effect = "Fire damage on touch",       IsCustomCreated = false },
-        new Spell { Name = "Sparks",                School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Novice,
-                    Cost = 14, Effect = "Shock damage on touch",      IsCustomCreated = false },
-        new Spell { Name = "Frostbite",             School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Novice,
-                    Cost = 14, Effect = "Frost damage on touch",      IsCustomCreated = false },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000001"), Label = "Flames",                School = "Destruction", Level = 0,
+                    SummaryMd = "Fire damage on touch" },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000002"), Label = "Sparks",                School = "Destruction", Level = 0,
+                    SummaryMd = "Shock damage on touch" },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000003"), Label = "Frostbite",             School = "Destruction", Level = 0,
+                    SummaryMd = "Frost damage on touch" },
 
         // Destruction (Apprentice)
-        new Spell { Name = "Firebolt",              School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Apprentice,
-                    Cost = 28, Effect = "Fire damage ranged 60 ft",   IsCustomCreated = false },
-        new Spell { Name = "Lightning Bolt",        School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Apprentice,
-                    Cost = 28, Effect = "Shock damage ranged 60 ft",  IsCustomCreated = false },
-        new Spell { Name = "Ice Spike",             School = MagicSchool.Destruction, SkillLevel = SpellSkillLevel.Apprentice,
-                    Cost = 28, Effect = "Frost damage ranged 60 ft",  IsCustomCreated = false },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000004"), Label = "Firebolt",              School = "Destruction", Level = 1,
+                    SummaryMd = "Fire damage ranged 60 ft" },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000005"), Label = "Lightning Bolt",        School = "Destruction", Level = 1,
+                    SummaryMd = "Shock damage ranged 60 ft" },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000006"), Label = "Ice Spike",             School = "Destruction", Level = 1,
+                    SummaryMd = "Frost damage ranged 60 ft" },
 
         // Restoration (Novice)
-        new Spell { Name = "Healing",               School = MagicSchool.Restoration,  SkillLevel = SpellSkillLevel.Novice,
-                    Cost = 14, Effect = "Restore 5 HP",               IsCustomCreated = false },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000007"), Label = "Healing",               School = "Restoration",  Level = 0,
+                    SummaryMd = "Restore 5 HP" },
 
         // Restoration (Apprentice)
-        new Spell { Name = "Healing Hand",          School = MagicSchool.Restoration,  SkillLevel = SpellSkillLevel.Apprentice,
-                    Cost = 32, Effect = "Restore 15 HP on touch",     IsCustomCreated = false },
+        new Spell { Id = Guid.Parse("f2000000-0000-0000-0000-000000000008"), Label = "Healing Hand",          School = "Restoration",  Level = 1,
+                    SummaryMd = "Restore 15 HP on touch" },
     ];
 }
