@@ -52,7 +52,7 @@ public static class Auth0Login
             LoginResult result = await client.LoginAsync().ConfigureAwait(false);
             if (result.IsError)
             {
-                return (null, $"Sign-in did not finish: {result.Error}.");
+                return (null, $"Sign-in did not finish: {result.Error.TrimEnd('.')}.");
             }
 
             // The timestamp is taken once here and stored as LastValidatedUtc, so it marks when
