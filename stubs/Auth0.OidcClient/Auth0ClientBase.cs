@@ -17,14 +17,8 @@ public abstract class Auth0ClientBase
 
     private readonly Auth0ClientOptions _options;
 
-    /// <param name="platformName">Which kind of client this is; kept only for the caller's sake, the stand-in sends no telemetry.</param>
-    protected Auth0ClientBase(Auth0ClientOptions options, string platformName)
-    {
-        _options = options;
-        PlatformName = platformName;
-    }
-
-    protected string PlatformName { get; }
+    /// <param name="platformName">Which kind of client this is; unused, as the stand-in sends no telemetry.</param>
+    protected Auth0ClientBase(Auth0ClientOptions options, string platformName) => _options = options;
 
     /// <summary>
     /// Runs the whole sign-in through the options' browser. Every failure, an authority that can't

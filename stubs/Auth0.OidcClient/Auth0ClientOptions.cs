@@ -12,7 +12,7 @@ public sealed class Auth0ClientOptions
 
     public string ClientId { get; set; } = string.Empty;
 
-    public string Scope { get; set; } = "openid profile email";
+    public string Scope { get; set; } = string.Empty;
 
     public string RedirectUri { get; set; } = string.Empty;
 

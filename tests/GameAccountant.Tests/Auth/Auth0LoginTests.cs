@@ -27,11 +27,14 @@ public sealed class Auth0LoginTests : IClassFixture<Auth0LoginTests.LocalServer>
         private readonly StandInSignInServer _server = StandInSignInServer.Start(FreePort(),
             "Test Player", "player@example.test");
 
+        // Put back afterwards, so a run-wide setting (.ci/run) still keeps later sign-ins on this machine.
+        private readonly string? _before = Environment.GetEnvironmentVariable(Auth0ClientBase.AuthorityVariable);
+
         public LocalServer() => Environment.SetEnvironmentVariable(Auth0ClientBase.AuthorityVariable, _server.Authority);
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable(Auth0ClientBase.AuthorityVariable, null);
+            Environment.SetEnvironmentVariable(Auth0ClientBase.AuthorityVariable, _before);
             _server.Dispose();
         }
 
