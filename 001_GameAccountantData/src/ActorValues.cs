@@ -117,7 +117,7 @@ public static class ActorValues
                 // lower minimum.
                 var rule = loser.ActorId == winner.ActorId && loser.MinLookup == winner.MinLookup ? LookupRule.Tied
                     : winner.ActorId != null && covering.Any(r => r.ActorId == null) ? LookupRule.OwnBeatsShared
-                    : LookupRule.HigherMinimum;
+                    : LookupRule.LowestMinimum;
 
                 // extend the last overlap if it is the same rule over the same stack - a run of the
                 // same facts is one fact

@@ -29,7 +29,7 @@ public static class Telemetry
 
     /// <summary>Publishes one event to the connected sink.</summary>
     public static void Event(string category, string title, TelemetrySeverity severity,
-        double durationMs, IReadOnlyDictionary<string, string> data, Exception? error = null)
+        double durationMs, Dictionary<string, string> data, Exception? error = null)
     {
         // The guard covers the sink's own Event, so a throwing sink never reaches the caller.
         try
