@@ -1,4 +1,5 @@
 using GameAccountant.Data;
+using GameAccountant.Domain;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 
@@ -11,7 +12,7 @@ namespace GameAccountant.Tests.Data;
 /// </summary>
 internal sealed class TestSave : IDisposable
 {
-    private readonly string _folder = Directory.CreateTempSubdirectory("ga-data-").FullName;
+    public string Folder { get; } = Directory.CreateTempSubdirectory("ga-data-").FullName;
 
     public GameDb Db { get; }
 
@@ -21,8 +22,8 @@ internal sealed class TestSave : IDisposable
         Db.Database.EnsureCreated();
     }
 
-    /// <summary>A second context on the same file, to read back what was saved, not what is tracked.</summary>
-    public GameDb Open() => new(new DbContextOptionsBuilder<GameDb>().UseSqlite($"Data Source={Path.Combine(_folder, "gameaccountant.db")}").Options)
+    /// <summary>A second context on the same file, to read back what was saved rather than what is tracked.</summary>
+    public GameDb Open() => new(new DbContextOptionsBuilder<GameDb>().UseSqlite($"Data Source={Path.Combine(Folder, "gameaccountant.db")}").Options)
     {
         NodeId = NodeId,
         Clock = Db?.Clock ?? new(),
@@ -30,11 +31,28 @@ internal sealed class TestSave : IDisposable
 
     public Guid NodeId { get; } = Guid.CreateVersion7();
 
+    /// <summary>A player character in the Sunday campaign (the seeded one with a calendar).</summary>
+    public Actor Character(string label, int level = 1)
+    {
+        var actor = new Actor { Id = Guid.CreateVersion7(), ActorTypeId = ActorType.PlayerCharacterId, CampaignId = Campaign.SundayId, Label = label, HpMax = 20 };
+        Db.Actors.Add(actor);
+        Db.GameCharacters.Add(new GameCharacter { Id = Guid.CreateVersion7(), ActorId = actor.Id, FullName = label, Level = level, ArmorClass = 14 });
+        Db.SaveChanges();
+        return actor;
+    }
+
+    /// <summary>Coins of one kind straight into a purse, as a test's starting balance.</summary>
+    public void Purse(Guid actorId, Guid coinId, int quantity)
+    {
+        BankLedger.HoldingFor(Db, actorId, coinId).Quantity += quantity;
+        Db.SaveChanges();
+    }
+
     public void Dispose()
     {
         Db.Dispose();
         // Pooled connections would keep the file open and the folder undeletable.
         SqliteConnection.ClearAllPools();
-        Directory.Delete(_folder, recursive: true);
+        Directory.Delete(Folder, recursive: true);
     }
 }
