@@ -1,6 +1,5 @@
 using GameAccountant.Data;
 using GameAccountant.Domain;
-using Xunit;
 
 namespace GameAccountant.Tests.Data;
 

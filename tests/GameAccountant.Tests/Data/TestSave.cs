@@ -1,7 +1,6 @@
 using GameAccountant.Data;
 using GameAccountant.Domain;
 using Microsoft.Data.Sqlite;
-using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Tests.Data;
 
@@ -23,7 +22,7 @@ internal sealed class TestSave : IDisposable
     }
 
     /// <summary>A second context on the same file, to read back what was saved rather than what is tracked.</summary>
-    public GameDb Open() => new(new DbContextOptionsBuilder<GameDb>().UseSqlite($"Data Source={Path.Combine(Folder, "gameaccountant.db")}").Options)
+    public GameDb Open() => new(SaveFile.Options($"Data Source={Path.Combine(Folder, SaveFile.FileName)}"))
     {
         NodeId = NodeId,
         Clock = Db?.Clock ?? new(),
