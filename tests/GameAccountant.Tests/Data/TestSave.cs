@@ -1,4 +1,5 @@
 using GameAccountant.Data;
+using GameAccountant.Data.Sync;
 using GameAccountant.Domain;
 using Microsoft.Data.Sqlite;
 
@@ -11,21 +12,24 @@ namespace GameAccountant.Tests.Data;
 /// </summary>
 internal sealed class TestSave : IDisposable
 {
+    private readonly SyncClock _clock;
+
     public string Folder { get; } = Directory.CreateTempSubdirectory("ga-data-").FullName;
 
     public GameDb Db { get; }
 
-    public TestSave()
+    public TestSave(SyncClock? clock = null)
     {
+        _clock = clock ?? new();
         Db = Open();
         Db.Database.EnsureCreated();
     }
 
-    /// <summary>A second context on the same file, to read back what was saved rather than what is tracked.</summary>
+    /// <summary>Another context on the same file and clock, to read back what was saved rather than what is tracked.</summary>
     public GameDb Open() => new(SaveFile.Options($"Data Source={Path.Combine(Folder, SaveFile.FileName)}"))
     {
         NodeId = NodeId,
-        Clock = Db?.Clock ?? new(),
+        Clock = _clock,
     };
 
     public Guid NodeId { get; } = Guid.CreateVersion7();
