@@ -35,11 +35,11 @@ internal sealed class TestSave : IDisposable
     public Guid NodeId { get; } = Guid.CreateVersion7();
 
     /// <summary>A player character in the Sunday campaign (the seeded one with a calendar).</summary>
-    public Actor Character(string label, int level = 1)
+    public Actor Character(string label)
     {
         var actor = new Actor { Id = Guid.CreateVersion7(), ActorTypeId = ActorType.PlayerCharacterId, CampaignId = Campaign.SundayId, Label = label, HpMax = 20 };
         Db.Actors.Add(actor);
-        Db.GameCharacters.Add(new GameCharacter { Id = Guid.CreateVersion7(), ActorId = actor.Id, FullName = label, Level = level, ArmorClass = 14 });
+        Db.GameCharacters.Add(new GameCharacter { Id = Guid.CreateVersion7(), ActorId = actor.Id, FullName = label, ArmorClass = 14 });
         Db.SaveChanges();
         return actor;
     }
