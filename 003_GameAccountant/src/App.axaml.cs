@@ -76,16 +76,19 @@ public class App : Application
         try
         {
             var port = SyncService.DefaultPort;
+            // Discovery pointed at loopback by its setting keeps the sync port on loopback too.
+            var listenOn = IPAddress.TryParse(Environment.GetEnvironmentVariable(PeerDiscovery.AddressVariable), out var target)
+                           && IPAddress.IsLoopback(target) ? IPAddress.Loopback : IPAddress.Any;
             try
             {
                 // IPAddress.Any listens on every interface so peers on the local network can reach
                 // it.
-                _syncPortReservation = new TcpListener(IPAddress.Any, port);
+                _syncPortReservation = new TcpListener(listenOn, port);
                 _syncPortReservation.Start();
             }
             catch (SocketException)
             {
-                _syncPortReservation = new TcpListener(IPAddress.Any, 0);
+                _syncPortReservation = new TcpListener(listenOn, 0);
                 _syncPortReservation.Start();
                 // Port 0 lets the OS choose, so read back the real port; discovery advertises this
                 // value to peers.
