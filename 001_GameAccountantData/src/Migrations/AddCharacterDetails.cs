@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
@@ -7,6 +8,8 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace GameAccountant.Data.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(GameDb))]
+    [Migration("20260827000004_AddCharacterDetails")]
     public partial class AddCharacterDetails : Migration
     {
         /// <inheritdoc />

@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
@@ -5,6 +6,8 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace GameAccountant.Data.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(GameDb))]
+    [Migration("20260827000005_AddClassFeatures")]
     public partial class AddClassFeatures : Migration
     {
         /// <inheritdoc />

@@ -10,8 +10,104 @@ namespace GameAccountant.Data.Migrations
 {
     [DbContext(typeof(GameDb))]
     [Migration("20260819010040_AddCounterResetTypes")]
-    partial class AddCounterResetTypes
+    partial class AddCounterResetTypes : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<Guid>(
+                name: "counter_reset_type_id",
+                table: "counter",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "regain_roll",
+                table: "counter",
+                type: "TEXT",
+                nullable: false,
+                defaultValue: "");
+
+            migrationBuilder.CreateTable(
+                name: "counter_reset_type",
+                columns: table => new
+                {
+                    id = table.Column<Guid>(type: "TEXT", nullable: false),
+                    campaign_id = table.Column<Guid>(type: "TEXT", nullable: true),
+                    created_utc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    daily_at_hour = table.Column<int>(type: "INTEGER", nullable: true),
+                    deleted_utc = table.Column<DateTime>(type: "TEXT", nullable: true),
+                    description = table.Column<string>(type: "TEXT", nullable: false),
+                    label = table.Column<string>(type: "TEXT", nullable: false),
+                    origin_node_id = table.Column<Guid>(type: "TEXT", nullable: false),
+                    reset_on_long = table.Column<bool>(type: "INTEGER", nullable: false),
+                    reset_on_short = table.Column<bool>(type: "INTEGER", nullable: false),
+                    updated_utc = table.Column<DateTime>(type: "TEXT", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_counter_reset_type", x => x.id);
+                    table.ForeignKey(
+                        name: "FK_counter_reset_type_campaign_campaign_id",
+                        column: x => x.campaign_id,
+                        principalTable: "campaign",
+                        principalColumn: "id");
+                });
+
+            migrationBuilder.InsertData(
+                table: "counter_reset_type",
+                columns: new[] { "id", "campaign_id", "created_utc", "daily_at_hour", "deleted_utc", "description", "label", "origin_node_id", "reset_on_long", "reset_on_short", "updated_utc" },
+                values: new object[,]
+                {
+                    { new Guid("b2000000-0000-0000-0000-000000000001"), null, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified), null, null, "Refills when its keeper finishes a long rest.", "Long Rest", new Guid("00000000-0000-0000-0000-000000000000"), true, false, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified) },
+                    { new Guid("b2000000-0000-0000-0000-000000000002"), null, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified), null, null, "Refills when its keeper finishes a short or long rest.", "Short or Long Rest", new Guid("00000000-0000-0000-0000-000000000000"), true, true, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified) },
+                    { new Guid("b2000000-0000-0000-0000-000000000003"), null, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified), 6, null, "Refills daily at dawn.", "Dawn", new Guid("00000000-0000-0000-0000-000000000000"), false, false, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified) }
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_counter_counter_reset_type_id",
+                table: "counter",
+                column: "counter_reset_type_id");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_counter_reset_type_campaign_id_label",
+                table: "counter_reset_type",
+                columns: new[] { "campaign_id", "label" },
+                unique: true,
+                filter: "\"deleted_utc\" IS NULL");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_counter_counter_reset_type_counter_reset_type_id",
+                table: "counter",
+                column: "counter_reset_type_id",
+                principalTable: "counter_reset_type",
+                principalColumn: "id",
+                onDelete: ReferentialAction.SetNull);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropForeignKey(
+                name: "FK_counter_counter_reset_type_counter_reset_type_id",
+                table: "counter");
+
+            migrationBuilder.DropTable(
+                name: "counter_reset_type");
+
+            migrationBuilder.DropIndex(
+                name: "IX_counter_counter_reset_type_id",
+                table: "counter");
+
+            migrationBuilder.DropColumn(
+                name: "counter_reset_type_id",
+                table: "counter");
+
+            migrationBuilder.DropColumn(
+                name: "regain_roll",
+                table: "counter");
+        }
+
         /// <inheritdoc />
         protected override void BuildTargetModel(ModelBuilder modelBuilder)
         {

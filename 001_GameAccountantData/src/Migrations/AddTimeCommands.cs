@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
@@ -7,6 +8,8 @@ namespace GameAccountant.Data.Migrations
     /// <summary>
     /// Migration that added time commands support.
     /// </summary>
+    [DbContext(typeof(GameDb))]
+    [Migration("20260827000006_AddTimeCommands")]
     public partial class AddTimeCommands : Migration
     {
         /// <summary>

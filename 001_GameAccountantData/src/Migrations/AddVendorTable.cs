@@ -5,6 +5,8 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
+[DbContext(typeof(GameDb))]
+[Migration("20260827000007_AddVendorTable")]
 public partial class AddVendorTable : Migration
 {
 }

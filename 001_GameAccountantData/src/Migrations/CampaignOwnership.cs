@@ -12,7 +12,7 @@ namespace GameAccountant.Data.Migrations;
 /// </summary>
 [DbContext(typeof(GameDb))]
 [Migration("20260820193111_CampaignOwnership")]
-public class CampaignOwnership : Migration
+public partial class CampaignOwnership : Migration
 {
     protected override void Up( MigrationBuilder migrationBuilder )
     {
