@@ -12,7 +12,14 @@ namespace GameAccountant.Data.Migrations
 {
     public partial class AddMonsterTables : Migration
     {
-        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder) => Build(modelBuilder);
+
+        /// <summary>
+        /// The model after this migration, the latest snapshot; each later migration's model
+        /// builds on it.
+        /// </summary>
+        internal static void Build(ModelBuilder modelBuilder)
         {
 #pragma warning disable 612, 618
             modelBuilder

@@ -12,5 +12,23 @@ namespace GameAccountant.Data.Migrations
     [Migration("20260827000008_EncounterActorHidden")]
     public partial class EncounterActorHidden : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<bool>(
+                name: "is_hidden",
+                table: "encounter_actor",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(
+                name: "is_hidden",
+                table: "encounter_actor");
+        }
     }
 }
