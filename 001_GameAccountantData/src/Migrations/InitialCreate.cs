@@ -6,7 +6,10 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace GameAccountant.Data.Migrations
 {
-    /// <inheritdoc />
+    /// <summary>
+    /// The first schema: actor types, campaigns, actors, characters and level stats, as the
+    /// AddHpMaxAdjust model has them less hp_max_adjust, which that migration adds.
+    /// </summary>
     [DbContext(typeof(GameDb))]
     [Migration("20260818224000_InitialCreate")]
     public partial class InitialCreate : Migration
@@ -14,6 +17,7 @@ namespace GameAccountant.Data.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            // This migration has no target model, so its data operations name their column types.
             migrationBuilder.CreateTable(
                 name: "actor_type",
                 columns: table => new
