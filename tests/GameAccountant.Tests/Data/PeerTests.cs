@@ -72,12 +72,17 @@ public class PeerTests
         using var serviceOne = Serve(one, out _);
         using var serviceTwo = Serve(two, out var portTwo);
         var peerTwo = new Peer(two.NodeId, ["127.0.0.1"], portTwo, PeerSource.Manual, DateTime.UtcNow);
+        // The served side merges on its own task, which may end after the initiator has its
+        // answer: its file is read only once it reports the session.
+        var served = new SemaphoreSlim(0);
+        serviceTwo.Activity += (_, _) => served.Release();
 
         var ana = one.Character("Ana");
         var first = await serviceOne.SyncWithAsync(peerTwo, TestContext.Current.CancellationToken);
 
         // The actor and its character row went over.
         Assert.True(first.Succeeded, first.Error);
+        Assert.True(await served.WaitAsync(TimeSpan.FromSeconds(10), TestContext.Current.CancellationToken));
         Assert.Equal((0, 0), (first.Merge!.Inserted, first.Merge.Updated));
         using (var read = two.Open())
         {
@@ -89,6 +94,7 @@ public class PeerTests
         Rename(one, ana.Id, "Ana the Bold");
         Rename(two, ana.Id, "Ana the Wise");
         var second = await serviceOne.SyncWithAsync(peerTwo, TestContext.Current.CancellationToken);
+        Assert.True(await served.WaitAsync(TimeSpan.FromSeconds(10), TestContext.Current.CancellationToken));
 
         Assert.Equal((0, 1), (second.Merge!.Inserted, second.Merge.Updated));
         Assert.Equal("Ana the Wise", one.Open().Actors.Single(a => a.Id == ana.Id).Label);

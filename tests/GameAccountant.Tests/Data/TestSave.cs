@@ -2,13 +2,14 @@ using GameAccountant.Data;
 using GameAccountant.Data.Sync;
 using GameAccountant.Domain;
 using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Tests.Data;
 
 /// <summary>
 /// A fresh save on its own SQLite file in a temp folder, opened the way the program opens one
-/// (same provider options, a node id and a clock of its own). The schema comes from EnsureCreated
-/// until the migrations land.
+/// (same provider options, a node id and a clock of its own). The schema comes from Migrate, as
+/// SaveFile.Open gets it.
 /// </summary>
 internal sealed class TestSave : IDisposable
 {
@@ -22,7 +23,7 @@ internal sealed class TestSave : IDisposable
     {
         _clock = clock ?? new();
         Db = Open();
-        Db.Database.EnsureCreated();
+        Db.Database.Migrate();
     }
 
     /// <summary>Another context on the same file and clock, to read back what was saved rather than what is tracked.</summary>
