@@ -1,6 +1,10 @@
 using System.Net;
 using System.Net.Sockets;
+using GameAccountant.Data;
 using GameAccountant.Data.Sync;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
 using GameAccountant.Domain;
 
 namespace GameAccountant.Tests.Data;
@@ -13,18 +17,19 @@ public class PeerTests
 {
     public PeerTests()
     {
-        // Discovery must announce to loopback only, whatever the environment says.
-        Environment.SetEnvironmentVariable(PeerDiscovery.AddressVariable, "127.0.0.1");
+        // Discovery must announce to loopback only, whatever the environment says, and on a port of
+        // this run's own, so that other copies on the machine don't answer in the nodes' place.
+        using var free = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+        Environment.SetEnvironmentVariable(PeerDiscovery.AddressVariable, $"127.0.0.1:{((IPEndPoint)free.Client.LocalEndPoint!).Port}");
     }
 
     /// <summary>Two discoveries with different node ids list each other, and say so through PeersChanged.</summary>
     [Fact]
     public async Task DiscoveriesFindEachOther()
     {
-        using var one = new TestSave();
-        using var two = new TestSave();
-        using var first = new PeerDiscovery(one.NodeId, 5101, one.Folder);
-        using var second = new PeerDiscovery(two.NodeId, 5102, two.Folder);
+        var (one, two) = (Guid.CreateVersion7(), Guid.CreateVersion7());
+        using var first = new PeerDiscovery(one, 5101, Directory.CreateTempSubdirectory("ga-peer-").FullName);
+        using var second = new PeerDiscovery(two, 5102, Directory.CreateTempSubdirectory("ga-peer-").FullName);
         var changed = 0;
         first.PeersChanged += (_, _) => Interlocked.Increment(ref changed);
         first.Start();
@@ -36,9 +41,9 @@ public class PeerTests
         }
 
         var found = Assert.Single(first.Peers);
-        Assert.Equal((two.NodeId, 5102, PeerSource.Lan), (found.NodeId, found.Port, found.Source));
+        Assert.Equal((two, 5102, PeerSource.Lan), (found.NodeId, found.Port, found.Source));
         Assert.Equal("127.0.0.1", found.Host);
-        Assert.Equal(one.NodeId, Assert.Single(second.Peers).NodeId);
+        Assert.Equal(one, Assert.Single(second.Peers).NodeId);
         Assert.True(changed > 0);
     }
 
@@ -101,13 +106,37 @@ public class PeerTests
         Assert.Equal("Ana the Wise", two.Open().Actors.Single(a => a.Id == ana.Id).Label);
     }
 
+    /// <summary>A copy whose save stopped at an earlier migration is refused before any row moves.</summary>
+    [Fact]
+    public async Task PeerWithAnotherSchemaIsRefused()
+    {
+        using var one = new TestSave();
+        var folder = Directory.CreateTempSubdirectory("ga-old-").FullName;
+        var options = SaveFile.Options($"Data Source={Path.Combine(folder, SaveFile.FileName)}");
+        var oldNode = Guid.CreateVersion7();
+        using (var old = new GameDb(options))
+        {
+            old.GetService<IMigrator>().Migrate("20260819000406_AddSpellTables");
+        }
+
+        using var serviceOne = Serve(one.NodeId, one.Open, out _);
+        using var serviceOld = Serve(oldNode, () => new GameDb(options) { NodeId = oldNode }, out var oldPort);
+        var result = await serviceOne.SyncWithAsync(new Peer(oldNode, ["127.0.0.1"], oldPort, PeerSource.Manual, DateTime.UtcNow), TestContext.Current.CancellationToken);
+
+        Assert.False(result.Succeeded);
+        Assert.Null(result.Merge);
+        Assert.Contains("schema is at 20260819000406_AddSpellTables", result.Error);
+    }
+
     /// <summary>A sync service on its own loopback port, serving the save's file.</summary>
-    private static SyncService Serve(TestSave save, out int port)
+    private static SyncService Serve(TestSave save, out int port) => Serve(save.NodeId, save.Open, out port);
+
+    private static SyncService Serve(Guid nodeId, Func<GameDb> open, out int port)
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        var service = new SyncService(save.NodeId, listener, save.Open, discovery: null);
+        var service = new SyncService(nodeId, listener, open, discovery: null);
         service.StartListening();
         return service;
     }
