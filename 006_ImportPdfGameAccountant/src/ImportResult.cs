@@ -1,9 +1,3 @@
-using DbGameActor = GameAccountant.Data.GameActor;
-using DbGameStat = GameAccountant.Data.GameStat;
-using DbGameTheme = GameAccountant.Data.GameTheme;
-using DbGameYear = GameAccountant.Data.GameYear;
-using PdfColor = UglyToad.PdfPig.Content.Color;
-
 namespace ImportPdfGameAccountant;
 
 /// <summary>
