@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using ImportPdfGameAccountant;
-using Xunit;
 
 namespace GameAccountant.Tests.Import;
 

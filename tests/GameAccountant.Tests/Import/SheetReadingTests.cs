@@ -1,5 +1,4 @@
 using ImportPdfGameAccountant;
-using Xunit;
 
 namespace GameAccountant.Tests.Import;
 
