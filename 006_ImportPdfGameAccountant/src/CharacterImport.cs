@@ -587,5 +587,3 @@ public static class CharacterImport
   ];
   private static readonly Regex Whitespace = new(@"\s+", RegexOptions.Compiled);
 }
-
-public sealed record ImportResult(Guid ActorId, bool Created, IReadOnlyList<string> Written);
