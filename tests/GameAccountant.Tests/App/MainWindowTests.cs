@@ -1,0 +1,93 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Avalonia.Styling;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using GameAccountant.Data;
+using GameAccountant.ViewModels;
+using GameAccountant.Views;
+using Microsoft.Data.Sqlite;
+
+[assembly: AvaloniaTestApplication(typeof(GameAccountant.Tests.App.HeadlessApp))]
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>The program's own App, with its resources and styles, on Avalonia's headless platform.</summary>
+public static class HeadlessApp
+{
+    public static AppBuilder BuildAvaloniaApp() =>
+        AppBuilder.Configure<global::GameAccountant.App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+}
+
+/// <summary>
+/// The main window as the program opens it: over a migrated save, showing Home, switching
+/// campaign, theme and size, and keeping those choices for the next start.
+/// </summary>
+public sealed class MainWindowTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    /// <summary>The save and its preferences live under the local application-data folder,
+    /// which XDG_DATA_HOME moves to a folder of this test's own.</summary>
+    public MainWindowTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+
+    [AvaloniaFact]
+    public void Opens_on_home_and_switching_campaign_changes_the_heading()
+    {
+        using var db = SaveFile.Open();
+        var window = new MainWindow { DataContext = new MainWindowViewModel(db, discovery: null, sync: null) };
+        window.Show();
+        Dispatcher.UIThread.RunJobs();
+        var vm = (MainWindowViewModel)window.DataContext!;
+
+        Assert.Single(window.GetVisualDescendants().OfType<WelcomeView>());
+        Assert.Equal("Sunday", vm.Heading);
+
+        vm.SelectCampaignCommand.Execute("Wednesday");
+        Dispatcher.UIThread.RunJobs();
+
+        Assert.Equal("Wednesday", vm.Heading);
+        Assert.Contains(window.GetVisualDescendants().OfType<TextBlock>(), t => t.Text == "Wednesday");
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void Theme_and_size_take_effect_and_come_back_at_the_next_start()
+    {
+        var app = Application.Current!;
+        using (var db = SaveFile.Open())
+        {
+            var vm = new MainWindowViewModel(db, null, null);
+            vm.SetThemeCommand.Execute("Dark");
+            vm.SetUiSizeCommand.Execute("Compact");
+            vm.SelectCampaignCommand.Execute("BowlWars");
+
+            Assert.Equal(ThemeVariant.Dark, app.ActualThemeVariant);
+            Assert.Equal(UiScale.CompactFactor, UiScale.Current.Factor);
+            Assert.True(vm.IsCompact);
+        }
+
+        // What a restart would start from, were nothing kept.
+        app.RequestedThemeVariant = ThemeVariant.Light;
+        UiScale.Current.Size = UiSize.Normal;
+
+        using var reopened = SaveFile.Open();
+        var again = new MainWindowViewModel(reopened, null, null);
+
+        Assert.Equal(ThemeVariant.Dark, app.RequestedThemeVariant);
+        Assert.Equal(UiSize.Compact, UiScale.Current.Size);
+        Assert.Equal("BowlWars", again.Heading);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        UiScale.Current.Size = UiSize.Normal;
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
