@@ -6,7 +6,7 @@ using ImportPdfGameAccountant;
 
 namespace GameAccountant.Tests.Import;
 
-/// <summary>A filled-in sheet PDF brought into a save, as the import window does it.</summary>
+/// <summary>A filled-in sheet PDF brought into a migrated save, as the import window does it.</summary>
 public class CharacterImportTests
 {
   /// <summary>The sheet of the gaps list: a level 3 fighter with a longsword, a pack and a purse.</summary>
