@@ -146,6 +146,15 @@ public partial class MainWindowViewModel : ViewModelBase
     [ObservableProperty]
     public partial Guid? ActiveCharacterId { get; set; }
 
+    /// <summary>The conditions a character of this campaign can suffer, for the sheet's and the encounter's pickers.</summary>
+    public ObservableCollection<Condition> AvailableConditions { get; } = [];
+
+    /// <summary>The same conditions with a separator wherever their category changes.</summary>
+    public ObservableCollection<object> GroupedConditions { get; } = [];
+
+    /// <summary>The actor types of this campaign, for the encounter's pickers.</summary>
+    public ObservableCollection<ActorType> AvailableCharacterTypes { get; } = [];
+
     /// <summary>Entries of the Action Logs and Counters menus; the character issues fill them.</summary>
     public ObservableCollection<CharacterMenuEntry> ActionLogMenuEntries { get; } = [];
     public ObservableCollection<CharacterMenuEntry> CounterMenuEntries { get; } = [];
@@ -305,9 +314,13 @@ public partial class MainWindowViewModel : ViewModelBase
         OnPropertyChanged(nameof(CurrentCampaign));
         OnPropertyChanged(nameof(CampaignId));
         LoadCharacters();
+        LoadChoices();
         ActiveCharacterId = null;
         Content = new WelcomeViewModel();
     }
+
+    /// <summary>Reads the campaign's characters again, after a screen added, removed or changed one.</summary>
+    public void RefreshCharacters() => LoadCharacters();
 
     private void LoadCharacters()
     {
@@ -323,6 +336,25 @@ public partial class MainWindowViewModel : ViewModelBase
             Characters.Add(character);
             if (character.IsActive) SidebarCharacters.Add(character);
         }
+    }
+
+    /// <summary>Fills the campaign's condition and actor type lists.</summary>
+    private void LoadChoices()
+    {
+        AvailableConditions.Clear();
+        GroupedConditions.Clear();
+        string? category = null;
+        foreach (var condition in SheetActions.ConditionChoices(_db, CurrentCampaign.Id))
+        {
+            AvailableConditions.Add(condition);
+            if (category is not null && condition.Category != category) GroupedConditions.Add(new Avalonia.Controls.Separator());
+            GroupedConditions.Add(condition);
+            category = condition.Category;
+        }
+
+        AvailableCharacterTypes.Clear();
+        foreach (var type in _db.ActorTypes.Where(t => t.CampaignId == null || t.CampaignId == CurrentCampaign.Id).OrderBy(t => t.Label))
+            AvailableCharacterTypes.Add(type);
     }
 
     /// <summary>Puts a theme on the app: System resolves the platform's colours to one of the four.</summary>
