@@ -77,8 +77,8 @@ public class App : Application
         {
             var port = SyncService.DefaultPort;
             // Discovery pointed at loopback by its setting keeps the sync port on loopback too.
-            var listenOn = IPAddress.TryParse(Environment.GetEnvironmentVariable(PeerDiscovery.AddressVariable), out var target)
-                           && IPAddress.IsLoopback(target) ? IPAddress.Loopback : IPAddress.Any;
+            var listenOn = IPEndPoint.TryParse(Environment.GetEnvironmentVariable(PeerDiscovery.AddressVariable) ?? "", out var target)
+                           && IPAddress.IsLoopback(target.Address) ? IPAddress.Loopback : IPAddress.Any;
             try
             {
                 // IPAddress.Any listens on every interface so peers on the local network can reach
