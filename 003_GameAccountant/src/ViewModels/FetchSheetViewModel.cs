@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using BigBlobData.DataPortability;
+using ImportPdfGameAccountant;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using GameAccountant.Data;
-using BigBlobData.DataPortability;
+using ImportPdfGameAccountant;
 using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -27,26 +27,29 @@ public partial class ImportCharacterViewModel : ViewModelBase
 
     private readonly GameDb _db;
     private readonly Srd52CharacterSheet _sheet;
+    private readonly Guid _campaignId;
 
-    public ImportCharacterViewModel(GameDb db, Srd52CharacterSheet sheet)
+    public ImportCharacterViewModel(GameDb db, Srd52CharacterSheet sheet, Guid campaignId)
     {
         _db = db;
         _sheet = sheet;
+        _campaignId = campaignId;
         FileName = Path.GetFileName(sheet.SourcePath);
         Preview = BuildPreview(sheet);
 
         // Deleted characters are left out, so they are never offered as import targets.
-        var characters = db.Characters
+        var characters = db.Actors
             .IgnoreQueryFilters()
-            .Where(c => c.DeletedUtc == null)
-            .OrderBy(c => c.Name)
+            .Where(c => c.DeletedUtc == null && c.CampaignId == campaignId && c.ActorTypeId == ActorType.PlayerCharacterId
+                        && db.GameCharacters.Any(g => g.ActorId == c.Id))
+            .OrderBy(c => c.Label)
             .ToList();
         // "Create a new character" must stay first, because Targets[0] is the fallback selection
         // when no character matches.
         Targets.Add(new ImportTarget("Create a new character", null));
         foreach (var c in characters)
         {
-            Targets.Add(new ImportTarget(c.Name, c.Id));
+            Targets.Add(new ImportTarget(c.Label, c.Id));
         }
 
         // Pre-select a character whose name matches the sheet's, so the common
@@ -120,8 +123,8 @@ public partial class ImportCharacterViewModel : ViewModelBase
         // Query filters are bypassed here, so the live-row and current-campaign conditions have to
         // be spelled out in the query itself.
         var taken = _db.Actors.IgnoreQueryFilters()
-            .FirstOrDefault(a => a.DeletedUtc == null && a.CampaignId == _db.CurrentCampaignId
-                && a.Name == name && a.Id != keeping);
+            .FirstOrDefault(a => a.DeletedUtc == null && a.CampaignId == _campaignId
+                && a.Label == name && a.Id != keeping);
         if (taken is null)
         {
             return;
@@ -129,13 +132,13 @@ public partial class ImportCharacterViewModel : ViewModelBase
 
         // The taken actor's id is looked up among characters only to choose which warning text to
         // show.
-        var isCharacter = _db.Characters.IgnoreQueryFilters().Any(c => c.Id == taken.Id);
+        var isCharacter = _db.GameCharacters.IgnoreQueryFilters().Any(c => c.ActorId == taken.Id);
         NameWarning = isCharacter
             ? $"{name} is already a character in this campaign. Choose them under \"Import into\" to update them, or import under a different name."
             : $"{name} is already the name of something in an encounter in this campaign. Pick a different one.";
     }
 
-    private ImportTarget? BestMatch(List<Character> characters, string sheetName)
+    private ImportTarget? BestMatch(List<Actor> characters, string sheetName)
     {
         if (string.IsNullOrWhiteSpace(sheetName))
         {
@@ -144,12 +147,12 @@ public partial class ImportCharacterViewModel : ViewModelBase
         // An exact match first, then a match on the first name, because sheets and
         // adventures are often typed a little differently.
         var exact = characters.FirstOrDefault(c =>
-            string.Equals(c.Name, sheetName, StringComparison.OrdinalIgnoreCase));
+            string.Equals(c.Label, sheetName, StringComparison.OrdinalIgnoreCase));
         // For "Mira Dawnfield" this gives "Mira". A name without spaces comes back whole, which
         // the exact match has already tried.
         var firstName = sheetName.Split(' ')[0];
         var byFirstName = exact ?? characters.FirstOrDefault(c =>
-            string.Equals(c.Name, firstName, StringComparison.OrdinalIgnoreCase));
+            string.Equals(c.Label, firstName, StringComparison.OrdinalIgnoreCase));
         // This returns the entry from Targets rather than the Character, so it only works once
         // Targets has been filled; the constructor calls it after the loop for that reason.
         return byFirstName is null ? null : Targets.FirstOrDefault(t => t.CharacterId == byFirstName.Id);
@@ -224,10 +227,10 @@ public partial class ImportCharacterViewModel : ViewModelBase
 
         try
         {
-            var result = CharacterImport.Apply(_db, _sheet, target.CharacterId, name);
+            var result = CharacterImport.Apply(_db, _sheet, _campaignId, target.CharacterId, name);
             // The id is set before HasImported, so anything reacting to HasImported can already
             // read it.
-            ImportedCharacterId = result.CharacterId;
+            ImportedCharacterId = result.ActorId;
             HasImported = true;
             // Each note ends with two spaces and a newline, so the notes render as separate
             // Markdown lines.

@@ -16,6 +16,11 @@ using GameAccountant.Data;
 using GameAccountant.Data.Sync;
 using GameAccountant.Domain;
 using GameAccountant.Views;
+using AuthGameAccountant;
+using ImportPdfGameAccountant;
+using ImportXlsxGameAccountant;
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels;
 
@@ -110,6 +115,7 @@ public partial class MainWindowViewModel : ViewModelBase
         ];
 
         LoadCampaign();
+        ShowSignedIn();
     }
 
     /// <summary>The campaign every screen shows.</summary>
@@ -252,7 +258,7 @@ public partial class MainWindowViewModel : ViewModelBase
         StatusText = "Syncing…";
         var results = await _sync.SyncWithAllAsync();
         StatusText = results.Count == 0 ? "No peers to sync with." : $"Synced with {results.Count(r => r.Succeeded)} of {results.Count} peer(s).";
-        StatusDetail = string.Join("; ", results.Select(r => $"{r.Peer.Display}: {r.Error ?? r.Merge?.ToString()}"));
+        StatusDetail = string.Join("\n", results.Select(r => $"{r.Peer.Display}: {r.Error ?? r.Merge?.ToString()}"));
     }
 
     [RelayCommand]
@@ -290,11 +296,6 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand(CanExecute = nameof(Later))] private void OpenActionLog(CharacterMenuEntry? entry) { }
     [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
     [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void Export() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void Import() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheet() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheetFromUrl() { }
     private static bool Later() => false;
 
     private static IClassicDesktopStyleApplicationLifetime? Lifetime =>
@@ -377,4 +378,150 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         if (Application.Current is { } app) app.RequestedThemeVariant = variant;
     }
+
+    // ---- File and Login menus: save export and import, sheet import, peers, encounter workbooks,
+    // sign-in. The file pickers stay in MainWindow; these take the path it picked.
+
+    /// <summary>Copies the live save to <paramref name="path"/> with SQLite's backup API, which
+    /// takes a consistent copy while the program has the save open.</summary>
+    public void Export(string path)
+    {
+        try
+        {
+            // The backup writes into whatever database the target holds, so a file being
+            // replaced goes first.
+            File.Delete(path);
+            using var source = new SqliteConnection(_db.Database.GetConnectionString());
+            using var target = new SqliteConnection($"Data Source={path};Pooling=False");
+            source.Open();
+            target.Open();
+            source.BackupDatabase(target);
+            StatusText = $"Exported the save to {path}.";
+        }
+        catch (Exception ex) when (ex is SqliteException or IOException or UnauthorizedAccessException)
+        {
+            StatusText = $"The export failed: {ex.Message}";
+        }
+    }
+
+    /// <summary>Imports another copy's save: the dialog fetches it, shows what the merge would do,
+    /// and merges once confirmed; then the screens show the merged rows.</summary>
+    [RelayCommand]
+    private async Task Import()
+    {
+        if (Owner is not { } owner) return;
+        var import = new SaveImportViewModel(SaveFile.Open);
+        var window = new SaveImportWindow { DataContext = import };
+        import.Close = window.Close;
+        await window.ShowDialog(owner);
+        if (import.HasApplied)
+        {
+            RefreshFromSync();
+            StatusText = import.Status;
+        }
+    }
+
+    /// <summary>Reads the sheet PDF at <paramref name="path"/> and opens the import dialog over it;
+    /// a character it creates or updates is then selected.</summary>
+    public async Task ImportCharacterSheet(string path)
+    {
+        Srd52CharacterSheet sheet;
+        try
+        {
+            sheet = Srd52CharacterSheet.Load(path);
+        }
+        catch (Exception ex) when (ex is not OutOfMemoryException and not StackOverflowException)
+        {
+            // A file with no form, or no PDF at all, is refused with the reader's own reason.
+            StatusText = ex is InvalidDataException ? ex.Message : $"{Path.GetFileName(path)} could not be read as a PDF: {ex.Message}";
+            return;
+        }
+
+        var import = new ImportCharacterViewModel(_db, sheet, CampaignId);
+        if (Owner is { } owner) await new ImportCharacterWindow { DataContext = import }.ShowDialog(owner);
+        ShowImported(import);
+    }
+
+    /// <summary>After the import dialog: the character list again, and the imported character shown.</summary>
+    public void ShowImported(ImportCharacterViewModel import)
+    {
+        if (import is not { HasImported: true, ImportedCharacterId: { } id }) return;
+        RefreshCharacters();
+        StatusText = $"Imported {import.CharacterName}.";
+        if (Characters.FirstOrDefault(c => c.Id == id) is { } character) SelectCharacterCommand.Execute(character);
+    }
+
+    /// <summary>Fetches a sheet PDF from an address, then imports it as one picked from disk.</summary>
+    [RelayCommand]
+    private async Task ImportCharacterSheetFromUrl()
+    {
+        if (Owner is not { } owner) return;
+        var fetch = new FetchSheetViewModel();
+        var window = new FetchSheetWindow { DataContext = fetch };
+        fetch.Close = window.Close;
+        await window.ShowDialog(owner);
+        if (fetch.FetchedPath is { } path) await ImportCharacterSheet(path);
+    }
+
+    /// <summary>The peers this copy has found or been given, to sync with one by one.</summary>
+    [RelayCommand]
+    private void ShowPeers()
+    {
+        var peers = new PeersViewModel(_discovery, _sync);
+        var window = new PeersWindow { DataContext = peers };
+        window.Closed += (_, _) => peers.Detach();
+        if (Owner is { } owner) window.Show(owner);
+    }
+
+    /// <summary>Begins the encounter the workbook at <paramref name="path"/> describes, in this
+    /// campaign; a workbook without its sheets is refused with the reader's message.</summary>
+    public void ImportEncounterWorkbook(string path)
+    {
+        if (!EncounterWorkbook.TryRead(path, out var workbook, out var error))
+        {
+            StatusText = error;
+            return;
+        }
+
+        var result = EncounterImport.Apply(_db, CampaignId, workbook!);
+        StatusText = string.Join(" ", result.Notes);
+        ShowEncounterCommand.Execute(null);
+    }
+
+    /// <summary>Writes a blank encounter workbook carrying this campaign's bestiary.</summary>
+    public void WriteEncounterTemplate(string path)
+    {
+        try
+        {
+            EncounterWorkbook.WriteTemplate(_db, CampaignId, path);
+            StatusText = $"Wrote an encounter template to {path}.";
+        }
+        catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+        {
+            StatusText = $"The template could not be written: {ex.Message}";
+        }
+    }
+
+    /// <summary>Who is signed in on this machine, for the Login menu.</summary>
+    [ObservableProperty]
+    public partial string SignedInAs { get; set; } = string.Empty;
+
+    [RelayCommand]
+    private async Task SignIn()
+    {
+        StatusText = "Signing in: finish in the browser.";
+        var (_, message) = await Auth0Login.SignInAsync(SaveFile.Directory);
+        StatusText = message;
+        ShowSignedIn();
+    }
+
+    [RelayCommand]
+    private void SignOut()
+    {
+        StatusText = Auth0Login.SignOut(SaveFile.Directory);
+        ShowSignedIn();
+    }
+
+    private void ShowSignedIn() =>
+        SignedInAs = Auth0Login.Current(SaveFile.Directory) is { } session ? $"Signed in as {session.Display}" : "Not signed in";
 }

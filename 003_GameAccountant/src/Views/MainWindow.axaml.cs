@@ -1,6 +1,10 @@
+using System.Linq;
+using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
 using Avalonia.Input;
+using Avalonia.Interactivity;
+using Avalonia.Platform.Storage;
 using GameAccountant.ViewModels;
 
 namespace GameAccountant.Views;
@@ -72,6 +76,48 @@ public partial class MainWindow : Window
 
             KeyBindings.Add(binding);
         }
+    }
+
+    // The File menu's file choices: the window picks the file, the view model does the rest.
+
+    private async void OnExport(object? sender, RoutedEventArgs e)
+    {
+        if (DataContext is MainWindowViewModel vm && await SavePath("Export the save", Data.SaveFile.FileName) is { } path)
+            vm.Export(path);
+    }
+
+    private async void OnImportCharacterSheet(object? sender, RoutedEventArgs e)
+    {
+        if (DataContext is MainWindowViewModel vm && await OpenPath("Import a character sheet", "PDF character sheet", "*.pdf") is { } path)
+            await vm.ImportCharacterSheet(path);
+    }
+
+    private async void OnImportEncounterWorkbook(object? sender, RoutedEventArgs e)
+    {
+        if (DataContext is MainWindowViewModel vm && await OpenPath("Import an encounter workbook", "Excel workbook", "*.xlsx") is { } path)
+            vm.ImportEncounterWorkbook(path);
+    }
+
+    private async void OnWriteEncounterTemplate(object? sender, RoutedEventArgs e)
+    {
+        if (DataContext is MainWindowViewModel vm && await SavePath("Write an encounter template", "encounter.xlsx") is { } path)
+            vm.WriteEncounterTemplate(path);
+    }
+
+    private async Task<string?> OpenPath(string title, string kind, string pattern)
+    {
+        var files = await StorageProvider.OpenFilePickerAsync(new FilePickerOpenOptions
+        {
+            Title = title,
+            FileTypeFilter = [new FilePickerFileType(kind) { Patterns = [pattern] }],
+        });
+        return files.FirstOrDefault()?.TryGetLocalPath();
+    }
+
+    private async Task<string?> SavePath(string title, string name)
+    {
+        var file = await StorageProvider.SaveFilePickerAsync(new FilePickerSaveOptions { Title = title, SuggestedFileName = name });
+        return file?.TryGetLocalPath();
     }
 
     /// Points both menus at the entries of the current view model, or at

@@ -1,0 +1,145 @@
+using Avalonia.Headless.XUnit;
+using ClosedXML.Excel;
+using GameAccountant.Data;
+using GameAccountant.Tests.Data;
+using GameAccountant.Tests.Import;
+using GameAccountant.ViewModels;
+using ImportPdfGameAccountant;
+using Microsoft.Data.Sqlite;
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>
+/// The File menu's jobs past their file pickers, which the window keeps: a save exported by one
+/// copy and imported by another, a character sheet PDF, an encounter workbook.
+/// </summary>
+// XDG_DATA_HOME is one for the whole process: the classes that move it take turns.
+[Collection("XDG_DATA_HOME")]
+public sealed class FileMenuTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    /// <summary>This copy's save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
+    public FileMenuTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+
+    /// <summary>
+    /// Another copy's save, exported, previews here without changing anything; Apply merges it,
+    /// and after the refresh its character is in the Characters menu.
+    /// </summary>
+    [AvaloniaFact]
+    public async Task Exported_save_previews_then_applies_into_this_copy()
+    {
+        var exported = Path.Combine(_home, "other.db");
+        using (var other = new TestSave())
+        {
+            other.Character("Brom");
+            new MainWindowViewModel(other.Db, null, null).Export(exported);
+        }
+
+        using var db = SaveFile.Open();
+        var vm = new MainWindowViewModel(db, null, null);
+        var import = new SaveImportViewModel(SaveFile.Open) { Source = exported };
+
+        await import.PreviewCommand.ExecuteAsync(null);
+
+        Assert.True(import.ApplyCommand.CanExecute(null), import.Status);
+        Assert.Contains(" new", import.Status);
+        Assert.DoesNotContain(vm.Characters, c => c.Label == "Brom");
+
+        import.ApplyCommand.Execute(null);
+        vm.RefreshFromSyncCommand.Execute(null);
+
+        Assert.True(import.HasApplied);
+        Assert.Contains(vm.Characters, c => c.Label == "Brom");
+    }
+
+    /// <summary>A file that is no save is refused at the preview, and nothing can be applied.</summary>
+    [AvaloniaFact]
+    public async Task A_file_that_is_no_save_is_refused()
+    {
+        var page = Path.Combine(_home, "page.html");
+        File.WriteAllText(page, "<html>Not a save</html>");
+        var import = new SaveImportViewModel(SaveFile.Open) { Source = page };
+
+        await import.PreviewCommand.ExecuteAsync(null);
+
+        Assert.Contains("not a SQLite database", import.Status);
+        Assert.False(import.ApplyCommand.CanExecute(null));
+    }
+
+    /// <summary>
+    /// A fillable sheet creates its character in the current campaign, which the main window then
+    /// lists; the same sheet again offers that character, and importing it as new under the same
+    /// name is refused.
+    /// </summary>
+    [AvaloniaFact]
+    public void Sheet_import_creates_the_character_and_the_next_one_finds_it()
+    {
+        using var db = SaveFile.Open();
+        var vm = new MainWindowViewModel(db, null, null);
+        var pdf = Path.Combine(_home, "mira.pdf");
+        File.WriteAllBytes(pdf, FillablePdf.Build(("CharacterName", "Mira Dawnfield"), ("CLASS LEVEL", "Fighter 3"),
+            ("AC", "16"), ("MaxHP", "28"), ("STR", "16")));
+
+        var import = new ImportCharacterViewModel(db, Srd52CharacterSheet.Load(pdf), vm.CampaignId);
+        Assert.Null(import.SelectedTarget!.CharacterId);
+        import.ImportCommand.Execute(null);
+        vm.ShowImported(import);
+
+        Assert.True(import.HasImported, import.Status);
+        Assert.Contains(vm.Characters, c => c.Id == import.ImportedCharacterId && c.Label == "Mira Dawnfield");
+
+        var again = new ImportCharacterViewModel(db, Srd52CharacterSheet.Load(pdf), vm.CampaignId);
+        Assert.Equal(import.ImportedCharacterId, again.SelectedTarget!.CharacterId);
+        again.SelectedTarget = again.Targets[0];
+        again.ImportCommand.Execute(null);
+        Assert.False(again.HasImported);
+        Assert.Contains("already a character", again.Status);
+    }
+
+    /// <summary>A PDF with no form is refused with the reader's reason, in the status line.</summary>
+    [AvaloniaFact]
+    public async Task A_sheet_without_a_form_is_refused()
+    {
+        using var db = SaveFile.Open();
+        var vm = new MainWindowViewModel(db, null, null);
+        var pdf = Path.Combine(_home, "scan.pdf");
+        File.WriteAllBytes(pdf, FillablePdf.Build());
+
+        await vm.ImportCharacterSheet(pdf);
+
+        Assert.Contains("no fillable form fields", vm.StatusText);
+    }
+
+    /// <summary>The campaign's template imports as a new encounter; a workbook without its sheets is refused.</summary>
+    [AvaloniaFact]
+    public void Template_imports_as_an_encounter_and_a_plain_workbook_is_refused()
+    {
+        using var db = SaveFile.Open();
+        var vm = new MainWindowViewModel(db, null, null);
+        var template = Path.Combine(_home, "encounter.xlsx");
+        vm.WriteEncounterTemplate(template);
+
+        vm.ImportEncounterWorkbook(template);
+        Assert.Contains("begun", vm.StatusText);
+        Assert.Single(db.Encounters, e => e.CampaignId == vm.CampaignId);
+
+        var plain = Path.Combine(_home, "plain.xlsx");
+        using (var book = new XLWorkbook())
+        {
+            book.Worksheets.Add("Sheet1");
+            book.SaveAs(plain);
+        }
+        vm.ImportEncounterWorkbook(plain);
+        Assert.Contains("No Monsters or Extras sheet", vm.StatusText);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
