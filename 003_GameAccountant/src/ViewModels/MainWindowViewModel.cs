@@ -124,6 +124,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    [NotifyPropertyChangedFor(nameof(IsRollsActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -131,7 +132,7 @@ public partial class MainWindowViewModel : ViewModelBase
     // The screens' own issues set these from Content when their view models join the build.
     public bool IsEncounterActive => false;
     public bool IsHospitalActive => false;
-    public bool IsRollsActive => false;
+    public bool IsRollsActive => Content is RollDesignerViewModel;
     public bool IsBankActive => false;
     public bool IsInventoryActive => false;
     public bool IsPartyActive => false;
@@ -253,6 +254,8 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
+        // The cleared context no longer tracks the rows the shown screen edits.
+        if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
@@ -273,7 +276,7 @@ public partial class MainWindowViewModel : ViewModelBase
     // disabled until those issues fill them in.
     [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
+    [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }

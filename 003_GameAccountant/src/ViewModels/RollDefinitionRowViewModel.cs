@@ -40,7 +40,7 @@ public partial class RollDefinitionRowViewModel : ObservableObject
 
     public RollDefinition Definition { get; }
 
-    public Guid? CharacterId => Definition.CharacterId;
+    public Guid? ActorId => Definition.ActorId;
 
     [ObservableProperty] private string _label = string.Empty;
     [ObservableProperty] private string _description = string.Empty;

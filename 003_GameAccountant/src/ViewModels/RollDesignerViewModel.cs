@@ -19,10 +19,12 @@ namespace GameAccountant.ViewModels;
 public partial class RollDesignerViewModel : ViewModelBase
 {
     private readonly GameDb _db;
+    private readonly Guid _campaignId;
 
-    public RollDesignerViewModel(GameDb db)
+    public RollDesignerViewModel(GameDb db, Guid campaignId)
     {
         _db = db;
+        _campaignId = campaignId;
         // Condition names must be loaded before owners. Choosing an owner cascades into loading
         // definitions and then parts, and each part row is built with _conditionNames.
         LoadConditionNames();
@@ -33,7 +35,7 @@ public partial class RollDesignerViewModel : ViewModelBase
     public ObservableCollection<RollOwner> Owners { get; } = new();
     public ObservableCollection<RollDefinitionRowViewModel> Definitions { get; } = new();
     public ObservableCollection<RollPartRowViewModel> Parts { get; } = new();
-    public ObservableCollection<Character> CopyTargets { get; } = new();
+    public ObservableCollection<Actor> CopyTargets { get; } = new();
 
     [ObservableProperty, NotifyPropertyChangedFor(nameof(IsLibrary))]
     private RollOwner? selectedOwner;
@@ -41,7 +43,7 @@ public partial class RollDesignerViewModel : ViewModelBase
     [ObservableProperty, NotifyPropertyChangedFor(nameof(HasDefinition))]
     private RollDefinitionRowViewModel? selectedDefinition;
 
-    [ObservableProperty] private Character? selectedCopyTarget;
+    [ObservableProperty] private Actor? selectedCopyTarget;
     [ObservableProperty] private string resultsText = "Choose a roll on the left, then press Test Roll.";
     [ObservableProperty] private string summaryMarkdown = string.Empty;
 
@@ -74,12 +76,20 @@ public partial class RollDesignerViewModel : ViewModelBase
     /// <summary>Whose numbers a test resolves against: the owner, or for a library
     /// template the character chosen to copy it to, and failing both a nameless
     /// level-1 character.</summary>
-    private Character Roller =>
-        SelectedOwner?.Character ?? SelectedCopyTarget ?? Nobody;
+    private (RollerProfile Profile, IStatSource Stats, Func<string, int?>? Lookup) Roller()
+    {
+        if ((SelectedOwner?.Character ?? SelectedCopyTarget) is not { } actor)
+        {
+            return (Nobody, EmptyStats.Instance, null);
+        }
+
+        var profile = RollData.ProfileFor(_db, actor.Id);
+        return (profile, RollData.StatsFor(_db, actor.Id), ActorValues.ResolverFor(_db, actor.Id, profile.Level));
+    }
 
     /// <summary>Anyone at all, including a library item with no owner and no copy
     /// target. The same arithmetic either way; only the numbers are absent.</summary>
-    private static readonly Character Nobody = new() { Name = "A character", Level = 1 };
+    private static readonly RollerProfile Nobody = new("A character", 1);
 
     /// <summary>Fixed: these are the sheet's own groups.</summary>
     public static IReadOnlyList<string> Groups { get; } =
@@ -96,14 +106,16 @@ public partial class RollDesignerViewModel : ViewModelBase
     private HashSet<string> _knownConditions = new();
 
     /// <summary>
-    /// All query filters are switched off, so only the explicit DeletedUtc test hides removed
-    /// characters.
+    /// The campaign's player characters. All query filters are switched off, so only the explicit
+    /// DeletedUtc test hides removed characters.
     /// </summary>
-    private List<Character> AllCharacters() =>
-        _db.Characters
+    private List<Actor> AllCharacters() =>
+        _db.Actors
             .IgnoreQueryFilters()
-            .Where(c => c.DeletedUtc == null)
-            .OrderBy(c => c.Name)
+            .Where(c => c.DeletedUtc == null && c.CampaignId == _campaignId
+                        && c.ActorTypeId == ActorType.PlayerCharacterId
+                        && _db.GameCharacters.Any(g => g.ActorId == c.Id))
+            .OrderBy(c => c.Label)
             .ToList();
 
     public void RefreshFromDatabase()
@@ -124,7 +136,7 @@ public partial class RollDesignerViewModel : ViewModelBase
 
     private void LoadConditionNames()
     {
-        _conditionNames = _db.Conditions.OrderBy(c => c.Name).Select(c => c.Name).ToList();
+        _conditionNames = SheetActions.ConditionChoices(_db, _campaignId).Select(c => c.Label).ToList();
         _knownConditions = new HashSet<string>(_conditionNames);
     }
 
@@ -137,7 +149,7 @@ public partial class RollDesignerViewModel : ViewModelBase
         CopyTargets.Clear();
         foreach (var c in characters)
         {
-            Owners.Add(new RollOwner(c.Name, c));
+            Owners.Add(new RollOwner(c.Label, c));
             // The same list as Owners, so one refresh keeps both boxes current.
             CopyTargets.Add(c);
         }
@@ -152,7 +164,7 @@ public partial class RollDesignerViewModel : ViewModelBase
 
     partial void OnSelectedOwnerChanged(RollOwner? value) => LoadDefinitions();
     partial void OnSelectedDefinitionChanged(RollDefinitionRowViewModel? value) => LoadParts();
-    partial void OnSelectedCopyTargetChanged(Character? value) => RefreshDerived();
+    partial void OnSelectedCopyTargetChanged(Actor? value) => RefreshDerived();
     partial void OnTestSlotStepsChanged(int value) => RefreshDerived();
 
     private void LoadDefinitions()
@@ -166,8 +178,9 @@ public partial class RollDesignerViewModel : ViewModelBase
 
         var ownerId = SelectedOwner?.Character?.Id;
         // For the library, ownerId is null. EF Core turns the comparison into an IS NULL test, so
-        // this picks out exactly the ownerless templates.
-        var rows = _db.RollDefinitions.Where(d => d.CharacterId == ownerId).OrderBy(d => d.Label).ToList();
+        // this picks out exactly the ownerless templates; a monster's rolls are not the library's.
+        var rows = _db.RollDefinitions.Where(d => d.ActorId == ownerId && d.MonsterId == null)
+            .OrderBy(d => d.Label).ToList();
         foreach (var d in rows)
         {
             Definitions.Add(new RollDefinitionRowViewModel(_db, d));
@@ -212,7 +225,7 @@ public partial class RollDesignerViewModel : ViewModelBase
     /// thought, and never change what the test returns.</summary>
     private void RefreshDerived()
     {
-        var owner = Roller;
+        var (profile, stats, lookup) = Roller();
         var attackAvailable = false;
         var saveAvailable = false;
         var wrapAvailable = false;
@@ -303,7 +316,7 @@ public partial class RollDesignerViewModel : ViewModelBase
             // The preview is recomputed on every change, using the current test level. It is
             // resolved against Roller, so a library template previews with the copy target's
             // numbers, or with Nobody's when no target is chosen.
-            row.Preview = RollPartPreview.Resolve(_db, owner, part, false, TestSlotSteps);
+            row.Preview = RollPartPreview.Resolve(stats, profile, part, false, TestSlotSteps, lookup);
             row.Lints = lints;
 
             // These flags are only updated after the current part's lints are built. So a part can
@@ -333,7 +346,7 @@ public partial class RollDesignerViewModel : ViewModelBase
         var definition = new RollDefinition
         {
             Id = Guid.CreateVersion7(),
-            CharacterId = SelectedOwner?.Character?.Id,
+            ActorId = SelectedOwner?.Character?.Id,
             Label = "New Roll",
             Description = string.Empty,
             Group = "MainWeapon",
@@ -382,7 +395,7 @@ public partial class RollDesignerViewModel : ViewModelBase
 
         // The copy goes to another owner's list, so the visible list is not reloaded.
         Copy(source.Definition, target.Id, source.Label);
-        Status = $"Copied {source.Label} to {target.Name}.";
+        Status = $"Copied {source.Label} to {target.Label}.";
     }
 
     /// <summary>The copying itself is done by <see cref="RollDefinitionCopy"/>.</summary>
@@ -411,7 +424,7 @@ public partial class RollDesignerViewModel : ViewModelBase
 
         // Take it off any sheet too: a sheet still pointing at a deleted
         // definition would lose its part list.
-        foreach (var action in _db.CharacterActions
+        foreach (var action in _db.FavoredActions
                      .Where(a => a.RollDefinitionId == row.Definition.Id).ToList())
         {
             action.DeletedUtc = now;
@@ -507,17 +520,14 @@ public partial class RollDesignerViewModel : ViewModelBase
             return;
         }
 
-        var roller = Roller;
+        var (profile, stats, lookup) = Roller();
         var owner = SelectedOwner?.Character;
         HashSet<string> owned;
         // Only a real owner has conditions. A library test always runs with none, even when a copy
         // target supplies the numbers.
         if (owner is not null)
         {
-            owned = (from ac in _db.ActorConditions
-                     where ac.ActorId == owner.Id
-                     join c in _db.Conditions on ac.ConditionId equals c.Id
-                     select c.Name).ToHashSet();
+            owned = SheetActions.ActiveConditions(_db, owner.Id);
         }
         else
         {
@@ -538,7 +548,7 @@ public partial class RollDesignerViewModel : ViewModelBase
         };
 
         var parts = Parts.Select(p => p.Part).ToList();
-        var plan = RollPlanRunner.RunPlan(_db, roller, definition.Definition, parts, owned, scenario, TestSlotSteps);
+        var plan = RollPlanRunner.RunPlan(profile, stats, definition.Definition, parts, owned, scenario, TestSlotSteps, lookup);
         var outcome = OutcomeFormatter.Format(plan);
 
         // The narrative is the result; the working (which part rolled, how
@@ -584,97 +594,62 @@ public partial class RollDesignerViewModel : ViewModelBase
 
         // Filters off so a soft-deleted row that still holds this name is found
         // and taken back rather than added a second time.
-        var existing = _db.CharacterActions.IgnoreQueryFilters()
-            .FirstOrDefault(a => a.CharacterId == owner.Id && a.Label == definition.Label);
-        if (existing is not null)
+        var existing = _db.FavoredActions.IgnoreQueryFilters()
+            .FirstOrDefault(a => a.ActorId == owner.Id && a.Label == definition.Label);
+        // Something already bears this name on this character. If it is
+        // another roll, say so rather than overwrite it.
+        if (existing is not null
+            && existing.RollDefinitionId != definition.Definition.Id
+            && existing.RollDefinitionId != null)
         {
-            // Something already bears this name on this character. If it is
-            // another roll, say so rather than overwrite it.
-            if (existing.RollDefinitionId != definition.Definition.Id
-                && existing.RollDefinitionId != null)
-            {
-                Status = $"{owner.Name} already has something called {definition.Label} on their sheet.";
-                return;
-            }
-
-            // Taken back, or it was off the sheet: put it on again.
-            existing.DeletedUtc = null;
-            existing.IsOnSheet = true;
-            existing.Kind = "RollPlan";
-            existing.Group = definition.Group;
-            existing.RollDefinitionId = definition.Definition.Id;
-            existing.CounterLabel = definition.Definition.CounterLabel;
-            _db.SaveChanges();
-            Status = $"{definition.Label} is on {owner.Name}'s sheet.";
+            Status = $"{owner.Label} already has something called {definition.Label} on their sheet.";
             return;
         }
 
         // The slot query keeps the default filters, so soft-deleted entries do not reserve slots.
         // With slots 0, 1 and 3 the new entry gets 4. With no slots it gets 0.
-        var slots = _db.CharacterActions
-            .Where(a => a.CharacterId == owner.Id && a.Group == definition.Group)
-            .Select(a => a.ActionSlot).ToList();
+        var slots = _db.FavoredActions
+            .Where(a => a.ActorId == owner.Id && a.ActionGroup == definition.Group)
+            .Select(a => a.Ranking).ToList();
 
-        _db.CharacterActions.Add(new CharacterAction
+        // Taken back, or it was off the sheet: TakeUp puts it on again; otherwise it adds it.
+        var action = SheetChoices.TakeUp(_db, owner.Id, definition.Group, FavoredActionKind.RollPlan,
+            definition.Label, rollDefinitionId: definition.Definition.Id,
+            counterLabel: definition.Definition.CounterLabel);
+        if (existing is null)
         {
-            Id = Guid.CreateVersion7(),
-            CharacterId = owner.Id,
-            Group = definition.Group,
-            Kind = "RollPlan",
-            Label = definition.Label,
-            IsOnSheet = true,
-            ActionSlot = slots.Count == 0 ? 0 : slots.Max() + 1,
-            RollDefinitionId = definition.Definition.Id,
-            CounterLabel = definition.Definition.CounterLabel,
-        });
+            action.Ranking = slots.Count == 0 ? 0 : slots.Max() + 1;
+        }
+
         _db.SaveChanges();
-        Status = $"{definition.Label} is on {owner.Name}'s sheet.";
+        Status = $"{definition.Label} is on {owner.Label}'s sheet.";
     }
 
     /// <summary>
     /// A spell's roll rides on the spell, not on the character. The character may
     /// already know the spell (possibly soft-deleted) or not yet; both are handled.
     /// </summary>
-    private void PutSpellOnSheet(Character owner, RollDefinitionRowViewModel definition)
+    private void PutSpellOnSheet(Actor owner, RollDefinitionRowViewModel definition)
     {
-        // The spell is found by its exact name, with filters off, so a soft-deleted spell still
-        // matches. Its own deletion mark is left as it is.
-        var spell = _db.Spells.IgnoreQueryFilters().FirstOrDefault(s => s.Name == definition.Label);
+        // The spell is found by its exact name in the owner's campaign, with filters off, so a
+        // soft-deleted spell still matches. Its own deletion mark is left as it is.
+        var spell = _db.Spells.IgnoreQueryFilters()
+            .FirstOrDefault(s => s.CampaignId == owner.CampaignId && s.Label == definition.Label);
         if (spell is null)
         {
             Status = $"No spell named {definition.Label} exists. A spell's roll definition must be named exactly after it.";
             return;
         }
 
-        var known = _db.KnownSpells.IgnoreQueryFilters()
-            .FirstOrDefault(k => k.CharacterId == owner.Id && k.SpellId == spell.Id);
-        if (known is null)
-        {
-            known = new KnownSpell
-            {
-                Id = Guid.CreateVersion7(),
-                CharacterId = owner.Id,
-                SpellId = spell.Id,
-            };
-            _db.KnownSpells.Add(known);
-        }
-        else
-        {
-            // Known already, possibly taken back off the sheet.
-            known.DeletedUtc = null;
-        }
+        // Known already (possibly taken back off the sheet) or not yet: Prepare revives or adds
+        // the row, and marks it prepared.
+        var known = SheetChoices.Prepare(_db, owner.Id, spell.Id, true);
 
-        // Putting a spell on the sheet also marks it prepared and points its roll at this
-        // definition. Any roll it pointed at before is replaced.
-        known.IsPrepared = true;
+        // Putting a spell on the sheet also points its roll at this definition. Any roll it
+        // pointed at before is replaced.
         known.RollDefinitionId = definition.Definition.Id;
         _db.SaveChanges();
-        Status = $"{definition.Label} is on {owner.Name}'s sheet.";
+        Status = $"{definition.Label} is on {owner.Label}'s sheet.";
     }
 }
 
-/// <summary>An owner of one of the two lists: the library, or a character's own.</summary>
-public record RollOwner(string Label, Character? Character)
-{
-    public override string ToString() => Label;
-}

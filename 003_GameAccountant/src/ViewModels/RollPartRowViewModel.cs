@@ -5,7 +5,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GameAccountant.Data;
 using GameAccountant.Domain;
-using BigBlobData.Formulas;
 using GameAccountant.Engine;
 using GameAccountant.ViewModels.PartEditors;
 
@@ -23,12 +22,12 @@ public partial class RollPartRowViewModel : ObservableObject
     private bool _initializing;
 
     public RollPartRowViewModel(GameDb db, RollPart part,
-        IReadOnlyList<string> conditionNames, Action<RollPartRowViewModel> delete,
-        Action changed)
+        IReadOnlyList<string> conditionNames, Action<RollPartRowViewModel> onDelete,
+        Action onChanged)
     {
         _db = db;
-        _delete = delete;
-        _changed = changed;
+        _delete = onDelete;
+        _changed = onChanged;
         Part = part;
 
         // An empty entry for none comes before the conditions.
@@ -101,8 +100,8 @@ public partial class RollPartRowViewModel : ObservableObject
     }
 
     public static IReadOnlyList<string> Kinds { get; } =
-        new[] { RollPartKinds.Attack, RollPartKinds.Damage, RollPartKinds.Wrap,
-            RollPartKinds.Save, RollPartKinds.Effect };
+        new[] { RollPartKind.Attack, RollPartKind.Damage, RollPartKind.Wrap,
+            RollPartKind.Save, RollPartKind.Effect };
     /// <summary>
     /// Ability and skill can be left unset, so each starts with an empty entry. SaveAbilities has
     /// no empty entry, because a save always names an ability.
@@ -118,7 +117,7 @@ public partial class RollPartRowViewModel : ObservableObject
     public static IReadOnlyList<string> ScalingRules { get; } = new[] { "None", "SlotLevel", "CharacterLevel" };
 
     [ObservableProperty]
-    private string _kind = RollPartKinds.Damage;
+    private string _kind = RollPartKind.Damage;
 
     [ObservableProperty]
     private string _label = string.Empty;
@@ -145,7 +144,7 @@ public partial class RollPartRowViewModel : ObservableObject
     private string _triggerConditionName = string.Empty;
 
     [ObservableProperty]
-    private string _appliesWhen = RollPartAppliesWhen.Always;
+    private string _appliesWhen = Applicability.Always;
 
     [ObservableProperty]
     private bool _usesSpellAttack;
@@ -157,16 +156,16 @@ public partial class RollPartRowViewModel : ObservableObject
     private int _repeat = 1;
 
     [ObservableProperty]
-    private string _repeatMode = RollPartRepeatModes.Combined;
+    private string _repeatMode = Domain.RepeatMode.Combined;
 
     /// <summary>How a critical hit is handled: not at all, with every die of its expression
-    /// doubled (<see cref="RollPartCriticalRules.DoubleDice"/>), or by rolling a second
-    /// expression too (<see cref="RollPartCriticalRules.Extra"/>).</summary>
+    /// doubled (<see cref="Domain.CritRule.DoubleDice"/>), or by rolling a second
+    /// expression too (<see cref="Domain.CritRule.Extra"/>).</summary>
     [NotifyPropertyChangedFor(nameof(HasCriticalExpression))]
     [ObservableProperty]
-    private string _critRule = RollPartCriticalRules.None;
+    private string _critRule = Domain.CritRule.None;
 
-    /// <summary>The expression a <see cref="RollPartCriticalRules.Extra"/> hit is rolled and
+    /// <summary>The expression a <see cref="Domain.CritRule.Extra"/> hit is rolled and
     /// added with. Ignored unless <see cref="CritRule"/> says <c>Extra</c>.</summary>
     [ObservableProperty]
     private string _criticalExpression = string.Empty;
@@ -176,7 +175,7 @@ public partial class RollPartRowViewModel : ObservableObject
     private string _damageType = string.Empty;
 
     [ObservableProperty]
-    private string _scalesWith = RollPartScalingRules.None;
+    private string _scalesWith = ScalingRule.None;
 
     [ObservableProperty]
     private string _scaleExpression = string.Empty;
@@ -188,11 +187,11 @@ public partial class RollPartRowViewModel : ObservableObject
     private int _scaleFlatBonus;
 
     /// <summary>Whether the part imposes a save with its own DC
-    /// (<see cref="RollPartSaveModes.Impose"/>) or makes one
-    /// (<see cref="RollPartSaveModes.Make"/>).</summary>
+    /// (<see cref="Domain.SaveMode.Impose"/>) or makes one
+    /// (<see cref="Domain.SaveMode.Make"/>).</summary>
     [NotifyPropertyChangedFor(nameof(IsImposedSave))]
     [ObservableProperty]
-    private string _saveMode = RollPartSaveModes.Impose;
+    private string _saveMode = Domain.SaveMode.Impose;
 
     /// <summary>The ability the save is measured on.</summary>
     [ObservableProperty]
@@ -239,11 +238,11 @@ public partial class RollPartRowViewModel : ObservableObject
 
     /// <summary>Whether the add-on is a critical expression — only then is <see cref="CriticalExpression"/>
     /// read at all.</summary>
-    public bool HasCriticalExpression => CritRule == RollPartCriticalRules.Extra;
+    public bool HasCriticalExpression => CritRule == Domain.CritRule.Extra;
 
     /// <summary>Whether the part's saves are against a save threshold it sets — only then
     /// is <see cref="SaveDc"/> read at all.</summary>
-    public bool IsImposedSave => SaveMode == RollPartSaveModes.Impose;
+    public bool IsImposedSave => SaveMode == Domain.SaveMode.Impose;
 
     /// <summary>A fixed set of choices can never be blank, so a blank one is put back to the
     /// stored choice rather than stored.</summary>
@@ -286,10 +285,10 @@ public partial class RollPartRowViewModel : ObservableObject
     private PartEditorViewModel CreateEditor() =>
         Kind switch
         {
-            RollPartKinds.Attack => new AttackPartEditorViewModel(this),
-            RollPartKinds.Wrap => new WrapPartEditorViewModel(this),
-            RollPartKinds.Save => new SavePartEditorViewModel(this),
-            RollPartKinds.Effect => new EffectPartEditorViewModel(this),
+            RollPartKind.Attack => new AttackPartEditorViewModel(this),
+            RollPartKind.Wrap => new WrapPartEditorViewModel(this),
+            RollPartKind.Save => new SavePartEditorViewModel(this),
+            RollPartKind.Effect => new EffectPartEditorViewModel(this),
             _ => new DamagePartEditorViewModel(this),
         };
 
@@ -319,20 +318,20 @@ public partial class RollPartRowViewModel : ObservableObject
         // line checks Count first.
         ResultChip = Part.Kind switch
         {
-            RollPartKinds.Attack => result.Forced
+            RollPartKind.Attack => result.Forced
                 ? "forced " + (result.Critical ? "critical hit" : result.Hit == true ? "hit" : "miss")
                 : result.Fumble
                     ? "natural 1"
                     : result.Critical ? $"{result.Rolls[0].Value} — critical" : $"{result.Rolls[0].Value}",
 
-            RollPartKinds.Damage => result.Error is not null ? "could not roll"
+            RollPartKind.Damage => result.Error is not null ? "could not roll"
                 : result.ContributedToCombined ? "joins the total"
                 : result.ResolvedExpression.Length == 0 ? string.Empty
                 : $"{result.Total}",
 
-            RollPartKinds.Wrap => result.Error is not null ? "not applied" : "wrapped the total",
+            RollPartKind.Wrap => result.Error is not null ? "not applied" : "wrapped the total",
 
-            RollPartKinds.Save => Part.SaveMode == RollPartSaveModes.Impose
+            RollPartKind.Save => Part.SaveMode == Domain.SaveMode.Impose
                     ? result.SaveDc == 0
                         ? "no DC set"
                         : $"DC {result.SaveDc}"

@@ -6,7 +6,7 @@ namespace GameAccountant.Views.PartEditors;
 public partial class AttackPartEditorView : UserControl
 {
     /// <summary>
-    /// The DataContext must be a RollPartRowViewModel, which the bindings expect.
+    /// The DataContext must be an AttackPartEditorViewModel, which the bindings expect.
     /// </summary>
     public AttackPartEditorView()
     {
