@@ -536,11 +536,11 @@ public partial class RollDesignerViewModel : ViewModelBase
 
         // Any other branch, including null, gives no scenario, so the hit, crit and save outcomes
         // are left to the roll itself. A scenario fixes just one of them and leaves the others
-        // null.
+        // null, except that a crit is a hit too: the attack is only forced when the hit is.
         TestScenario? scenario = branch switch
         {
             "hit" => new TestScenario(true, null, null),
-            "crit" => new TestScenario(null, true, null),
+            "crit" => new TestScenario(true, true, null),
             "miss" => new TestScenario(false, null, null),
             "save-made" => new TestScenario(null, null, true),
             "save-failed" => new TestScenario(null, null, false),
