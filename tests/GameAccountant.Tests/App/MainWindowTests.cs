@@ -25,6 +25,9 @@ public static class HeadlessApp
 /// The main window as the program opens it: over a migrated save, showing Home, switching
 /// campaign, theme and size, and keeping those choices for the next start.
 /// </summary>
+// XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
+// take turns.
+[Collection("Save folder")]
 public sealed class MainWindowTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;

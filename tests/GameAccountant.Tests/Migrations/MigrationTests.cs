@@ -11,6 +11,9 @@ namespace GameAccountant.Tests.Migrations;
 /// The migration chain is the only way a save gets its schema (<see cref="SaveFile.Open"/> runs
 /// Migrate), so it must build today's model from nothing and from any older save.
 /// </summary>
+// XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
+// take turns.
+[Collection("Save folder")]
 public sealed class MigrationTests : IDisposable
 {
     private readonly string _folder = Directory.CreateTempSubdirectory("ga-migrations-").FullName;
