@@ -13,8 +13,9 @@ namespace GameAccountant.Tests.App;
 /// The File menu's jobs past their file pickers, which the window keeps: a save exported by one
 /// copy and imported by another, a character sheet PDF, an encounter workbook.
 /// </summary>
-// XDG_DATA_HOME is one for the whole process: the classes that move it take turns.
-[Collection("XDG_DATA_HOME")]
+// XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
+// take turns.
+[Collection("Save folder")]
 public sealed class FileMenuTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
