@@ -1,6 +1,7 @@
 using System;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -31,7 +32,7 @@ public partial class AvailableItemRowViewModel : ObservableObject
     internal AvailableItem Item => _item;
 
     /// <summary>Name, bold at the head of the line.</summary>
-    public string Name => _item.Name;
+    public string Name => _item.Label;
 
     /// <summary>The catalog description as it stands.</summary>
     public string Description => _item.Description;

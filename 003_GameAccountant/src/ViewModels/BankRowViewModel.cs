@@ -11,23 +11,23 @@ namespace GameAccountant.ViewModels;
 
 /// <summary>
 /// One account strip in the purse-tracking pane — the purse name and one
-/// <see cref="CoinCellViewModel"/> per <see cref="Coinage"/> on file, with the row's total in gold.
+/// <see cref="CoinCellViewModel"/> per <see cref="MonetaryItem"/> on file, with the row's total in gold.
 /// </summary>
 public class BankRowViewModel : ObservableObject
 {
     public BankRowViewModel(
         GameAccountant.Data.GameDb db,
         Actor owner,
-        IReadOnlyList<Coinage> coinages,
-        IReadOnlyList<ActorCoinage> holdings,
+        IReadOnlyList<MonetaryItem> coinages,
+        IReadOnlyList<BankAsset> holdings,
         Action changed)
     {
-        Name = owner.Name;
+        Name = owner.Label;
         foreach (var coinage in coinages)
         {
             // A currency with no holding gets a null row; its cell shows 0 and creates the row on
             // first edit.
-            var row = holdings.FirstOrDefault(h => h.CoinageId == coinage.Id);
+            var row = holdings.FirstOrDefault(h => h.MonetaryItemId == coinage.Id);
             Cells.Add(new CoinCellViewModel(db, owner.Id, coinage, row, () =>
             {
                 // The row total is computed from the cells, so it must be raised here whenever any

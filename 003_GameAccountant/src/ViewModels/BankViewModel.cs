@@ -14,8 +14,9 @@ namespace GameAccountant.ViewModels;
 public partial class BankViewModel : ViewModelBase
 {
     private readonly GameDb _db;
+    private readonly Guid _campaignId;
 
-    public ObservableCollection<Coinage> Coinages { get; } = new();
+    public ObservableCollection<MonetaryItem> Coinages { get; } = new();
     public ObservableCollection<BankRowViewModel> Rows { get; } = new();
 
     // The Party Fund, shown separately from the characters.
@@ -36,25 +37,26 @@ public partial class BankViewModel : ViewModelBase
     public ObservableCollection<TransferPurse> Purses { get; } = new();
     [ObservableProperty] private TransferPurse? transferFrom;
     [ObservableProperty] private TransferPurse? transferTo;
-    [ObservableProperty] private Coinage? transferCoin;
+    [ObservableProperty] private MonetaryItem? transferCoin;
     [ObservableProperty] private int transferQuantity = 1;
     [ObservableProperty] private string transferStatus = string.Empty;
 
     // Handing the fund out, between the active characters.
-    [ObservableProperty] private Coinage? distributeCoin;
+    [ObservableProperty] private MonetaryItem? distributeCoin;
     [ObservableProperty] private int distributeQuantity = 1;
 
     // Changing one coin into another.
     [ObservableProperty] private TransferPurse? convertPurse;
-    [ObservableProperty] private Coinage? convertCoin;
+    [ObservableProperty] private MonetaryItem? convertCoin;
     [ObservableProperty] private int convertQuantity = 1;
 
     // What the bank did to each purse, and by whom, most recent first.
     public ObservableCollection<BankAuditRow> AuditRows { get; } = new();
 
-    public BankViewModel(GameDb db)
+    public BankViewModel(GameDb db, Guid campaignId)
     {
         _db = db;
+        _campaignId = campaignId;
         Load();
     }
 
@@ -72,18 +74,21 @@ public partial class BankViewModel : ViewModelBase
         Purses.Clear();
 
         // The cheapest coin comes first, so columns run from copper upward.
-        var coins = _db.Coinages.OrderBy(c => c.CopperValue).ToList();
+        var coins = _db.MonetaryItems.OrderBy(c => c.CopperValue).ToList();
         foreach (var c in coins)
             Coinages.Add(c);
 
-        _fund = StockActors.PartyFor(_db, _db.CurrentCampaignId);
+        _fund = StockActors.PartyFor(_db, _campaignId);
 
         // One query for every purse's holdings, grouped per actor in memory.
-        var pcs = _db.Characters.OrderBy(c => c.Name).ToList();
+        var pcs = _db.Actors
+            .Where(a => a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId
+                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
+            .OrderBy(a => a.Label).ToList();
         var actorIds = pcs.Select(c => c.Id).ToList();
         // The fund's holdings come back in the same query as the characters'.
         if (_fund is not null) actorIds.Add(_fund.Id);
-        var holdings = _db.ActorCoinages.Where(ac => actorIds.Contains(ac.ActorId)).ToList();
+        var holdings = _db.BankAssets.Where(ac => actorIds.Contains(ac.ActorId)).ToList();
 
         foreach (var c in pcs)
             Rows.Add(new BankRowViewModel(_db, c, coins, holdings.Where(h => h.ActorId == c.Id).ToList(), OnPurseEdited));
@@ -91,7 +96,7 @@ public partial class BankViewModel : ViewModelBase
         FundRow = _fund is null ? null : new BankRowViewModel(_db, _fund, coins, holdings.Where(h => h.ActorId == _fund.Id).ToList(), OnPurseEdited);
 
         if (_fund is not null) Purses.Add(new TransferPurse("Party", _fund.Id));
-        foreach (var character in pcs) Purses.Add(new TransferPurse(character.Name, character.Id));
+        foreach (var character in pcs) Purses.Add(new TransferPurse(character.Label, character.Id));
 
         // Load replaces every purse and coin object, so the selections are found again by id. Any
         // selection whose purse or coin is gone becomes null.
@@ -113,17 +118,19 @@ public partial class BankViewModel : ViewModelBase
     {
         AuditRows.Clear();
         // Only the newest AuditDisplayLimit entries are shown.
-        var audits = _db.BankAudits.OrderByDescending(a => a.TimestampUtc).Take(AuditDisplayLimit).ToList();
+        var audits = _db.BankTransactions
+            .Where(t => _db.Actors.IgnoreQueryFilters().Any(a => a.Id == t.ActorId && a.CampaignId == _campaignId))
+            .OrderByDescending(a => a.TimestampUtc).Take(AuditDisplayLimit).ToList();
         if (audits.Count == 0) return;
 
         // Query filters are ignored so that old audit rows still name actors and coins that were
         // deleted since. Ids that are not found at all show as "?".
-        var actors = _db.Actors.IgnoreQueryFilters().ToDictionary(a => a.Id, a => a.Name);
-        var coins = _db.Coinages.IgnoreQueryFilters().ToDictionary(c => c.Id, c => c.Abbreviation);
+        var actors = _db.Actors.IgnoreQueryFilters().ToDictionary(a => a.Id, a => a.Label);
+        var coins = _db.MonetaryItems.IgnoreQueryFilters().ToDictionary(c => c.Id, c => c.Abbreviation);
 
         foreach (var audit in audits)
         {
-            var coin = coins.GetValueOrDefault(audit.CoinageId, "?");
+            var coin = coins.GetValueOrDefault(audit.MonetaryItemId, "?");
             AuditRows.Add(new BankAuditRow(
                 audit.TimestampUtc.ToLocalTime().ToString("g"),
                 actors.GetValueOrDefault(audit.ActorId, "?"),
@@ -157,10 +164,10 @@ public partial class BankViewModel : ViewModelBase
         if (label.Length == 0 || abbreviation.Length == 0) { CoinageStatus = "A coin needs a name and an abbreviation."; return; }
         if (NewCoinCopperValue < 1) { CoinageStatus = "A coin is worth at least one copper piece."; return; }
         // The trimmed label must not match an existing coin's label.
-        if (_db.Coinages.Any(c => c.Label == label)) { CoinageStatus = "There is already a coin called " + label + "."; return; }
+        if (_db.MonetaryItems.Any(c => c.Label == label)) { CoinageStatus = "There is already a coin called " + label + "."; return; }
 
         // A version 7 Guid is ordered by creation time.
-        _db.Coinages.Add(new Coinage { Id = Guid.CreateVersion7(), Label = label, Abbreviation = abbreviation, CopperValue = NewCoinCopperValue });
+        _db.MonetaryItems.Add(new MonetaryItem { Id = Guid.CreateVersion7(), Label = label, Abbreviation = abbreviation, CopperValue = NewCoinCopperValue });
         _db.SaveChanges();
 
         // The new coin appears as a column for every row on the next load.
@@ -188,7 +195,7 @@ public partial class BankViewModel : ViewModelBase
         if (held < TransferQuantity)
         { TransferStatus = $"{from.Name} holds only {held} {coin.Abbreviation}."; return; }
 
-        MoveCoins(from.ActorId, to.ActorId, coin.Id, TransferQuantity);
+        BankLedger.MoveCoins(_db, from.ActorId, to.ActorId, coin.Id, TransferQuantity);
         // A single SaveChanges writes both holdings and both audit rows together.
         _db.SaveChanges();
 
@@ -209,9 +216,9 @@ public partial class BankViewModel : ViewModelBase
         // The whole quantity must be in the fund before any of it is shared out.
         if (inFund < DistributeQuantity) { TransferStatus = $"The fund holds only {inFund} {coin.Abbreviation}."; return; }
 
-        // The player characters' type is found by its name.
-        int? pcType = _db.CharacterTypes.FirstOrDefault(t => t.Name == "PC")?.Id;
-        var recipients = _db.Characters.Where(c => c.IsActive && c.CharacterTypeId == pcType).OrderBy(c => c.Name).ToList();
+        var recipients = _db.Actors
+            .Where(a => a.IsActive && a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId)
+            .OrderBy(a => a.Label).ToList();
         if (recipients.Count == 0) { TransferStatus = "Nobody active to share it among."; return; }
 
         // Whole shares only. For example, 10 among 3 characters gives 3 each, and the 1 left over
@@ -220,7 +227,7 @@ public partial class BankViewModel : ViewModelBase
         if (share == 0) { TransferStatus = $"{DistributeQuantity} {coin.Abbreviation} is not enough to give {recipients.Count} characters one each."; return; }
 
         foreach (var character in recipients)
-            MoveCoins(_fund.Id, character.Id, coin.Id, share);
+            BankLedger.MoveCoins(_db, _fund.Id, character.Id, coin.Id, share);
         // Every share and its audit rows go out in one SaveChanges. Either the whole hand-out is
         // saved or none of it is.
         _db.SaveChanges();
@@ -239,48 +246,16 @@ public partial class BankViewModel : ViewModelBase
         if (ConvertPurse is not { } purse || ConvertCoin is not { } coin)
         { TransferStatus = "Choose whose purse, and the coin to change."; return; }
 
-        // Gold and Copper are found by their exact labels, among the coins loaded at the last
-        // refresh.
-        var gold = Coinages.FirstOrDefault(c => c.Label == "Gold");
-        var copper = Coinages.FirstOrDefault(c => c.Label == "Copper");
-        if (gold is null) { TransferStatus = "There is no gold coin to change into."; return; }
-        if (coin.Id == gold.Id) { TransferStatus = "That is already gold."; return; }
         if (ConvertQuantity < 1) { TransferStatus = "Nothing to change."; return; }
 
         int held = QuantityOf(purse.ActorId, coin.Id);
         if (held < ConvertQuantity) { TransferStatus = $"{purse.Name} holds only {held} {coin.Abbreviation}."; return; }
 
-        // Worked out in copper, the unit these are measured in, and only split back into coins at the end; working the two parts separately would count the part left over twice.
-        long copperTotal = (long)ConvertQuantity * coin.CopperValue;
-        int gp = (int)(copperTotal / gold.CopperValue);
-        // The remainder is always below gold's CopperValue, itself an int, so this cast cannot
-        // lose anything.
-        int cp = (int)(copperTotal % gold.CopperValue);
-        // Every refusal comes before any holding is touched, so a refused change leaves the purse
-        // as it was.
-        if (gp == 0) { TransferStatus = $"{ConvertQuantity} {coin.Abbreviation} is worth less than one gold piece."; return; }
-        if (cp > 0 && copper is null) { TransferStatus = "The change would need copper, and there is no copper coin."; return; }
-
-        // Take the whole lot, then put the gold and any copper change in, each with its own audit row.
-        var from = BankLedger.HoldingFor(_db, purse.ActorId, coin.Id);
-        from.Quantity -= ConvertQuantity;
-        // Conversion rows are recorded as recounts, with the purse's owner as the one who started
-        // it.
-        BankLedger.Audit(_db, purse.ActorId, coin.Id, -ConvertQuantity, from.Quantity, false, purse.ActorId);
-
-        var goldHolding = BankLedger.HoldingFor(_db, purse.ActorId, gold.Id);
-        // Clearing DeletedUtc means a holding marked deleted counts again once coins go into it.
-        goldHolding.DeletedUtc = null;
-        goldHolding.Quantity += gp;
-        BankLedger.Audit(_db, purse.ActorId, gold.Id, gp, goldHolding.Quantity, false, purse.ActorId);
-
-        if (cp > 0)
-        {
-            var copperHolding = BankLedger.HoldingFor(_db, purse.ActorId, copper!.Id);
-            copperHolding.DeletedUtc = null;
-            copperHolding.Quantity += cp;
-            BankLedger.Audit(_db, purse.ActorId, copper.Id, cp, copperHolding.Quantity, false, purse.ActorId);
-        }
+        // The ledger takes the whole lot and puts the gold and any copper change in, each with its
+        // own audit row; every refusal comes before a holding is touched.
+        int gp, cp;
+        try { (gp, cp) = BankLedger.ConvertToGold(_db, purse.ActorId, coin.Id, ConvertQuantity); }
+        catch (InvalidOperationException refused) { TransferStatus = refused.Message; return; }
 
         _db.SaveChanges();
 
@@ -290,25 +265,6 @@ public partial class BankViewModel : ViewModelBase
         Load();
     }
 
-    /// <summary>
-    /// This does no balance check and does not save. Callers check the holding first and call
-    /// SaveChanges once afterwards.
-    /// </summary>
-    private void MoveCoins(Guid fromActorId, Guid toActorId, Guid coinageId, int quantity)
-    {
-        var from = BankLedger.HoldingFor(_db, fromActorId, coinageId);
-        var to = BankLedger.HoldingFor(_db, toActorId, coinageId);
-        from.Quantity -= quantity;
-        // As in Convert, the receiving holding is revived before coins are added to it.
-        to.DeletedUtc = null;
-        to.Quantity += quantity;
-
-        // Both rows are flagged as a transfer, and both name the giving purse as the one who
-        // started it.
-        BankLedger.Audit(_db, fromActorId, coinageId, -quantity, from.Quantity, true, fromActorId);
-        BankLedger.Audit(_db, toActorId, coinageId, quantity, to.Quantity, true, fromActorId);
-    }
-
     private int QuantityOf(Guid actorId, Guid coinageId)
-        => _db.ActorCoinages.FirstOrDefault(ac => ac.ActorId == actorId && ac.CoinageId == coinageId)?.Quantity ?? 0;
+        => _db.BankAssets.FirstOrDefault(ac => ac.ActorId == actorId && ac.MonetaryItemId == coinageId)?.Quantity ?? 0;
 }

@@ -1,20 +1,21 @@
 using System;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;
 /// <summary>
 /// Live editor view-model for one carried inventory stack.
-/// Keeps a reference to the tracked <see cref="ActorInventory"/>,
+/// Keeps a reference to the tracked <see cref="InventoryItem"/>,
 /// so every property setter writes through to the model and saves
 /// immediately: if you change a value it is saved.
 /// </summary>
 public partial class CarriedItemRowViewModel : ObservableObject
 {
     private readonly GameDb _db;
-    private readonly ActorInventory _item;
+    private readonly InventoryItem _item;
     private readonly MagicItem? _magic;
     private readonly Action<CarriedItemRowViewModel> _onDelete;
     private readonly Action _onChanged;
@@ -23,6 +24,30 @@ public partial class CarriedItemRowViewModel : ObservableObject
     /// into properties without echoing back.
     /// </summary>
     private bool _isLoading;
+
+    /// <summary>
+    /// Shows one carried entry; the values are loaded with the change handlers quiet, so building
+    /// the row writes nothing.
+    /// </summary>
+    public CarriedItemRowViewModel(GameDb db, InventoryItem item, MagicItem? magic,
+        Action<CarriedItemRowViewModel> onDelete, Action onChanged)
+    {
+        _db = db;
+        _item = item;
+        _magic = magic;
+        _onDelete = onDelete;
+        _onChanged = onChanged;
+        _isLoading = true;
+        Name = item.Label;
+        Description = item.Description;
+        Notes = item.Notes;
+        Weight = item.Weight;
+        Count = item.Count;
+        ChargesRemaining = item.ChargesRemaining;
+        CostText = ItemMoney.Format(item.CostCopper);
+        IsTracked = item.CounterId != null;
+        _isLoading = false;
+    }
     [ObservableProperty] private bool _isTracked;
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(LineWeightText))]
@@ -62,7 +87,7 @@ public partial class CarriedItemRowViewModel : ObservableObject
     [ObservableProperty]
     private int _chargesRemaining;
 
-    internal ActorInventory Item => _item;
+    internal InventoryItem Item => _item;
 
     public string LineWeightText => ItemMoney.FormatWeight(Weight * Count);
     /// <summary>
@@ -122,7 +147,7 @@ public partial class CarriedItemRowViewModel : ObservableObject
         // Blank names are ignored, so the model keeps its previous name while the box shows the
         // blank text.
         if (_isLoading || string.IsNullOrWhiteSpace(value)) return;
-        _item.Name = value.Trim();
+        _item.Label = value.Trim();
         Save();
     }
     partial void OnDescriptionChanged(string value)

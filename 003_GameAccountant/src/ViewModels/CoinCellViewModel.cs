@@ -6,16 +6,16 @@ using CommunityToolkit.Mvvm.ComponentModel;
 namespace GameAccountant.ViewModels;
 
 /// <summary>One currency's cell in a bank account row — editable quantity, plus the copper value it
-/// contributes to the row total. Keyed by <see cref="Coinage"/> (never a currency code string).</summary>
+/// contributes to the row total. Keyed by <see cref="MonetaryItem"/> (never a currency code string).</summary>
 public partial class CoinCellViewModel : ObservableObject
 {
     private readonly GameDb _db;
     private readonly Guid _actorId;
     private readonly Action _changed;
-    private ActorCoinage? _row;
+    private BankAsset? _row;
     private readonly bool _initializing;
 
-    public CoinCellViewModel(GameDb db, Guid actorId, Coinage coinage, ActorCoinage? row, Action changed)
+    public CoinCellViewModel(GameDb db, Guid actorId, MonetaryItem coinage, BankAsset? row, Action changed)
     {
         _db = db;
         _actorId = actorId;
@@ -29,7 +29,7 @@ public partial class CoinCellViewModel : ObservableObject
         _initializing = false;
     }
 
-    public Coinage Coinage { get; }
+    public MonetaryItem Coinage { get; }
 
     /// <summary>
     /// Widened to long before multiplying so a large quantity times the copper value cannot

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
@@ -17,13 +18,15 @@ namespace GameAccountant.ViewModels;
 public partial class InventoryViewModel : ViewModelBase
 {
     private readonly GameDb _db;
+    private readonly Guid _campaignId;
 
     // Magic items, by id, to show each item's charges.
     private Dictionary<Guid, MagicItem> _magic = new();
 
-    public InventoryViewModel(GameDb db)
+    public InventoryViewModel(GameDb db, Guid campaignId)
     {
         _db = db;
+        _campaignId = campaignId;
         // Magic must load before the selection is set, since selecting loads carried rows that
         // read charges from it.
         LoadMagic();
@@ -38,15 +41,10 @@ public partial class InventoryViewModel : ViewModelBase
     private MagicItem? MagicFor(Guid? id) =>
         id is { } i && _magic.TryGetValue(i, out var m) ? m : null;
 
-    /// <summary>
-    /// A row with no magic item, or one not found, gets 0 charges.
-    /// </summary>
-    private int FullCharges(Guid? magicItemId) => MagicFor(magicItemId)?.Charges ?? 0;
-
-    public ObservableCollection<Character> Characters { get; } = new();
+    public ObservableCollection<Actor> Characters { get; } = new();
 
     [ObservableProperty]
-    private Character? selectedCharacter;
+    private Actor? selectedCharacter;
 
     public ObservableCollection<CarriedItemRowViewModel> Carried { get; } = new();
     public ObservableCollection<AvailableItemRowViewModel> Library { get; } = new();
@@ -92,7 +90,7 @@ public partial class InventoryViewModel : ViewModelBase
     /// Holds on to whichever character was selected, where it still exists.</summary>
     public void RefreshFromDatabase()
     {
-        // Only the id is kept, since LoadCharacters replaces every Character instance; matching by
+        // Only the id is kept, since LoadCharacters replaces every Actor instance; matching by
         // id reselects the same character, or falls back to the first, or null when none remain.
         var selected = SelectedCharacter?.Id;
         // Magic items load before the library and carried rows, because those rows look up their
@@ -107,7 +105,7 @@ public partial class InventoryViewModel : ViewModelBase
         LoadCarried();
     }
 
-    partial void OnSelectedCharacterChanged(Character? value)
+    partial void OnSelectedCharacterChanged(Actor? value)
     {
         OnPropertyChanged(nameof(HasCharacter));
         LoadCarried();
@@ -118,7 +116,10 @@ public partial class InventoryViewModel : ViewModelBase
     private void LoadCharacters()
     {
         Characters.Clear();
-        foreach (var c in _db.Characters.OrderBy(c => c.Name).ToList())
+        foreach (var c in _db.Actors
+            .Where(a => a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId
+                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
+            .OrderBy(a => a.Label).ToList())
             Characters.Add(c);
     }
 
@@ -130,9 +131,9 @@ public partial class InventoryViewModel : ViewModelBase
         // the text matches, e.g. "rope" matches "Silk rope".
         foreach (var i in _db.AvailableItems
             .Where(i => filter.Length == 0
-                || EF.Functions.Like(i.Name, $"%{filter}%")
+                || EF.Functions.Like(i.Label, $"%{filter}%")
                 || EF.Functions.Like(i.Description, $"%{filter}%"))
-            .OrderBy(i => i.Name)
+            .OrderBy(i => i.Label)
             .ToList())
         {
             Library.Add(new AvailableItemRowViewModel(i, MagicFor(i.MagicItemId), AddFromLibrary));
@@ -144,9 +145,9 @@ public partial class InventoryViewModel : ViewModelBase
         Carried.Clear();
         if (SelectedCharacter is not null)
         {
-            foreach (var row in _db.ActorInventories
+            foreach (var row in _db.InventoryItems
                 .Where(i => i.ActorId == SelectedCharacter.Id)
-                .OrderBy(i => i.Name)
+                .OrderBy(i => i.Label)
                 .ToList())
             {
                 Carried.Add(new CarriedItemRowViewModel(_db, row,
@@ -168,8 +169,8 @@ public partial class InventoryViewModel : ViewModelBase
 
     private void AddFromLibrary(AvailableItem item)
     {
-        if (Give(item.Name, item.Description, item.Weight, item.CostCopper, item.MagicItemId))
-            Status = $"Gave {SelectedCharacter?.Name} {item.Name}.";
+        if (Give(item.Label, item.Description, item.Weight, item.CostCopper, item.MagicItemId))
+            Status = $"Gave {SelectedCharacter?.Label} {item.Label}.";
     }
 
     /// <summary>
@@ -193,48 +194,7 @@ public partial class InventoryViewModel : ViewModelBase
             return false;
         }
 
-        var actorId = SelectedCharacter.Id;
-        // Local is searched first so a row added or changed but not yet saved in this context is
-        // found; the database query ignores filters so soft-deleted rows are seen too.
-        var existing = _db.ActorInventories.Local.FirstOrDefault(i =>
-                i.ActorId == actorId && i.Name == trimmed)
-            ?? _db.ActorInventories.IgnoreQueryFilters().FirstOrDefault(i =>
-                i.ActorId == actorId && i.Name == trimmed);
-
-        if (existing is not null)
-        {
-            // A soft-deleted row with this name is revived rather than added again, so the actor
-            // never gets two rows of one name. It is reset as if new: count 0 before the increment
-            // below, and fresh details and full charges from this give.
-            if (existing.DeletedUtc is not null)
-            {
-                existing.DeletedUtc = null;
-                existing.Count = 0;
-                existing.Description = description;
-                existing.Weight = weight;
-                existing.CostCopper = costCopper;
-                existing.MagicItemId = magicItemId;
-                existing.ChargesRemaining = FullCharges(magicItemId);
-            }
-            existing.Count++;
-        }
-        else
-        {
-            _db.ActorInventories.Add(new ActorInventory
-            {
-                MagicItemId = magicItemId,
-                ChargesRemaining = FullCharges(magicItemId),
-                Id = Guid.CreateVersion7(),
-                ActorId = actorId,
-                Name = trimmed,
-                Description = description,
-                Weight = weight,
-                CostCopper = costCopper,
-                Count = 1
-            });
-        }
-
-        _db.SaveChanges();
+        Inventory.Give(_db, SelectedCharacter.Id, trimmed, description, weight, costCopper, magicItemId);
         LoadCarried();
         return true;
     }
@@ -262,8 +222,8 @@ public partial class InventoryViewModel : ViewModelBase
         // The library is only offered the item after a successful give; the && skips AddToLibrary
         // when the option is off.
         Status = AlsoAddToLibrary && AddToLibrary(name, description, weight, costCopper)
-            ? $"Gave {SelectedCharacter?.Name} {name}, and added it to the library."
-            : $"Gave {SelectedCharacter?.Name} {name}.";
+            ? $"Gave {SelectedCharacter?.Label} {name}, and added it to the library."
+            : $"Gave {SelectedCharacter?.Label} {name}.";
 
         NewItemName = string.Empty;
         NewItemDescription = string.Empty;
@@ -273,46 +233,17 @@ public partial class InventoryViewModel : ViewModelBase
 
     private bool AddToLibrary(string name, string description, double weight, int costCopper)
     {
-        // Same lookup as in Give: unsaved entries first, then the database including soft-deleted
-        // ones.
-        var existing = _db.AvailableItems.Local.FirstOrDefault(i => i.Name == name)
-            ?? _db.AvailableItems.IgnoreQueryFilters().FirstOrDefault(i => i.Name == name);
-
-        if (existing is not null)
-        {
-            // A live entry of this name is left untouched and false is returned, so the caller
-            // reports only the give. A revived entry keeps its old description, weight and cost.
-            if (existing.DeletedUtc is null)
-                return false;
-            existing.DeletedUtc = null;
-        }
-        else
-        {
-            _db.AvailableItems.Add(new AvailableItem
-            {
-                Id = Guid.CreateVersion7(),
-                CampaignId = _db.CurrentCampaignId,
-                Name = name,
-                Description = description,
-                Weight = weight,
-                CostCopper = costCopper
-            });
-        }
-
-        _db.SaveChanges();
+        if (!Inventory.AddToLibrary(_db, _campaignId, name, description, weight, costCopper))
+            return false;
         LoadLibrary();
         return true;
     }
 
     private void RemoveRow(CarriedItemRowViewModel row)
     {
-        // Untracking happens before the soft delete and save, so the row is no longer followed by
-        // the counters once it is gone.
-        InventoryCounters.Untrack(_db, row.Item);
         // Soft delete: the row stays in the database so a later give of the same name can revive
-        // it.
-        row.Item.DeletedUtc = DateTime.UtcNow;
-        _db.SaveChanges();
+        // it, and its counter is set aside with it.
+        Inventory.Remove(_db, row.Item);
         Carried.Remove(row);
         Status = $"Removed {row.Name}.";
         NotifyTotals();

@@ -124,6 +124,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    [NotifyPropertyChangedFor(nameof(IsBankActive), nameof(IsInventoryActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -132,8 +133,8 @@ public partial class MainWindowViewModel : ViewModelBase
     public bool IsEncounterActive => false;
     public bool IsHospitalActive => false;
     public bool IsRollsActive => false;
-    public bool IsBankActive => false;
-    public bool IsInventoryActive => false;
+    public bool IsBankActive => Content is BankViewModel;
+    public bool IsInventoryActive => Content is InventoryViewModel;
     public bool IsPartyActive => false;
 
     /// <summary>The campaign's player characters, for the Characters menu.</summary>
@@ -181,6 +182,12 @@ public partial class MainWindowViewModel : ViewModelBase
 
     [RelayCommand]
     private void ShowHome() => Content = new WelcomeViewModel();
+
+    [RelayCommand]
+    private void ShowBank() => Content = new BankViewModel(_db, CampaignId);
+
+    [RelayCommand]
+    private void ShowInventory() => Content = new InventoryViewModel(_db, CampaignId);
 
     [RelayCommand]
     private void SelectCampaign(string label)
@@ -253,6 +260,9 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
+        // The screen shown holds rows the cleared context no longer follows.
+        if (Content is BankViewModel bank) bank.RefreshFromDatabase();
+        if (Content is InventoryViewModel inventory) inventory.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
@@ -274,8 +284,6 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }
     [RelayCommand(CanExecute = nameof(Later))] private void SelectCharacter(Actor? character) { }
     [RelayCommand(CanExecute = nameof(Later))] private void OpenActionLog(CharacterMenuEntry? entry) { }

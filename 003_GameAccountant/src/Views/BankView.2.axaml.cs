@@ -11,9 +11,9 @@ namespace GameAccountant.Views;
 
 public partial class BankView : UserControl
 {
-    private partial class XamlClosure_5
+    private partial class BankTemplates
     {
-        public static object Build_1(IServiceProvider? provider)
+        public static object CoinagePanel(IServiceProvider? provider)
         {
             // Header cells are laid out side by side, matching the horizontal panels of the rows
             // below.
@@ -24,10 +24,10 @@ public partial class BankView : UserControl
             return panel;
         }
 
-        public static object Build_2(IServiceProvider? provider)
+        public static object CoinChip(IServiceProvider? provider)
         {
             var caption = new TextBlock();
-            caption.Bind(TextBlock.TextProperty, new Binding("BankLabel"));
+            caption.Bind(TextBlock.TextProperty, new Binding("Abbreviation"));
             // Width 84 and left margin 6 match the amount box in Build_5, which keeps each caption
             // over its column of boxes; change both together.
             caption.Width = 84d;
@@ -36,11 +36,11 @@ public partial class BankView : UserControl
             caption.Classes.Add("caption");
             caption.TextAlignment = TextAlignment.Center;
             caption.Margin = new Thickness(6d, 0d, 0d, 0d);
-            caption.Bind(ToolTip.TipProperty, new Binding("Name"));
+            caption.Bind(ToolTip.TipProperty, new Binding("Label"));
             return caption;
         }
 
-        public static object Build_3(IServiceProvider? provider)
+        public static object BankRow(IServiceProvider? provider)
         {
             var grid = new Grid();
             // Star, auto and 110-pixel columns are shared with Build_6 so both rows' boxes and
@@ -57,7 +57,7 @@ public partial class BankView : UserControl
             var label = new TextBlock();
             grid.Children.Add(label);
             Grid.SetColumn(label, 0);
-            label.Bind(TextBlock.TextProperty, new Binding("UndecidedLabel"));
+            label.Bind(TextBlock.TextProperty, new Binding("Name"));
             label.FontSize = 15d;
             label.VerticalAlignment = VerticalAlignment.Center;
             // The label sits in the star column, so a long text is cut with an ellipsis rather
@@ -67,16 +67,16 @@ public partial class BankView : UserControl
             var cells = new ItemsControl();
             grid.Children.Add(cells);
             Grid.SetColumn(cells, 1);
-            cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("BoardCells"));
+            cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("Cells"));
             cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)Build_4(null));
-            // The template is typed to CoinCellViewModel, so it only applies to BoardCells items
+            // The template is typed to CoinCellViewModel, so it only applies to Cells items
             // of that type.
             cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => (Control)Build_5(null));
 
             var total = new TextBlock();
             grid.Children.Add(total);
             Grid.SetColumn(total, 2);
-            total.Bind(TextBlock.TextProperty, new Binding("UndecidedTotalText"));
+            total.Bind(TextBlock.TextProperty, new Binding("TotalText"));
             total.FontSize = 15d;
             total.FontWeight = FontWeight.Bold;
             total.VerticalAlignment = VerticalAlignment.Center;
@@ -96,17 +96,17 @@ public partial class BankView : UserControl
         public static object Build_5(IServiceProvider? provider)
         {
             var entry = new TextBox();
-            // TextBox.Text binds two-way by default, so edits here write back to the cell's Value.
-            entry.Bind(TextBox.TextProperty, new Binding("Value"));
+            // TextBox.Text binds two-way by default, so edits here write back to the cell's Quantity.
+            entry.Bind(TextBox.TextProperty, new Binding("Quantity"));
             entry.Width = 84d;
             entry.Margin = new Thickness(6d, 0d, 0d, 0d);
             entry.HorizontalContentAlignment = HorizontalAlignment.Center;
-            // Each box's data context is one board cell; its tooltip names that cell's pot.
-            entry.Bind(ToolTip.TipProperty, new Binding("Pot.Name"));
+            // Each box's data context is one cell; its tooltip names that cell's coin.
+            entry.Bind(ToolTip.TipProperty, new Binding("Coinage.Label"));
             return entry;
         }
 
-        public static object Build_6(IServiceProvider? provider)
+        public static object TotalRow(IServiceProvider? provider)
         {
             var grid = new Grid();
             grid.ColumnDefinitions = new ColumnDefinitions
@@ -129,14 +129,14 @@ public partial class BankView : UserControl
             var cells = new ItemsControl();
             grid.Children.Add(cells);
             Grid.SetColumn(cells, 1);
-            cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("BoardCells"));
+            cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("Cells"));
             cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)Build_7(null));
-            cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => (Control)Build_8(null));
+            cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => BuildAmountBox());
 
             var total = new TextBlock();
             grid.Children.Add(total);
             Grid.SetColumn(total, 2);
-            total.Bind(TextBlock.TextProperty, new Binding("UndecidedTotalText"));
+            total.Bind(TextBlock.TextProperty, new Binding("TotalText"));
             total.FontSize = 15d;
             total.FontWeight = FontWeight.Bold;
             total.VerticalAlignment = VerticalAlignment.Center;

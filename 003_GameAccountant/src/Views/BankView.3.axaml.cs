@@ -8,7 +8,7 @@ namespace GameAccountant.Views;
 
 public partial class BankView : UserControl
 {
-    /// <summary>Amount entry box; its tooltip shows the item's name.</summary>
+    /// <summary>Amount entry box; its tooltip shows the coin's name.</summary>
     private static Control BuildAmountBox()
     {
         var box = new TextBox
@@ -17,12 +17,11 @@ public partial class BankView : UserControl
             Margin = new Thickness(6, 0, 0, 0),
             HorizontalContentAlignment = HorizontalAlignment.Center,
         };
-        // Bound to the data context's Amount, so the box shows nothing useful unless that context
-        // has an Amount property.
-        box.Bind(TextBox.TextProperty, new Binding("Amount"));
-        // Unlike the other bindings, this path goes through "Item", so the data context must
-        // expose an Item with a Name; if Item is null the tooltip stays empty rather than failing.
-        box.Bind(ToolTip.TipProperty, new Binding("Item.Name"));
+        // Bound to the cell's Quantity, which saves the purse when it changes.
+        box.Bind(TextBox.TextProperty, new Binding("Quantity"));
+        // Unlike the other bindings, this path goes through "Coinage", so the cell's coin names
+        // the box.
+        box.Bind(ToolTip.TipProperty, new Binding("Coinage.Label"));
         return box;
     }
 
@@ -40,7 +39,7 @@ public partial class BankView : UserControl
             FontSize = 15,
             VerticalAlignment = VerticalAlignment.Center,
         };
-        name.Bind(TextBlock.TextProperty, new Binding("Name"));
+        name.Bind(TextBlock.TextProperty, new Binding("Label"));
         Grid.SetColumn(name, 0);
         grid.Children.Add(name);
 
@@ -51,7 +50,7 @@ public partial class BankView : UserControl
             VerticalAlignment = VerticalAlignment.Center,
             Margin = new Thickness(6, 0, 0, 0),
         };
-        quantity.Bind(TextBlock.TextProperty, new Binding("Quantity"));
+        quantity.Bind(TextBlock.TextProperty, new Binding("Abbreviation"));
         Grid.SetColumn(quantity, 1);
         grid.Children.Add(quantity);
 
@@ -64,7 +63,7 @@ public partial class BankView : UserControl
         };
         // Shows the raw copper number with a " cp" suffix, e.g. 250 becomes "250 cp"; no
         // conversion to other coins happens here.
-        value.Bind(TextBlock.TextProperty, new Binding("ValueCopper") { StringFormat = "{0} cp" });
+        value.Bind(TextBlock.TextProperty, new Binding("CopperValue") { StringFormat = "{0} cp" });
         Grid.SetColumn(value, 2);
         grid.Children.Add(value);
 
@@ -75,7 +74,7 @@ public partial class BankView : UserControl
     private static Control BuildNameText()
     {
         var text = new TextBlock();
-        text.Bind(TextBlock.TextProperty, new Binding("Name"));
+        text.Bind(TextBlock.TextProperty, new Binding("Label"));
         return text;
     }
 }

@@ -9,11 +9,6 @@ namespace GameAccountant.Views;
 
 public partial class BankView : UserControl
 {
-	public BankView()
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
 	/// One ledger line: time, description, amount, balance, category and note.
 	/// </summary>
@@ -28,14 +23,14 @@ public partial class BankView : UserControl
 			Margin = new Thickness(0, 2, 0, 2)
 		};
 
-		var time = Cell(row, 0, "Timestamp", 13);
+		var time = Cell(row, 0, "When", 13);
 		time.Classes.Add("aside");
 
-		var description = Cell(row, 1, "Description", 14);
+		var description = Cell(row, 1, "Purse", 14);
 		description.Margin = new Thickness(6, 0, 0, 0);
 		description.TextTrimming = TextTrimming.CharacterEllipsis;
 
-		var amount = Cell(row, 2, "Amount", 14);
+		var amount = Cell(row, 2, "Change", 14);
 		amount.FontWeight = FontWeight.Bold;
 		amount.Margin = new Thickness(6, 0, 0, 0);
 		amount.TextAlignment = TextAlignment.Right;
@@ -44,11 +39,11 @@ public partial class BankView : UserControl
 		balance.Margin = new Thickness(6, 0, 0, 0);
 		balance.TextAlignment = TextAlignment.Right;
 
-		var category = Cell(row, 4, "Category", 13);
+		var category = Cell(row, 4, "Kind", 13);
 		category.Classes.Add("aside");
 		category.Margin = new Thickness(12, 0, 0, 0);
 
-		var note = Cell(row, 5, "Note", 14);
+		var note = Cell(row, 5, "By", 14);
 		note.Margin = new Thickness(6, 0, 0, 0);
 		note.TextTrimming = TextTrimming.CharacterEllipsis;
 

@@ -8,8 +8,8 @@ public partial class BankView : UserControl
 {
     public BankView()
     {
-        // Loads the AXAML layout; named controls stay null until this runs.
-        InitializeComponent();
+        // The layout has no AXAML: it is built in code.
+        PopulateLayout(null, this);
 
 
     }

@@ -19,7 +19,7 @@ namespace GameAccountant.Views
         /// is a path string resolved against the view's DataContext, so renaming a view-model
         /// property breaks it silently at run time rather than at compile time.
         /// </summary>
-        private static void PopulateLayout(IServiceProvider services, BankView view)
+        private static void PopulateLayout(IServiceProvider? services, BankView view)
         {
             TextBlock Caption(string text, double fontSize)
             {
@@ -130,9 +130,9 @@ namespace GameAccountant.Views
 
             // The template ignores the item it is handed and builds a fresh control from the
             // service provider for each coin; the coin reaches that control only through the
-            // inherited DataContext, so the built control must bind relative to a Coinage item.
-            IDataTemplate CoinTemplate(Func<IServiceProvider, object> build) =>
-                new FuncDataTemplate<Coinage>((_, _) => (Control)build(services));
+            // inherited DataContext, so the built control must bind relative to a MonetaryItem.
+            IDataTemplate CoinTemplate(Func<IServiceProvider?, object> build) =>
+                new FuncDataTemplate<MonetaryItem>((_, _) => (Control)build(services));
 
             // The tab control becomes the view's entire content, replacing anything set on the
             // view before this runs.
@@ -162,7 +162,7 @@ namespace GameAccountant.Views
                 ItemTemplate = CoinTemplate(BankTemplates.CoinChip)
             };
             Grid.SetColumn(coinColumns, 1);
-            coinColumns.Bind(ItemsControl.ItemsSourceProperty, new Binding("Coinage"));
+            coinColumns.Bind(ItemsControl.ItemsSourceProperty, new Binding("Coinages"));
             charactersHeader.Children.Add(coinColumns);
             var totalHeader = Header("Total", 2);
             totalHeader.TextAlignment = TextAlignment.Right;
@@ -175,18 +175,18 @@ namespace GameAccountant.Views
             {
                 ItemTemplate = new FuncDataTemplate<BankRowViewModel>((_, _) => (Control)BankTemplates.BankRow(services))
             };
-            bankRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("BankRows"));
+            bankRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("Rows"));
             charactersBody.Children.Add(bankRows);
 
             var totalRow = new ContentControl
             {
                 ContentTemplate = new FuncDataTemplate<BankRowViewModel>((_, _) => (Control)BankTemplates.TotalRow(services))
             };
-            totalRow.Bind(ContentControl.ContentProperty, new Binding("TotalRow"));
+            totalRow.Bind(ContentControl.ContentProperty, new Binding("FundRow"));
             var totalRowBorder = Divider(totalRow);
-            // The per-participant total row and its divider are shown only when AnyParticipants is
+            // The per-participant total row and its divider are shown only when HasFund is
             // true; the party-wide total below stays visible regardless.
-            totalRowBorder.Bind(Visual.IsVisibleProperty, new Binding("AnyParticipants"));
+            totalRowBorder.Bind(Visual.IsVisibleProperty, new Binding("HasFund"));
             charactersBody.Children.Add(totalRowBorder);
 
             var partyTotal = new Grid { ColumnDefinitions = new ColumnDefinitions("*,110") };
@@ -203,7 +203,7 @@ namespace GameAccountant.Views
                 Margin = new Thickness(6d, 0d, 0d, 0d)
             };
             Grid.SetColumn(partyLabel, 1);
-            partyLabel.Bind(TextBlock.TextProperty, new Binding("TotalLabel"));
+            partyLabel.Bind(TextBlock.TextProperty, new Binding("PartyTotalText"));
             partyTotal.Children.Add(partyLabel);
             charactersBody.Children.Add(Divider(partyTotal));
 
@@ -233,8 +233,8 @@ namespace GameAccountant.Views
             coinageHeader.Children.Add(worthHeader);
             coinageList.Children.Add(coinageHeader);
 
-            var coinageRows = new ItemsControl { ItemTemplate = CoinTemplate(BankTemplates.CoinageRow) };
-            coinageRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("Coinage"));
+            var coinageRows = new ItemsControl { ItemTemplate = CoinTemplate(_ => BuildItemRow()) };
+            coinageRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("Coinages"));
             coinageList.Children.Add(coinageRows);
 
             var newCoin = new StackPanel();
@@ -245,15 +245,15 @@ namespace GameAccountant.Views
             coinagePage.Children.Add(newCoinCard);
 
             var newCoinGrid = new Grid { ColumnDefinitions = new ColumnDefinitions("*,90,110,Auto") };
-            newCoinGrid.Children.Add(Field(0, "Coin", Entry("NewCoinName", "Mithral", false)));
-            newCoinGrid.Children.Add(Field(1, "Written", Entry("NewCoinShortName", "mp", true)));
-            newCoinGrid.Children.Add(Field(2, "Worth in cp", Entry("NewCoinCopperWorth", null, true)));
+            newCoinGrid.Children.Add(Field(0, "Coin", Entry("NewCoinLabel", "Mithral", false)));
+            newCoinGrid.Children.Add(Field(1, "Written", Entry("NewCoinAbbreviation", "mp", true)));
+            newCoinGrid.Children.Add(Field(2, "Worth in cp", Entry("NewCoinCopperValue", null, true)));
             newCoinGrid.Children.Add(Action(3, "Add coin", "AddCoinCommand", null));
             newCoin.Children.Add(newCoinGrid);
 
             var coinageMessage = Caption(string.Empty, 11d);
             coinageMessage.Margin = new Thickness(0d, 6d, 0d, 0d);
-            coinageMessage.Bind(TextBlock.TextProperty, new Binding("CoinageMessage"));
+            coinageMessage.Bind(TextBlock.TextProperty, new Binding("CoinageStatus"));
             newCoin.Children.Add(coinageMessage);
 
             tabs.Items.Add(Tab("Coinage", coinagePage));
@@ -268,19 +268,19 @@ namespace GameAccountant.Views
             var transferGrid = new Grid { ColumnDefinitions = new ColumnDefinitions("*,*,110,90,Auto") };
             transferGrid.Children.Add(Field(0, "From", Picker("Purses", "TransferFrom", null)));
             transferGrid.Children.Add(Field(1, "To", Picker("Purses", "TransferTo", null)));
-            transferGrid.Children.Add(Field(2, "Coin", Picker("Coinage", "TransferCoin", CoinTemplate(BankTemplates.TransferCoin))));
+            transferGrid.Children.Add(Field(2, "Coin", Picker("Coinages", "TransferCoin", CoinTemplate(_ => BuildNameText()))));
             transferGrid.Children.Add(Field(3, "How many", Entry("TransferQuantity", null, true)));
             transferGrid.Children.Add(Action(4, "Transfer", "TransferCommand",
                 "Moves the coins whole; nothing is changed into other denominations on the way"));
             transferPage.Children.Add(Card(new Thickness(0d, 0d, 0d, 12d), transferGrid));
 
-            // The whole share-out section, title included, is hidden when AnyParticipants is
+            // The whole share-out section, title included, is hidden when HasFund is
             // false, since there would be nobody to receive a cut.
             var distribute = new StackPanel();
-            distribute.Bind(Visual.IsVisibleProperty, new Binding("AnyParticipants"));
+            distribute.Bind(Visual.IsVisibleProperty, new Binding("HasFund"));
             distribute.Children.Add(SectionTitle("Share out the party fund"));
             var distributeGrid = new Grid { ColumnDefinitions = new ColumnDefinitions("110,90,Auto,*") };
-            distributeGrid.Children.Add(Field(0, "Coin", Picker("Coinage", "DistributeCoin", CoinTemplate(BankTemplates.DistributeCoin))));
+            distributeGrid.Children.Add(Field(0, "Coin", Picker("Coinages", "DistributeCoin", CoinTemplate(_ => BuildNameText()))));
             distributeGrid.Children.Add(Field(1, "How many", Entry("DistributeQuantity", null, true)));
             distributeGrid.Children.Add(Action(2, "Distribute", "DistributeCommand",
                 "An equal cut from the fund to every active player character; what does not divide stays in the fund"));
@@ -290,17 +290,17 @@ namespace GameAccountant.Views
             transferPage.Children.Add(SectionTitle("Change into gold"));
             var convertGrid = new Grid { ColumnDefinitions = new ColumnDefinitions("*,110,90,Auto") };
             convertGrid.Children.Add(Field(0, "Whose purse", Picker("Purses", "ConvertPurse", null)));
-            convertGrid.Children.Add(Field(1, "Coin", Picker("Coinage", "ConvertCoin", CoinTemplate(BankTemplates.ConvertCoin))));
+            convertGrid.Children.Add(Field(1, "Coin", Picker("Coinages", "ConvertCoin", CoinTemplate(_ => BuildNameText()))));
             convertGrid.Children.Add(Field(2, "How many", Entry("ConvertQuantity", null, true)));
             convertGrid.Children.Add(Action(3, "Convert", "ConvertCommand",
                 "Changes them into gold at their copper worth; what does not make a whole gold piece comes back as copper"));
             transferPage.Children.Add(Card(new Thickness(0d, 0d, 0d, 12d), convertGrid));
 
             // One message line serves the transfer, share-out and convert sections alike, so
-            // whichever command last set TransferMessage decides what is shown.
+            // whichever command last set TransferStatus decides what is shown.
             var transferMessage = Caption(string.Empty, 12d);
             transferMessage.Margin = new Thickness(2d, 0d, 0d, 0d);
-            transferMessage.Bind(TextBlock.TextProperty, new Binding("TransferMessage"));
+            transferMessage.Bind(TextBlock.TextProperty, new Binding("TransferStatus"));
             transferPage.Children.Add(transferMessage);
 
             tabs.Items.Add(Tab("Transfer", transferPage));
@@ -346,7 +346,7 @@ namespace GameAccountant.Views
 
             var auditRows = new ItemsControl
             {
-                ItemTemplate = new FuncDataTemplate<BankAuditRow>((_, _) => (Control)BankTemplates.AuditRow(services))
+                ItemTemplate = new FuncDataTemplate<BankAuditRow>((_, _) => BuildLedgerRow())
             };
             auditRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("AuditRows"));
             auditBody.Children.Add(auditRows);
