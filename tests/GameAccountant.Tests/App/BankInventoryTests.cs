@@ -1,0 +1,115 @@
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.ViewModels;
+using GameAccountant.Views;
+using Microsoft.Data.Sqlite;
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>
+/// The Bank and Inventory screens as the sidebar opens them, over a migrated save whose Sunday
+/// campaign has its two seeded characters.
+/// </summary>
+public sealed class BankInventoryTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-bank-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    /// <summary>The save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
+    public BankInventoryTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+
+    /// <summary>Typing into a purse cell saves it; a transfer moves the coins between purses, and
+    /// one larger than the purse is refused without touching either.</summary>
+    [AvaloniaFact]
+    public void Purse_cell_and_transfer_move_gold_and_an_overdraft_is_refused()
+    {
+        using var db = SaveFile.Open();
+        var (window, vm) = Open(db);
+        vm.ShowBankCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var bank = Assert.IsType<BankViewModel>(vm.Content);
+        Assert.True(vm.IsBankActive);
+
+        // The cell is found in the code-built view, so its binding path is what is tested.
+        var goldCell = window.GetVisualDescendants().OfType<BankView>().Single()
+            .GetVisualDescendants().OfType<TextBox>()
+            .Single(t => t.DataContext is CoinCellViewModel c && c.Coinage.Id == MonetaryItem.GoldId
+                         && t.FindAncestorOfType<Grid>()?.DataContext is BankRowViewModel { Name: "Boudicca" });
+        goldCell.Text = "25";
+        Dispatcher.UIThread.RunJobs();
+
+        var boudicca = db.Actors.Single(a => a.Label == "Boudicca").Id;
+        var jebb = db.Actors.Single(a => a.Label == "Mr. Jebb").Id;
+        Assert.Equal("25 gp", bank.Rows.Single(r => r.Name == "Boudicca").TotalText);
+        Assert.Contains(bank.AuditRows, r => r.Purse == "Boudicca" && r.Change == "+25 gp");
+
+        bank.TransferFrom = bank.Purses.Single(p => p.ActorId == boudicca);
+        bank.TransferTo = bank.Purses.Single(p => p.ActorId == jebb);
+        bank.TransferCoin = bank.Coinages.Single(c => c.Id == MonetaryItem.GoldId);
+        bank.TransferQuantity = 10;
+        bank.TransferCommand.Execute(null);
+
+        Assert.Equal(15, Gold(db, boudicca));
+        Assert.Equal(10, Gold(db, jebb));
+
+        var audits = db.BankTransactions.Count();
+        bank.TransferFrom = bank.Purses.Single(p => p.ActorId == boudicca);
+        bank.TransferTo = bank.Purses.Single(p => p.ActorId == jebb);
+        bank.TransferQuantity = 100;
+        bank.TransferCommand.Execute(null);
+
+        Assert.Equal("Boudicca holds only 15 gp.", bank.TransferStatus);
+        Assert.Equal(15, Gold(db, boudicca));
+        Assert.Equal(10, Gold(db, jebb));
+        Assert.Equal(audits, db.BankTransactions.Count());
+        window.Close();
+    }
+
+    /// <summary>Giving an item off the library lists it under the character with its weight and
+    /// worth, and saves it as theirs.</summary>
+    [AvaloniaFact]
+    public void Giving_a_library_item_lists_it_with_weight_and_worth()
+    {
+        using var db = SaveFile.Open();
+        var (window, vm) = Open(db);
+        vm.ShowInventoryCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var inventory = Assert.IsType<InventoryViewModel>(vm.Content);
+        inventory.SelectedCharacter = inventory.Characters.Single(c => c.Label == "Mr. Jebb");
+
+        inventory.Library.Single(i => i.Name == "Potion of Healing").AddCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+
+        var potion = Assert.Single(inventory.Carried);
+        Assert.Equal("Potion of Healing", potion.Name);
+        Assert.Equal("0.5 lb", potion.LineWeightText);
+        Assert.Equal("50 gp", potion.LineValueText);
+        Assert.Contains(window.GetVisualDescendants().OfType<TextBox>(), t => t.Text == "Potion of Healing");
+        Assert.Single(db.InventoryItems.Where(i => i.ActorId == inventory.SelectedCharacter.Id && i.Label == "Potion of Healing"));
+        window.Close();
+    }
+
+    private static (MainWindow, MainWindowViewModel) Open(GameDb db)
+    {
+        var vm = new MainWindowViewModel(db, discovery: null, sync: null);
+        var window = new MainWindow { DataContext = vm };
+        window.Show();
+        Dispatcher.UIThread.RunJobs();
+        return (window, vm);
+    }
+
+    private static int Gold(GameDb db, Guid actorId) =>
+        db.BankAssets.Single(a => a.ActorId == actorId && a.MonetaryItemId == MonetaryItem.GoldId).Quantity;
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
