@@ -15,4 +15,10 @@ public static class CounterTab
     /// Not a tab of its own: it stands for showing every tab at once.
     /// </summary>
     public const string All = "All";
+
+    /// <summary>The tabs a counter can be put on, in the order pickers list them.</summary>
+    public static IReadOnlyList<string> Choices { get; } = [Combat, Health, AtEase, All];
+
+    /// <summary>A tab's name as people read it: "At ease" for AtEase; an unknown key is shown as it is.</summary>
+    public static string Name(string key) => key == AtEase ? "At ease" : key;
 }

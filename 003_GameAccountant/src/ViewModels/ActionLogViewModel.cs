@@ -13,6 +13,9 @@ namespace GameAccountant.ViewModels
     {
         private readonly GameDb _db;
 
+        // The campaign whose log is shown.
+        private readonly Guid _campaignId;
+
         // The character whose log is shown; null means every character.
         private readonly Guid? _characterId;
 
@@ -28,6 +31,9 @@ namespace GameAccountant.ViewModels
         /// </summary>
         public Guid Key => _characterId ?? Guid.Empty;
 
+        /// <summary>Only a character's own log can widen to everyone's.</summary>
+        public bool CanShowAllCharacters => _characterId.HasValue;
+
         [ObservableProperty]
         private string _logMarkdown = string.Empty;
 
@@ -37,15 +43,16 @@ namespace GameAccountant.ViewModels
         [ObservableProperty]
         private bool _showAllCharacters = false;
 
-        public ActionLogViewModel(GameDb db, Character character)
+        public ActionLogViewModel(GameDb db, Guid campaignId, Actor? character)
         {
             _db = db;
+            _campaignId = campaignId;
 
             _characterId = character?.Id;
 
             // The title is kept so that turning off "show all characters" can restore this
             // character's title.
-            _ownTitle = character == null ? "All Characters" : $"{character.Name}'s Action Log";
+            _ownTitle = character == null ? "All Characters" : $"{character.Label}'s Action Log";
             Title = _ownTitle;
 
             Refresh();
@@ -54,19 +61,19 @@ namespace GameAccountant.ViewModels
         [RelayCommand]
         private void Refresh()
         {
-            IQueryable<ActionLog> query = _db.ActionLogs;
+            IQueryable<GameEvent> query = _db.GameEvents.Where(e => e.CampaignId == _campaignId);
 
             // A log opened with no character has no filter to drop, so it lists every character
             // whatever ShowAllCharacters says.
             if (!ShowAllCharacters && _characterId.HasValue)
             {
                 Guid id = _characterId.Value;
-                query = query.Where(a => a.CharacterId == id);
+                query = query.Where(a => a.ActorId == id);
             }
 
             // Only the 100 newest entries are shown, newest first; older actions are left out of
             // the view.
-            List<ActionLog> logs = query.OrderByDescending(a => a.TimestampUtc)
+            List<GameEvent> logs = query.OrderByDescending(a => a.StartedUtc)
                                         .Take(100)
                                         .ToList();
 
@@ -78,23 +85,23 @@ namespace GameAccountant.ViewModels
 
             StringBuilder sb = new StringBuilder();
 
-            foreach (ActionLog log in logs)
+            foreach (GameEvent log in logs)
             {
                 // Stored times are UTC and are shown in the local zone with the culture's short
                 // date and time pattern.
-                string timeString = log.TimestampUtc.ToLocalTime().ToString("g");
+                string timeString = log.StartedUtc.ToLocalTime().ToString("g");
 
                 if (ShowDetails)
                 {
                     // Italic timestamp, then the full result text on its own line.
                     sb.AppendLine($"*{timeString}*  ");
-                    sb.AppendLine($"{log.ResultsText}  ");
+                    sb.AppendLine($"{log.Description}  ");
                 }
                 else
                 {
                     // Splitting on '\n' and trimming '\r' gives the first line of both LF and CRLF
                     // text; text without a newline comes back whole.
-                    string firstLine = log.ResultsText.Split('\n')[0].TrimEnd('\r');
+                    string firstLine = log.Description.Split('\n')[0].TrimEnd('\r');
                     // Two trailing spaces make a Markdown hard line break, so each entry keeps its
                     // own line.
                     sb.AppendLine($"*{timeString}* — {firstLine}  ");

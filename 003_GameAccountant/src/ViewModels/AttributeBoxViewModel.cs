@@ -8,9 +8,9 @@ namespace GameAccountant.ViewModels
     public partial class AttributeBoxViewModel : ObservableObject
     {
         private readonly GameDb _db;
-        private readonly Character _character;
-        private readonly CampaignAttribute _attribute;
-        private readonly CharacterAttribute _score;
+        private readonly Actor _character;
+        private readonly CampaignAbility _attribute;
+        private readonly ActorAbility _score;
         private readonly Action _onChanged;
         /// <summary>
         /// While true, the change handlers skip writing to the entity and saving, so loading values
@@ -18,8 +18,8 @@ namespace GameAccountant.ViewModels
         /// </summary>
         private bool _isReloading;
 
-        public AttributeBoxViewModel(GameDb db, Character character,
-                                     CampaignAttribute attribute, CharacterAttribute score,
+        public AttributeBoxViewModel(GameDb db, Actor character,
+                                     CampaignAbility attribute, ActorAbility score,
                                      Action onChanged)
         {
             _db = db;
@@ -31,11 +31,11 @@ namespace GameAccountant.ViewModels
             Reload();
         }
 
-        // The underlying CampaignAttribute row, for the Records tab to compare against.
-        internal CampaignAttribute Attribute => _attribute;
+        // The underlying CampaignAbility row, for the Records tab to compare against.
+        internal CampaignAbility Attribute => _attribute;
 
-        public string Name => _attribute.Name;
-        public string Label => _attribute.Name.ToUpperInvariant();
+        public string Name => _attribute.Label;
+        public string Label => _attribute.Label.ToUpperInvariant();
 
         // LongName is the secondary label — a tooltip on Edit mode, a caption on View mode.
         public string LongName => _attribute.LongName;
@@ -50,18 +50,18 @@ namespace GameAccountant.ViewModels
         /// Recomputed from the database on every read; Save and Reload raise change notices so
         /// bindings fetch it again.
         /// </summary>
-        public string ModifierText => StatBlock.Signed(StatBlock.Modifier(_db, _character, _attribute.Name));
-        public string SaveBonusText => StatBlock.Signed(StatBlock.SaveBonus(_db, _character, _attribute.Name));
+        public string ModifierText => StatBlock.Signed(StatBlock.Modifier(RollData.StatsFor(_db, _character.Id), _attribute.Label));
+        public string SaveBonusText => StatBlock.Signed(StatBlock.SaveBonus(RollData.StatsFor(_db, _character.Id), RollData.ProfileFor(_db, _character.Id), _attribute.Label));
 
         internal void Reload()
         {
             _isReloading = true;
             try
             {
-                // The shown score comes from StatBlock.Score and not from _score.Value, so the two
+                // The shown score comes from StatBlock.Score and not from _score.Score, so the two
                 // can differ until the user edits.
-                Score = StatBlock.Score(_db, _character, _attribute.Name);
-                IsSaveProficient = _score.IsSaveProficient;
+                Score = StatBlock.Score(RollData.StatsFor(_db, _character.Id), _attribute.Label);
+                IsSaveProficient = _score.SaveProficient;
             }
             finally
             {
@@ -94,7 +94,7 @@ namespace GameAccountant.ViewModels
             if (_isReloading)
                 return;
 
-            _score.Value = value;
+            _score.Score = value;
             Save();
         }
 
@@ -105,7 +105,7 @@ namespace GameAccountant.ViewModels
             if (_isReloading)
                 return;
 
-            _score.IsSaveProficient = value;
+            _score.SaveProficient = value;
             Save();
         }
     }

@@ -37,9 +37,9 @@ public partial class CounterRowViewModel : ObservableObject
     /// Turns a stored category key into its display name.
     /// </summary>
     public static readonly FuncValueConverter<string?, string?> CategoryLabel =
-        new(value => CounterCategory.Name(value ?? string.Empty));
+        new(value => CounterTab.Name(value ?? string.Empty));
 
-    public static IReadOnlyList<string> Categories { get; } = CounterCategory.Choices;
+    public static IReadOnlyList<string> Categories { get; } = CounterTab.Choices;
 
     public CounterRowViewModel(
         GameDb db,
@@ -77,11 +77,11 @@ public partial class CounterRowViewModel : ObservableObject
         {
             Label        = _counter.Label;
             ShortLabel  = _counter.ShortLabel;
-            Count          = _counter.Count;
+            Count          = (int)_counter.CounterValue;
             // An empty stored tab falls back to a category worked out from the label, so older
             // counters still land on a tab.
             DisplayTab    = _counter.DisplayTab.Length == 0
-                ? CounterCategories.Classify(_counter.Label)
+                ? InventoryCounters.Classify(_counter.Label)
                 : _counter.DisplayTab;
         }
         finally
@@ -95,7 +95,7 @@ public partial class CounterRowViewModel : ObservableObject
     [ObservableProperty]
     private string _displayTab = string.Empty;
 
-    public string DisplayTabName => CounterCategory.Name(DisplayTab);
+    public string DisplayTabName => CounterTab.Name(DisplayTab);
 
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(DisplayText))]
@@ -199,7 +199,7 @@ public partial class CounterRowViewModel : ObservableObject
             Count = 0;
             return;
         }
-        _counter.Count = value;
+        _counter.CounterValue = value;
         // Runs before SaveChanges so any inventory adjustment is saved in the same call as the new
         // count.
         InventoryCounters.MatchInventory(_db, _counter);

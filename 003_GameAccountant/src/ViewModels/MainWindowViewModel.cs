@@ -33,6 +33,7 @@ public partial class MainWindowViewModel : ViewModelBase
     public static KeyGesture CompactGesture { get; } = new(Key.OemMinus, KeyModifiers.Control);
     public static KeyGesture NormalSizeGesture { get; } = new(Key.D0, KeyModifiers.Control);
     public static KeyGesture LargePrintGesture { get; } = new(Key.OemPlus, KeyModifiers.Control);
+    public static KeyGesture AllActionLogsGesture { get; } = new(Key.L, KeyModifiers.Control);
 
     /// <summary>A sidebar button's border: a thick bar on the left marks the screen shown.</summary>
     public static IValueConverter ActiveBar { get; } =
@@ -52,6 +53,9 @@ public partial class MainWindowViewModel : ViewModelBase
     private readonly PeerDiscovery? _discovery;
     private readonly SyncService? _sync;
     private string _theme = "System";
+
+    /// <summary>The action log windows open, one per log.</summary>
+    private readonly Dictionary<Guid, ActionLogWindow> _actionLogs = [];
 
     public MainWindowViewModel(GameDb db, PeerDiscovery? discovery, SyncService? sync)
     {
@@ -124,6 +128,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    [NotifyPropertyChangedFor(nameof(IsPartyActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -134,7 +139,10 @@ public partial class MainWindowViewModel : ViewModelBase
     public bool IsRollsActive => false;
     public bool IsBankActive => false;
     public bool IsInventoryActive => false;
-    public bool IsPartyActive => false;
+    public bool IsPartyActive => Content is PartyViewModel;
+
+    /// <summary>The sidebar marks the character whose sheet is shown, and none on other screens.</summary>
+    partial void OnContentChanged(object? value) => ActiveCharacterId = (value as PlayerCharacterViewModel)?.CharacterId;
 
     /// <summary>The campaign's player characters, for the Characters menu.</summary>
     public ObservableCollection<Actor> Characters { get; } = [];
@@ -159,7 +167,8 @@ public partial class MainWindowViewModel : ViewModelBase
     public ObservableCollection<CharacterMenuEntry> ActionLogMenuEntries { get; } = [];
     public ObservableCollection<CharacterMenuEntry> CounterMenuEntries { get; } = [];
 
-    public IEnumerable<Hotkey> Hotkeys { get; }
+    /// <summary>The hotkeys; those of the action logs follow the campaign's characters.</summary>
+    public ObservableCollection<Hotkey> Hotkeys { get; }
 
     [ObservableProperty]
     public partial bool IsSidebarVisible { get; set; }
@@ -278,6 +287,43 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand]
     private void Exit() => Lifetime?.Shutdown();
 
+    /// <summary>Shows the campaign's roster; its toggles change the sidebar, its buttons open sheets.</summary>
+    [RelayCommand]
+    private void ShowParty()
+    {
+        var party = new PartyViewModel(_db, CurrentCampaign.Id, changed: RefreshCharacters);
+        party.ShowRequested += SelectCharacter;
+        Content = party;
+    }
+
+    /// <summary>Shows a character's sheet and remembers it for the next start.</summary>
+    [RelayCommand]
+    private void SelectCharacter(Actor? character)
+    {
+        if (character is null) return;
+        Content = new PlayerCharacterViewModel(_db, character, AvailableConditions, GroupedConditions);
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.CharacterKey(CurrentCampaign.Id), character.Id.ToString());
+    }
+
+    /// <summary>Opens a character's action log, or everyone's; a log already open is refreshed and raised.</summary>
+    [RelayCommand]
+    private void OpenActionLog(CharacterMenuEntry? entry)
+    {
+        var log = new ActionLogViewModel(_db, CurrentCampaign.Id, entry?.Character);
+        if (_actionLogs.TryGetValue(log.Key, out var open))
+        {
+            ((ActionLogViewModel)open.DataContext!).RefreshCommand.Execute(null);
+            open.Activate();
+            return;
+        }
+
+        var window = new ActionLogWindow { DataContext = log };
+        _actionLogs[log.Key] = window;
+        window.Closed += (_, _) => _actionLogs.Remove(log.Key);
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
+
     // Menu items and buttons of the screens that come with their own issues: bound now, and
     // disabled until those issues fill them in.
     [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
@@ -285,9 +331,6 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void SelectCharacter(Actor? character) { }
-    [RelayCommand(CanExecute = nameof(Later))] private void OpenActionLog(CharacterMenuEntry? entry) { }
     [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
     [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
@@ -317,6 +360,10 @@ public partial class MainWindowViewModel : ViewModelBase
         LoadChoices();
         ActiveCharacterId = null;
         Content = new WelcomeViewModel();
+        // The character shown last in this campaign comes back, if it is still there.
+        if (LocalPreferences.CharacterId(SaveFile.Directory, CurrentCampaign.Id) is { } last
+            && Characters.FirstOrDefault(c => c.Id == last) is { } character)
+            SelectCharacter(character);
     }
 
     /// <summary>Reads the campaign's characters again, after a screen added, removed or changed one.</summary>
@@ -336,6 +383,31 @@ public partial class MainWindowViewModel : ViewModelBase
             Characters.Add(character);
             if (character.IsActive) SidebarCharacters.Add(character);
         }
+
+        LoadMenus();
+    }
+
+    /// <summary>
+    /// The Action Logs menu: everyone's log, then each character's, the first nine on Ctrl+1…9;
+    /// the Counters menu: each character.
+    /// </summary>
+    private void LoadMenus()
+    {
+        foreach (var old in Hotkeys.Where(h => h.Command == OpenActionLogCommand).ToList())
+            Hotkeys.Remove(old);
+        ActionLogMenuEntries.Clear();
+        CounterMenuEntries.Clear();
+
+        ActionLogMenuEntries.Add(new CharacterMenuEntry { Header = "All Characters", IsStanding = true, Gesture = AllActionLogsGesture });
+        foreach (var (character, index) in Characters.Select((c, i) => (c, i)))
+        {
+            var gesture = index < 9 ? new KeyGesture(Key.D1 + index, KeyModifiers.Control) : null;
+            ActionLogMenuEntries.Add(new CharacterMenuEntry { Header = character.Label, Character = character, Gesture = gesture });
+            CounterMenuEntries.Add(new CharacterMenuEntry { Header = character.Label, Character = character });
+        }
+
+        foreach (var entry in ActionLogMenuEntries.Where(e => e.Gesture is not null))
+            Hotkeys.Add(new Hotkey { Gesture = entry.Gesture!, What = $"Action log: {entry.Header}", Command = OpenActionLogCommand, CommandParameter = entry });
     }
 
     /// <summary>Fills the campaign's condition and actor type lists.</summary>

@@ -16,12 +16,16 @@ public partial class PartyMemberViewModel : ObservableObject
 {
     private readonly GameDb _db;
     private readonly Action _changed;
+    private readonly int _level;
+    private readonly string _class;
     private bool _initializing;
 
-    public PartyMemberViewModel(GameDb db, Character character, Action changed)
+    public PartyMemberViewModel(GameDb db, Actor character, int level, string className, Action changed)
     {
         _db = db;
         _changed = changed;
+        _level = level;
+        _class = className;
         Character = character;
         // The flag stops the stored value from being saved again and reported as a user toggle
         // while the object is built.
@@ -30,14 +34,14 @@ public partial class PartyMemberViewModel : ObservableObject
         finally { _initializing = false; }
     }
 
-    public Character Character { get; }
-    public string Name => Character.Name;
+    public Actor Character { get; }
+    public string Name => Character.Label;
     /// <summary>
     /// A level of zero or less shows only the class, so level 3 gives "Level 3 Wizard".
     /// </summary>
-    public string Description => Character.Level > 0
-        ? $"Level {Character.Level} {Character.Class}"
-        : Character.Class;
+    public string Description => _level > 0
+        ? $"Level {_level} {_class}"
+        : _class;
 
     [ObservableProperty]
     private bool isActive;
@@ -60,9 +64,10 @@ public partial class PartyMemberViewModel : ObservableObject
 public partial class PartyViewModel : ViewModelBase
 {
     private readonly GameDb _db;
+    private readonly Guid _campaignId;
     private readonly Action _changed;
 
-    public event Action<Character>? ShowRequested;
+    public event Action<Actor>? ShowRequested;
 
     public ObservableCollection<PartyMemberViewModel> Members { get; } = new();
 
@@ -74,9 +79,10 @@ public partial class PartyViewModel : ViewModelBase
         ? "No characters in this campaign."
         : $"{ActiveCount} of {Members.Count} with the party.";
 
-    public PartyViewModel(GameDb db, Action changed)
+    public PartyViewModel(GameDb db, Guid campaignId, Action changed)
     {
         _db = db;
+        _campaignId = campaignId;
         _changed = changed;
         Load();
     }
@@ -85,8 +91,14 @@ public partial class PartyViewModel : ViewModelBase
     {
         Members.Clear();
         // Members are rebuilt in name order, and the query is read in full before any are added.
-        foreach (var character in _db.Characters.OrderBy(c => c.Name).ToList())
-            Members.Add(new PartyMemberViewModel(_db, character, MemberChanged));
+        var classes = _db.ActorClasses.ToDictionary(c => c.Id, c => c.Label);
+        foreach (var row in _db.Actors
+                     .Where(a => a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId)
+                     .Join(_db.GameCharacters, a => a.Id, g => g.ActorId, (a, g) => new { a, g.Level, g.ClassId })
+                     .OrderBy(r => r.a.Label)
+                     .ToList())
+            Members.Add(new PartyMemberViewModel(_db, row.a, row.Level,
+                row.ClassId is { } classId ? classes.GetValueOrDefault(classId, string.Empty) : string.Empty, MemberChanged));
         Notify();
     }
 

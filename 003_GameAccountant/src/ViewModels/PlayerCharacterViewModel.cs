@@ -17,7 +17,8 @@ namespace GameAccountant.ViewModels;
 public partial class PlayerCharacterViewModel : ViewModelBase
 {
     private readonly GameDb _db;
-    private Character _character;
+    private Actor _character;
+    private GameCharacter _sheet;
     private CharacterProfile? _profile;
     private bool _isRefreshing;
     private SheetEntry? _selectedBonus;
@@ -121,7 +122,8 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     [ObservableProperty] private int damage;
     [ObservableProperty] private int tempHitPoints;
     [ObservableProperty] private int maxHitPointsAdjust;
-    [ObservableProperty] private int hitPointChange;
+    /// <summary>The amount typed for damage or healing; anything but a whole number changes nothing.</summary>
+    [ObservableProperty] private string hitPointChange = string.Empty;
     [ObservableProperty] private int initiativeBonus;
     [ObservableProperty] private string currentWeapon = string.Empty;
     [ObservableProperty] private Condition? selectedCondition;
@@ -133,7 +135,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
 
     public int CurrentHitPoints
     {
-        get => GameAccountant.Engine.HitPoints.Current(_character);
+        get => GameAccountant.Engine.HitPoints.Current(_character, _sheet);
         set
         {
             // Writes arriving while the fields are loaded from the database are ignored, so a
@@ -141,32 +143,37 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             if (_isRefreshing) return;
             // The typed current value is stored as damage, which is what the database keeps;
             // setting Damage then saves through OnDamageChanged.
-            Damage = GameAccountant.Engine.HitPoints.DamageFor(_character, value);
+            Damage = GameAccountant.Engine.HitPoints.DamageFor(_character, value, _sheet);
         }
     }
 
-    public int EffectiveMaxHitPoints => GameAccountant.Engine.HitPoints.Maximum(_character);
+    public int EffectiveMaxHitPoints => GameAccountant.Engine.HitPoints.Maximum(_character, _sheet);
 
     public string Subtitle => Level > 0 ? $"Level {Level} {Class}" : Class;
 
-    public string ProficiencyBonusText => GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.ProficiencyBonus(_character));
+    public string ProficiencyBonusText => GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.ProficiencyBonus(Profile));
 
-    public string SpellSaveDcText => GameAccountant.Engine.StatBlock.SpellcastingAbility(_character) is null
+    public string SpellSaveDcText => GameAccountant.Engine.StatBlock.SpellcastingAbility(Profile) is null
         ? "—"
-        : GameAccountant.Engine.StatBlock.SpellSaveDc(_db, _character).ToString();
+        : GameAccountant.Engine.StatBlock.SpellSaveDc(Stats, Profile).ToString();
 
-    public string SpellAttackText => GameAccountant.Engine.StatBlock.SpellcastingAbility(_character) is null
+    public string SpellAttackText => GameAccountant.Engine.StatBlock.SpellcastingAbility(Profile) is null
         ? "—"
-        : GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.SpellAttackBonus(_db, _character));
+        : GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.SpellAttackBonus(Stats, Profile));
+
+    /// <summary>The saved stats and profile the engine works the sheet's numbers from.</summary>
+    private RollerProfile Profile => RollData.ProfileFor(_db, _character.Id);
+    private IStatSource Stats => RollData.StatsFor(_db, _character.Id);
 
     public PlayerCharacterViewModel(
         GameDb db,
-        Character character,
+        Actor character,
         ObservableCollection<Condition> availableConditions,
         ObservableCollection<object> groupedConditions)
     {
         _db = db;
         _character = character;
+        _sheet = db.GameCharacters.Single(g => g.ActorId == character.Id);
         AvailableConditions = availableConditions;
         GroupedConditions = groupedConditions;
         LoadFromCharacter();
@@ -192,23 +199,23 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         _isRefreshing = true;
         try
         {
-            Name = _character.Name;
-            Class = _character.Class;
-            Level = _character.Level;
-            ArmorClass = _character.ArmorClass;
-            MaxHitPoints = _character.MaxHitPoints;
+            Name = _character.Label;
+            Class = _sheet.ClassId is { } classId ? _db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault() ?? string.Empty : string.Empty;
+            Level = _sheet.Level;
+            ArmorClass = _sheet.ArmorClass;
+            MaxHitPoints = _character.HpMax;
             Damage = _character.Damage;
-            TempHitPoints = _character.TempHitPoints;
-            MaxHitPointsAdjust = _character.MaxHitPointsAdjust;
-            InitiativeBonus = _character.InitiativeBonus;
-            CurrentWeapon = _character.CurrentWeapon;
-            Speed = _character.Speed;
-            ProficiencyBonusOverride = _character.ProficiencyBonusOverride;
-            CriticalOn = _character.CriticalOn;
+            TempHitPoints = _sheet.TempHp;
+            MaxHitPointsAdjust = _sheet.HpMaxAdjust;
+            // No column keeps it: initiative goes by the Dexterity modifier, as the encounter rolls it.
+            InitiativeBonus = GameAccountant.Engine.StatBlock.Modifier(Stats, Ability.Dexterity);
+            Speed = _sheet.Speed;
+            ProficiencyBonusOverride = _sheet.ProficiencyBonusOverride;
+            CriticalOn = _sheet.CriticalOn;
             // Attributes are built before SpellcastingAbility is set, so the stored ability is
             // already in CastingAbilities when the selection lands on it.
             RefreshAttributes();
-            SpellcastingAbility = _character.SpellcastingAbility;
+            SpellcastingAbility = _sheet.SpellcastingAbility;
             RefreshSkills();
         }
         finally
@@ -228,7 +235,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     {
         // A character may have no profile row; the fields then load empty, and one is created only
         // on the first edit.
-        _profile = _db.CharacterProfiles.FirstOrDefault(p => p.CharacterId == _character.Id);
+        _profile = _db.CharacterProfiles.FirstOrDefault(p => p.CharacterId == _sheet.Id);
         _isRefreshing = true;
         try
         {
@@ -236,7 +243,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             Background = _profile?.Background ?? string.Empty;
             Alignment = _profile?.Alignment ?? string.Empty;
             Faith = _profile?.Faith ?? string.Empty;
-            PlayerName = _profile?.PlayerName ?? string.Empty;
+            PlayerName = _sheet.PlayerName;
             Gender = _profile?.Gender ?? string.Empty;
             Age = _profile?.Age ?? string.Empty;
             Size = _profile?.Size ?? string.Empty;
@@ -264,22 +271,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         // Also stops the empty strings written during LoadProfile from creating and saving a
         // profile row for a character that has none.
         if (_isRefreshing) return;
-        if (_profile is null)
-        {
-            _profile = new CharacterProfile
-            {
-                Id = Guid.CreateVersion7(),
-                CharacterId = _character.Id
-            };
-            // Added once and kept in _profile, so later edits update this row instead of adding
-            // another.
-            _db.CharacterProfiles.Add(_profile);
-        }
+        // Made once and kept in _profile, so later edits update this row instead of adding
+        // another.
+        _profile ??= CharacterEditing.ProfileFor(_db, _sheet.Id);
         _profile.Race = Race;
         _profile.Background = Background;
         _profile.Alignment = Alignment;
         _profile.Faith = Faith;
-        _profile.PlayerName = PlayerName;
+        _sheet.PlayerName = PlayerName ?? string.Empty;
         _profile.Gender = Gender;
         _profile.Age = Age;
         _profile.Size = Size;
@@ -313,11 +312,13 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     {
         // Replaces the tracked entity with the one the query returns, so that values saved by
         // another window reach this screen.
-        var fresh = _db.Characters.FirstOrDefault(c => c.Id == _character.Id);
+        var fresh = _db.Actors.FirstOrDefault(c => c.Id == _character.Id);
+        var freshSheet = _db.GameCharacters.FirstOrDefault(g => g.ActorId == _character.Id);
         // A character removed meanwhile leaves the screen as it was.
-        if (fresh is null) return;
+        if (fresh is null || freshSheet is null) return;
         // The loads below read from _character, so it has to be replaced first.
         _character = fresh;
+        _sheet = freshSheet;
         LoadFromCharacter();
         LoadProfile();
         RefreshConditionBadges();
@@ -331,18 +332,18 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         // saving them would only repeat them.
         if (_isRefreshing) return;
 
-        _character.MaxHitPoints = MaxHitPoints;
+        _character.HpMax = MaxHitPoints;
         _character.Damage = Damage;
-        _character.TempHitPoints = TempHitPoints;
-        _character.MaxHitPointsAdjust = MaxHitPointsAdjust;
-        _character.ArmorClass = ArmorClass;
-        _character.InitiativeBonus = InitiativeBonus;
-        _character.Class = Class;
-        _character.Level = Level;
-        _character.Speed = Speed;
-        _character.ProficiencyBonusOverride = ProficiencyBonusOverride;
-        _character.CriticalOn = CriticalOn;
-        _character.SpellcastingAbility = SpellcastingAbility;
+        _sheet.TempHp = TempHitPoints;
+        _sheet.HpMaxAdjust = MaxHitPointsAdjust;
+        _sheet.ArmorClass = ArmorClass;
+        // The class is kept as a row of its own; a name that matches none leaves it as it was.
+        _sheet.ClassId = _db.ActorClasses.Where(c => c.Label == Class).Select(c => (Guid?)c.Id).FirstOrDefault() ?? _sheet.ClassId;
+        _sheet.Level = Level;
+        _sheet.Speed = Speed;
+        _sheet.ProficiencyBonusOverride = ProficiencyBonusOverride;
+        _sheet.CriticalOn = CriticalOn;
+        _sheet.SpellcastingAbility = SpellcastingAbility ?? string.Empty;
         // One SaveChanges per changed field; every typed change reaches the database straight
         // away.
         _db.SaveChanges();
@@ -362,20 +363,20 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         CastingAbilities.Clear();
         // The first choice is blank, which stands for no spellcasting ability.
         CastingAbilities.Add(string.Empty);
-        var sheets = _db.CampaignAttributes
+        var sheets = _db.CampaignAbilities
             .Where(a => a.CampaignId == _character.CampaignId)
-            .OrderBy(a => a.DisplayOrder).ThenBy(a => a.Name)
+            .OrderBy(a => a.Ordinal).ThenBy(a => a.Label)
             .ToList();
         foreach (var sheet in sheets)
         {
             Attributes.Add(new AttributeBoxViewModel(_db, _character, sheet,
-                CharacterStatsKit.Score(_db, _character.Id, sheet.Id), NotifyDerived));
-            CastingAbilities.Add(sheet.Name);
+                CharacterEditing.AbilityRowFor(_db, _character.Id, sheet.Label), NotifyDerived));
+            CastingAbilities.Add(sheet.Label);
         }
 
         // Whatever the character casts with stays choosable even when the
         // campaign has no sheet of that name.
-        var stored = _character.SpellcastingAbility;
+        var stored = _sheet.SpellcastingAbility;
         if (!string.IsNullOrWhiteSpace(stored) && !CastingAbilities.Contains(stored))
             CastingAbilities.Add(stored);
     }
@@ -387,7 +388,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     {
         Skills.Clear();
         foreach (var skill in Skill.All)
-            Skills.Add(new SkillRowViewModel(_db, _character, CharacterStatsKit.SkillFor(_db, _character.Id, skill)));
+            Skills.Add(new SkillRowViewModel(_db, _character, CharacterEditing.SkillRowFor(_db, _character.Id, skill)));
     }
 
     private void RefreshActions()
@@ -464,9 +465,8 @@ public partial class PlayerCharacterViewModel : ViewModelBase
 
         // An empty current weapon gives null here, and the first spell or weapon, then the first
         // other action, is used instead.
-        var fromCharacter = LookUp(_character.CurrentWeapon);
+        var fromCharacter = LookUp(CurrentWeapon);
         SelectedMain = fromCharacter ?? (ClassEntries.Count > 0 ? ClassEntries[0] : (OtherEntries.Count > 0 ? OtherEntries[0] : null));
-        // Sets the property only; it reaches the entity when SelectAction runs.
         if (SelectedMain is { } chosen) CurrentWeapon = chosen.Label;
     }
 
@@ -480,18 +480,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// Makes the chosen entry the main action and stores it as the
-    /// character's current weapon.
+    /// Makes the chosen entry the main action and the character's current weapon while the sheet
+    /// is open (no column keeps it).
     /// </summary>
     [RelayCommand]
     private void SelectAction(SheetEntry entry)
     {
         SelectedMain = entry;
         CurrentWeapon = entry.Label;
-        // The selection still shows, but nothing is saved while the screen is loading.
-        if (_isRefreshing) return;
-        _character.CurrentWeapon = entry.Label;
-        _db.SaveChanges();
     }
 
     [RelayCommand]
@@ -527,8 +523,10 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         }
 
         // Conditions are read at the moment of the roll, so switches flipped in another window
-        // count too.
-        Report(ActionRunner.Run(_db, _character, chosen, ActiveConditionNames(), CastAtLevel()));
+        // count too. A spell is cast at the chosen slot; anything else runs as its entry says.
+        Report(chosen.Spell is { } spell
+            ? SheetActions.Cast(_db, _character.Id, spell.Id, CastAtLevel())
+            : SheetActions.Run(_db, _character.Id, chosen.Action!));
     }
 
     /// <summary>
@@ -539,15 +537,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     private void RollSkill(string skillName)
     {
         if (string.IsNullOrWhiteSpace(skillName)) return;
-        var active = ActiveConditionNames();
-        var definition = new RollDefinition { Label = $"{skillName} check" };
-        var plan = new List<RollPart>
-        {
-            new() { Kind = "Effect", Label = skillName, Expression = CheckDie(active), Skill = skillName }
-        };
-        // A trailing zero is passed for skill, ability and save rolls alike; only the actions pass
-        // a cast level.
-        Report(RollPlanRunner.Run(_db, _character, definition, plan, active, 0));
+        Report(SheetActions.RollSkill(_db, _character.Id, skillName));
     }
 
     /// <summary>An ability check on the given sheet – a bare d20 with that sheet's modifier added.</summary>
@@ -555,14 +545,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     private void RollAbilityCheck(string ability)
     {
         if (string.IsNullOrWhiteSpace(ability)) return;
-        var active = ActiveConditionNames();
-        var label = $"{Ability.Name(ability)} check";
-        var definition = new RollDefinition { Label = label };
-        var plan = new List<RollPart>
-        {
-            new() { Kind = "Effect", Label = label, Expression = CheckDie(active), Ability = ability, AddAbilityModifier = true }
-        };
-        Report(RollPlanRunner.Run(_db, _character, definition, plan, active, 0));
+        Report(SheetActions.RollAbilityCheck(_db, _character.Id, ability));
     }
 
     /// <summary>A saving throw on the given ability.</summary>
@@ -570,73 +553,31 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     private void RollSave(string ability)
     {
         if (string.IsNullOrWhiteSpace(ability)) return;
-        var definition = new RollDefinition { Label = $"{Ability.Name(ability)} save" };
-        var plan = new List<RollPart>
-        {
-            new() { Kind = "Save", SaveMode = "Make", SaveAbility = ability, SaveDc = 0 }
-        };
-        Report(RollPlanRunner.Run(_db, _character, definition, plan, ActiveConditionNames(), 0));
-    }
-
-    /// <summary>The die a check, save or skill rolls, with advantage and disadvantage applied.</summary>
-    private static string CheckDie(ISet<string> active)
-    {
-        var adv = active.Contains("Advantage");
-        var dis = active.Contains("Disadvantage");
-        // Both or neither cancel to a plain d20; one alone rolls two and keeps the higher
-        // (advantage) or lower (disadvantage).
-        return adv == dis ? "1d20" : adv ? "2d20kh1" : "2d20kl1";
-    }
-
-    /// <summary>
-    /// The conditions this character is under, by name. Advantage and
-    /// disadvantage read the same way whether the player turned them on from
-    /// the sheet or the condition was applied some other route.
-    /// </summary>
-    private HashSet<string> ActiveConditionNames()
-    {
-        var names = new HashSet<string>();
-        // Goes through the ordinary query filter, unlike the IgnoreQueryFilters lookups below, so
-        // rows marked deleted are expected to be left out here.
-        var active = _db.ActorConditions.Where(ac => ac.ActorId == _character.Id);
-        // A name shared by several conditions is counted once.
-        foreach (var name in active.Join(_db.Conditions, ac => ac.ConditionId, c => c.Id, (ac, c) => c.Name))
-            names.Add(name);
-        return names;
+        Report(SheetActions.RollSave(_db, _character.Id, ability));
     }
 
     private void Report(ActionOutcome outcome)
     {
-        // Only the view shows the detail; the log keeps the narrative and summary alone.
+        // Only the view shows the detail; SheetActions has already put the narrative and summary
+        // in the game log.
         ResultsText = ShowRollDetails && outcome.Detail.Length > 0
             ? outcome.Narrative + "  \n\n" + outcome.Detail
             : outcome.Narrative;
         SummaryMarkdown = outcome.Summary;
-
-        _db.ActionLogs.Add(new ActionLog
-        {
-            Id = Guid.CreateVersion7(),
-            CharacterId = _character.Id,
-            Weapon = outcome.Label,
-            ResultsText = outcome.Narrative,
-            SummaryMarkdown = outcome.Summary,
-            TimestampUtc = DateTime.UtcNow
-        });
-        _db.SaveChanges();
         // A roll can spend or gain counters, so the badges are rebuilt after each one.
         RefreshCounterBadges();
     }
 
     private bool IsConditionActive(string conditionName)
     {
-        var conditionId = _db.Conditions.FirstOrDefault(c => c.Name == conditionName)?.Id;
+        var conditionId = _db.Conditions.FirstOrDefault(c => c.Label == conditionName)?.Id;
         return conditionId is not null && _db.ActorConditions.Any(ac => ac.ActorId == _character.Id && ac.ConditionId == conditionId);
     }
 
     private void SetConditionState(string conditionName, bool active)
     {
         if (_isRefreshing) return;
-        var condition = _db.Conditions.FirstOrDefault(c => c.Name == conditionName);
+        var condition = _db.Conditions.FirstOrDefault(c => c.Label == conditionName);
         if (condition is null) return;
         // Filters are ignored so a condition removed earlier is found and revived instead of
         // gaining a second row for the same actor and condition.
@@ -669,13 +610,13 @@ public partial class PlayerCharacterViewModel : ViewModelBase
                          ac => ac.ConditionId,
                          condition => condition.Id,
                          (ac, condition) => new { ac, condition })
-                     .OrderBy(x => x.condition.Name)
+                     .OrderBy(x => x.condition.Label)
                      .ToList())
         {
             // Copied into a local so each badge's remove action acts on its own row.
             var actorCondition = pair.ac;
             ConditionBadges.Add(new ConditionBadgeViewModel(
-                pair.condition.Name,
+                pair.condition.Label,
                 pair.condition.Description,
                 () => RemoveCondition(actorCondition)));
         }
@@ -695,14 +636,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         HealthCounters.Clear();
         AtEaseCounters.Clear();
         var counters = _db.Counters
-            .Where(c => c.CharacterId == _character.Id)
+            .Where(c => c.ActorId == _character.Id)
             .OrderBy(c => c.Label)
             .ToList();
         foreach (var counter in counters)
         {
             // Counters with no tab set are sorted by their label; an explicit DisplayTab wins over
             // that.
-            var category = counter.DisplayTab.Length == 0 ? CounterCategories.Classify(counter.Label) : counter.DisplayTab;
+            var category = counter.DisplayTab.Length == 0 ? InventoryCounters.Classify(counter.Label) : counter.DisplayTab;
             // The closure captures this counter's own category, so each row opens the window for
             // its kind.
             var row = new CounterRowViewModel(_db, counter, _ => { }, null, LogCounterChange, () => ShowCounters(category));
@@ -726,20 +667,11 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     {
         var narrative = change switch
         {
-            CounterChange.Gained => $"{_character.Name} gains one **{row.Label}**, and now has {row.Count}.",
-            CounterChange.Spent => $"{_character.Name} spends one **{row.Label}**, leaving {row.Count}.",
-            _ => _character.Name + " has no **" + row.Label + "** left to spend, so the tally stays as it is.",
+            CounterChange.Gained => $"{_character.Label} gains one **{row.Label}**, and now has {row.Count}.",
+            CounterChange.Spent => $"{_character.Label} spends one **{row.Label}**, leaving {row.Count}.",
+            _ => _character.Label + " has no **" + row.Label + "** left to spend, so the tally stays as it is.",
         };
-        _db.ActionLogs.Add(new ActionLog
-        {
-            Id = Guid.CreateVersion7(),
-            CharacterId = _character.Id,
-            Weapon = row.Label,
-            ResultsText = narrative,
-            SummaryMarkdown = "**" + row.DisplayText + "**",
-            TimestampUtc = DateTime.UtcNow
-        });
-        _db.SaveChanges();
+        GameLog.Append(_db, _character.Id, new ActionOutcome(narrative, "**" + row.DisplayText + "**", string.Empty, row.Label));
     }
 
     private void AddCondition(Condition condition)
@@ -773,9 +705,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         RefreshConditionBadges();
     }
 
-    [RelayCommand]
+    // The action choice, counters and spells windows come with their own issue: until their view
+    // models join the build these three commands stay disabled.
+    private static bool HasCharacterWindows() => false;
+
+    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
     private void ChooseActions()
     {
+#if CHARACTER_WINDOWS
         // Close the choice window already open, hand the new one this
         // character, and refresh this screen once it closes.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
@@ -792,12 +729,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             choice.Show(main.MainWindow);
         else
             choice.Show();
+#endif
     }
 
     /// <summary>Opens the window that holds counters of this kind for this character.</summary>
-    [RelayCommand]
+    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
     private void ShowCounters(string category)
     {
+#if CHARACTER_WINDOWS
         // Every counters window open is closed, not only the first.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             foreach (var open in lifetime.Windows.OfType<CountersWindow>().ToList())
@@ -810,11 +749,13 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             window.Show(main.MainWindow);
         else
             window.Show();
+#endif
     }
 
-    [RelayCommand]
+    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
     private void ShowSpells()
     {
+#if CHARACTER_WINDOWS
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             lifetime.Windows.OfType<SpellsWindow>().FirstOrDefault()?.Close();
 
@@ -827,20 +768,23 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             spells.Show(main.MainWindow);
         else
             spells.Show();
+#endif
     }
 
     [RelayCommand]
     private void TakeDamage()
     {
+        if (!int.TryParse(HitPointChange, out var amount)) return;
         // HitPoints changes the entity first; the fields are then read back from it.
-        GameAccountant.Engine.HitPoints.Take(_character, HitPointChange);
+        GameAccountant.Engine.HitPoints.Take(_character, amount, _sheet);
         ReadHitPointsBack();
     }
 
     [RelayCommand]
     private void Heal()
     {
-        GameAccountant.Engine.HitPoints.Heal(_character, HitPointChange);
+        if (!int.TryParse(HitPointChange, out var amount)) return;
+        GameAccountant.Engine.HitPoints.Heal(_character, amount);
         ReadHitPointsBack();
     }
 
@@ -856,7 +800,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         try
         {
             Damage = _character.Damage;
-            TempHitPoints = _character.TempHitPoints;
+            TempHitPoints = _sheet.TempHp;
         }
         finally
         {

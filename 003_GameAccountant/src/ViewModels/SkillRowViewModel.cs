@@ -12,23 +12,23 @@ namespace GameAccountant.ViewModels;
 public partial class SkillRowViewModel : ObservableObject
 {
     private readonly GameDb _db;
-    private readonly Character _character;
-    private readonly CharacterSkill _skill;
+    private readonly Actor _character;
+    private readonly ActorSkill _skill;
     private bool _isReloading;
 
-    public SkillRowViewModel(GameDb db, Character character, CharacterSkill skill)
+    public SkillRowViewModel(GameDb db, Actor character, ActorSkill skill)
     {
         _db = db;
         _character = character;
         _skill = skill;
-        Name = skill.Name;
-        AbilityLabel = Skill.GoverningAbility(skill.Name).ToUpperInvariant();
+        Name = skill.SkillName;
+        AbilityLabel = Skill.GoverningAbility(skill.SkillName).ToUpperInvariant();
         Reload();
     }
 
     public string Name { get; }
     public string AbilityLabel { get; }
-    public string BonusText => StatBlock.Signed(StatBlock.SkillBonus(_db, _character, Name));
+    public string BonusText => StatBlock.Signed(StatBlock.SkillBonus(RollData.StatsFor(_db, _character.Id), RollData.ProfileFor(_db, _character.Id), Name));
 
     [ObservableProperty]
     public partial bool IsProficient { get; set; }

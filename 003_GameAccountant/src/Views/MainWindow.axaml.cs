@@ -14,6 +14,7 @@ public partial class MainWindow : Window
 {
     private readonly RuledMenu _actionLogs;
     private readonly RuledMenu _counters;
+    private System.Collections.ObjectModel.ObservableCollection<Hotkey>? _hotkeys;
 
     public MainWindow()
     {
@@ -36,7 +37,6 @@ public partial class MainWindow : Window
         FollowCharacterMenus();
         RegisterHotkeys();
 
-#if CHARACTER_SHEET // Waits for the character sheet issue: PlayerCharacterViewModel is out of the build until then.
         // Bring the shown character's counter badges up to date each time
         // the window is activated.
         Activated += (_, _) =>
@@ -47,7 +47,6 @@ public partial class MainWindow : Window
                 character.SyncCounterBadges();
             }
         };
-#endif
     }
 
     private void RegisterHotkeys()
@@ -55,6 +54,12 @@ public partial class MainWindow : Window
         // Clearing first stops bindings from piling up across view model changes; with no view
         // model the window is left with no hotkeys.
         KeyBindings.Clear();
+
+        // The action logs' hotkeys change with the campaign's characters, so the bindings are
+        // rebuilt whenever the list changes.
+        if (_hotkeys is not null) _hotkeys.CollectionChanged -= OnHotkeysChanged;
+        _hotkeys = (DataContext as MainWindowViewModel)?.Hotkeys;
+        if (_hotkeys is not null) _hotkeys.CollectionChanged += OnHotkeysChanged;
 
         if (DataContext is not MainWindowViewModel vm)
         {
@@ -73,6 +78,8 @@ public partial class MainWindow : Window
             KeyBindings.Add(binding);
         }
     }
+
+    private void OnHotkeysChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => RegisterHotkeys();
 
     /// Points both menus at the entries of the current view model, or at
     /// nothing when there is none.

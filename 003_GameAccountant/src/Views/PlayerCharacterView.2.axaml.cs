@@ -27,13 +27,13 @@ public partial class PlayerCharacterView : UserControl
             FontSize = 16,
             Margin = new Thickness(2, 0, 0, 0)
         };
-        button.Bind(RadioButton.ContentProperty, new Binding("Name"));
-        button.Bind(RadioButton.CommandProperty, FromCharacter("ChooseMainActionCommand"));
+        button.Bind(RadioButton.ContentProperty, new Binding("Label"));
+        button.Bind(RadioButton.CommandProperty, FromCharacter("SelectActionCommand"));
         // An empty binding passes the row item itself as the command parameter.
         button.Bind(RadioButton.CommandParameterProperty, new Binding());
         // IsChecked is one-way and is computed from the item and ChosenMainAction, so the check
         // follows the view model's choice and never writes back. Clicking runs the command, which
-        // has to update ChosenMainAction.
+        // has to update SelectedMain.
         button.Bind(RadioButton.IsCheckedProperty, new MultiBinding
         {
             Mode = BindingMode.OneWay,
@@ -41,7 +41,7 @@ public partial class PlayerCharacterView : UserControl
             Bindings =
             {
                 new Binding(),
-                FromCharacter("ChosenMainAction")
+                FromCharacter("SelectedMain")
             }
         });
         return button;
@@ -54,7 +54,7 @@ public partial class PlayerCharacterView : UserControl
             FontSize = 16,
             Margin = new Thickness(2, 0, 0, 0)
         };
-        toggle.Bind(CheckBox.ContentProperty, new Binding("Name"));
+        toggle.Bind(CheckBox.ContentProperty, new Binding("Label"));
         // This is the only two-way toggle here, and it writes IsActive straight to the condition.
         toggle.Bind(CheckBox.IsCheckedProperty, new Binding("IsActive"));
         return toggle;
@@ -68,10 +68,8 @@ public partial class PlayerCharacterView : UserControl
             FontSize = 16,
             Margin = new Thickness(2, 0, 0, 0)
         };
-        button.Bind(RadioButton.ContentProperty, new Binding("Name"));
-        // The tooltip is empty when Details or its Description is null.
-        button.Bind(ToolTip.TipProperty, new Binding("Details.Description"));
-        button.Bind(RadioButton.CommandProperty, FromCharacter("ChooseBonusActionCommand"));
+        button.Bind(RadioButton.ContentProperty, new Binding("Label"));
+        button.Bind(RadioButton.CommandProperty, FromCharacter("SelectBonusCommand"));
         button.Bind(RadioButton.CommandParameterProperty, new Binding());
         return button;
     }
@@ -84,9 +82,8 @@ public partial class PlayerCharacterView : UserControl
             FontSize = 16,
             Margin = new Thickness(2, 0, 0, 0)
         };
-        button.Bind(RadioButton.ContentProperty, new Binding("Name"));
-        button.Bind(ToolTip.TipProperty, new Binding("Details.Description"));
-        button.Bind(RadioButton.CommandProperty, FromCharacter("ChooseFreeActionCommand"));
+        button.Bind(RadioButton.ContentProperty, new Binding("Label"));
+        button.Bind(RadioButton.CommandProperty, FromCharacter("SelectFreeCommand"));
         button.Bind(RadioButton.CommandParameterProperty, new Binding());
         return button;
     }

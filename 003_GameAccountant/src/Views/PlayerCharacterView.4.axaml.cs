@@ -1,5 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
@@ -9,7 +10,29 @@ namespace GameAccountant.Views;
 
 public partial class PlayerCharacterView : UserControl
 {
-    public PlayerCharacterView() => InitializeComponent();
+    public PlayerCharacterView()
+    {
+        InitializeComponent();
+        // The lists named in the layout take their panels, rows and badges from the builders in
+        // the other pieces.
+        ConditionBadgeList.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)BuildBadgePanel());
+        ConditionBadgeList.ItemTemplate = new FuncDataTemplate<object>((_, _) => BuildRemovableBadge());
+        foreach (var counters in new[] { CounterBadgeList, HealthCounterList, AtEaseCounterList })
+        {
+            counters.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)BuildCounterPanel());
+            counters.ItemTemplate = new FuncDataTemplate<object>((_, _) => BuildCounterBadge());
+        }
+        SkillList.ItemTemplate = new FuncDataTemplate<object>((_, _) => BuildSkillRow());
+        foreach (var (list, build) in new (ItemsControl, Func<Control>)[]
+                 {
+                     (ClassEntryList, BuildMainActionButton), (OtherEntryList, BuildMainActionButton),
+                     (OptionList, BuildConditionToggle), (BonusList, BuildBonusActionButton), (FreeList, BuildFreeActionButton),
+                 })
+        {
+            list.ItemsPanel = new FuncTemplate<Panel?>(BuildActionsPanel);
+            list.ItemTemplate = new FuncDataTemplate<object>((_, _) => build());
+        }
+    }
 
     /// <summary>
     /// Builds one skill row: a button spanning modifier, name and ability that rolls a check,
@@ -58,7 +81,7 @@ public partial class PlayerCharacterView : UserControl
             VerticalAlignment = VerticalAlignment.Center
         };
         Grid.SetColumn(modifierText, 0);
-        modifierText.Bind(TextBlock.TextProperty, new Binding("Modifier"));
+        modifierText.Bind(TextBlock.TextProperty, new Binding("BonusText"));
         content.Children.Add(modifierText);
 
         var nameText = new TextBlock
@@ -78,7 +101,7 @@ public partial class PlayerCharacterView : UserControl
         };
         Grid.SetColumn(abilityText, 2);
         abilityText.Classes.Add("aside");
-        abilityText.Bind(TextBlock.TextProperty, new Binding("Ability"));
+        abilityText.Bind(TextBlock.TextProperty, new Binding("AbilityLabel"));
         content.Children.Add(abilityText);
 
         rollButton.Content = content;

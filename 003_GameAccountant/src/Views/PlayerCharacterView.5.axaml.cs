@@ -26,7 +26,7 @@ public partial class PlayerCharacterView : UserControl
 		nameBlock.HorizontalAlignment = HorizontalAlignment.Center;
 		nameBlock.FontSize = 13.0;
 		nameBlock.Classes.Add("label");
-		nameBlock.Bind(ToolTip.TipProperty, new Binding("Description"));
+		nameBlock.Bind(ToolTip.TipProperty, new Binding("LongName"));
 
 		TextBox scoreBox = new TextBox();
 		stackPanel.Children.Add(scoreBox);
@@ -41,7 +41,7 @@ public partial class PlayerCharacterView : UserControl
 		TextBlock modifierBlock = new TextBlock();
 		stackPanel.Children.Add(modifierBlock);
 		// Modifier is only displayed here; this block never writes it.
-		modifierBlock.Bind(TextBlock.TextProperty, new Binding("Modifier"));
+		modifierBlock.Bind(TextBlock.TextProperty, new Binding("ModifierText"));
 		modifierBlock.HorizontalAlignment = HorizontalAlignment.Center;
 		modifierBlock.FontSize = 13.0;
 		modifierBlock.Classes.Add("label");

@@ -47,16 +47,16 @@ public partial class PlayerCharacterView : UserControl
     {
         var button = new Button();
         button.Classes.Add("badge");
-        button.Bind(ContentControl.ContentProperty, new Binding("Display"));
+        button.Bind(ContentControl.ContentProperty, new Binding("DisplayText"));
 
         var increment = new MenuItem { Header = "Increment" };
-        increment.Bind(MenuItem.CommandProperty, new Binding("IncrementCommand"));
+        increment.Bind(MenuItem.CommandProperty, new Binding("IncrementAndLogCommand"));
 
         var decrement = new MenuItem { Header = "Decrement" };
-        decrement.Bind(MenuItem.CommandProperty, new Binding("DecrementCommand"));
+        decrement.Bind(MenuItem.CommandProperty, new Binding("DecrementAndLogCommand"));
 
         var editCounters = new MenuItem { Header = "Edit Counters…" };
-        editCounters.Bind(MenuItem.CommandProperty, new Binding("EditCountersCommand"));
+        editCounters.Bind(MenuItem.CommandProperty, new Binding("ShowDetailsCommand"));
 
         // The separator keeps the editing entry apart from the quick increment and decrement
         // steps.
@@ -79,18 +79,17 @@ public partial class PlayerCharacterView : UserControl
             FontSize = 16,
             Margin = new Thickness(2, 0, 0, 0)
         };
-        radio.Bind(ContentControl.ContentProperty, new Binding("Name"));
-        radio.Bind(ToolTip.TipProperty, new Binding("Action.Description"));
+        radio.Bind(ContentControl.ContentProperty, new Binding("Label"));
         // The command lives on the enclosing ItemsControl's DataContext, not on the item, so the
         // binding climbs to that ancestor; the item itself is passed as the parameter below.
-        radio.Bind(Button.CommandProperty, new Binding("DataContext.ChooseActionCommand")
+        radio.Bind(Button.CommandProperty, new Binding("DataContext.SelectActionCommand")
         {
             RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(ItemsControl) }
         });
         radio.Bind(Button.CommandParameterProperty, new Binding());
 
         // IsChecked is derived one-way from the view model's ChosenAction rather than bound
-        // two-way, so only ChooseActionCommand changes the choice and the mark follows it.
+        // two-way, so only SelectActionCommand changes the choice and the mark follows it.
         var isChosen = new MultiBinding
         {
             Mode = BindingMode.OneWay,
@@ -99,7 +98,7 @@ public partial class PlayerCharacterView : UserControl
         // First value is the item, second the chosen action; IsChosenAction receives them in this
         // order.
         isChosen.Bindings.Add(new Binding());
-        isChosen.Bindings.Add(new Binding("DataContext.ChosenAction")
+        isChosen.Bindings.Add(new Binding("DataContext.SelectedMain")
         {
             RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(ItemsControl) }
         });

@@ -1,0 +1,123 @@
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.ViewModels;
+using GameAccountant.Views;
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>
+/// The character sheet, the party roster and the action log, in the main window over a save
+/// with two characters in the Sunday campaign.
+/// </summary>
+public sealed class CharacterSheetTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-sheet-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+    private readonly GameDb _db;
+    private readonly Actor _aria;
+    private readonly Actor _bram;
+    private readonly MainWindow _window;
+    private readonly MainWindowViewModel _vm;
+
+    public CharacterSheetTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+        _db = SaveFile.Open();
+        _aria = Character("Aria");
+        _bram = Character("Bram");
+        _vm = new MainWindowViewModel(_db, discovery: null, sync: null);
+        _window = new MainWindow { DataContext = _vm };
+        _window.Show();
+        // Showing queues the window's activation, which refreshes the sheet's badges.
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    private Actor Character(string label)
+    {
+        var actor = new Actor { Id = Guid.CreateVersion7(), ActorTypeId = ActorType.PlayerCharacterId, CampaignId = Campaign.SundayId, Label = label, HpMax = 20 };
+        _db.Actors.Add(actor);
+        _db.GameCharacters.Add(new GameCharacter { Id = Guid.CreateVersion7(), ActorId = actor.Id, FullName = label });
+        _db.SaveChanges();
+        return actor;
+    }
+
+    private PlayerCharacterViewModel Select(Actor character)
+    {
+        _vm.SelectCharacterCommand.Execute(character);
+        Dispatcher.UIThread.RunJobs();
+        return Assert.IsType<PlayerCharacterViewModel>(_vm.Content);
+    }
+
+    [AvaloniaFact]
+    public void Damage_and_healing_change_current_hit_points_and_a_bad_amount_changes_nothing()
+    {
+        Assert.Equal(_bram.Id, Select(_bram).CharacterId);
+        var sheet = Select(_aria);
+        Assert.Single(_window.GetVisualDescendants().OfType<PlayerCharacterView>());
+        Assert.Equal(_aria.Id, _vm.ActiveCharacterId);
+
+        sheet.HitPointChange = "5";
+        sheet.TakeDamageCommand.Execute(null);
+        sheet.HitPointChange = "3";
+        sheet.HealCommand.Execute(null);
+        Assert.Equal(18, sheet.CurrentHitPoints);
+
+        // Typing over the amount with nothing, or with words, must not reuse the last number.
+        foreach (var typed in new[] { "", "five" })
+        {
+            sheet.HitPointChange = typed;
+            sheet.TakeDamageCommand.Execute(null);
+            sheet.HealCommand.Execute(null);
+        }
+
+        Assert.Equal(18, sheet.CurrentHitPoints);
+        Assert.Equal(2, _db.Actors.AsNoTracking().Single(a => a.Id == _aria.Id).Damage);
+    }
+
+    [AvaloniaFact]
+    public void A_roll_shows_its_result_and_reaches_the_action_log_once()
+    {
+        var sheet = Select(_aria);
+        sheet.RollSkillCommand.Execute("Stealth");
+        Assert.Contains("Stealth", sheet.ResultsText);
+
+        _vm.OpenActionLogCommand.Execute(_vm.ActionLogMenuEntries.Single(e => e.Character == _aria));
+        Dispatcher.UIThread.RunJobs();
+        var log = new ActionLogViewModel(_db, Campaign.SundayId, _aria);
+
+        Assert.Single(_db.GameEvents.Where(e => e.ActorId == _aria.Id));
+        Assert.Single(log.LogMarkdown.Split('\n', StringSplitOptions.RemoveEmptyEntries));
+    }
+
+    [AvaloniaFact]
+    public void The_party_screen_sets_a_character_aside_and_opens_a_sheet()
+    {
+        _vm.ShowPartyCommand.Execute(null);
+        var party = Assert.IsType<PartyViewModel>(_vm.Content);
+        Assert.True(_vm.IsPartyActive);
+
+        party.Members.Single(m => m.Character.Id == _bram.Id).IsActive = false;
+
+        Assert.DoesNotContain(_vm.SidebarCharacters, c => c.Id == _bram.Id);
+        Assert.Contains(_vm.Characters, c => c.Id == _bram.Id);
+        Assert.False(_db.Actors.AsNoTracking().Single(a => a.Id == _bram.Id).IsActive);
+
+        party.ShowCommand.Execute(party.Members.Single(m => m.Character.Id == _bram.Id));
+        Assert.Equal(_bram.Id, Assert.IsType<PlayerCharacterViewModel>(_vm.Content).CharacterId);
+    }
+
+    public void Dispose()
+    {
+        _window.Close();
+        _db.Dispose();
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
