@@ -28,7 +28,51 @@ public static class ReferenceContent
         EnsureMonsters(db);
         EnsureMonsterRolls(db);
         EnsureClassFeatures(db);
+        EnsureConditions(db);
         TimeCommands.EnsureShipped(db);
+    }
+
+    /// <summary>
+    /// The shared conditions every campaign's pickers offer (<see cref="SheetActions.ConditionChoices"/>): the SRD
+    /// conditions, and Advantage and Disadvantage, which the sheet's switches and rolls read as conditions. Keyed by id
+    /// and by label, soft-deleted rows included, so a condition the player retired is not put back.
+    /// </summary>
+    private static void EnsureConditions(GameDb db)
+    {
+        (string Label, string Category, string Description)[] shipped =
+        [
+            ("Advantage", "Rolls", "Checks, saves and attacks roll two d20s and keep the higher."),
+            ("Disadvantage", "Rolls", "Checks, saves and attacks roll two d20s and keep the lower."),
+            ("Blinded", "Conditions", "Can't see; attacks against it have advantage, its own attacks disadvantage."),
+            ("Charmed", "Conditions", "Can't attack the charmer, who has advantage on social checks against it."),
+            ("Deafened", "Conditions", "Can't hear."),
+            ("Exhaustion", "Conditions", "Each level lowers d20 tests and speed; the sixth is death."),
+            ("Frightened", "Conditions", "Disadvantage on checks and attacks while the source is in sight; can't move closer to it."),
+            ("Grappled", "Conditions", "Speed 0; disadvantage on attacks against anyone but the grappler."),
+            ("Incapacitated", "Conditions", "Can't take actions, bonus actions or reactions."),
+            ("Invisible", "Conditions", "Can't be seen; its attacks have advantage, attacks against it disadvantage."),
+            ("Paralyzed", "Conditions", "Incapacitated and can't move; fails Str and Dex saves; nearby hits are critical."),
+            ("Petrified", "Conditions", "Turned to stone: incapacitated, resistant to all damage."),
+            ("Poisoned", "Conditions", "Disadvantage on attack rolls and ability checks."),
+            ("Prone", "Conditions", "Crawls; disadvantage on attacks; nearby attackers have advantage."),
+            ("Restrained", "Conditions", "Speed 0; disadvantage on attacks and Dex saves; attacks against it have advantage."),
+            ("Stunned", "Conditions", "Incapacitated; fails Str and Dex saves; attacks against it have advantage."),
+            ("Unconscious", "Conditions", "Incapacitated and prone, unaware; nearby hits are critical."),
+        ];
+        var have = db.Conditions.IgnoreQueryFilters().Where(c => c.CampaignId == null).Select(c => new { c.Id, c.Label }).ToList();
+        var seeded = false;
+        foreach (var (condition, index) in shipped.Select((c, i) => (c, i + 1)))
+        {
+            var id = Guid.Parse($"c1000000-0000-0000-0000-{index:x12}");
+            if (have.Any(c => c.Id == id || c.Label == condition.Label)) continue;
+            db.Conditions.Add(new Condition { Id = id, Label = condition.Label, Category = condition.Category, Description = condition.Description, CreatedUtc = DateTime.UtcNow });
+            seeded = true;
+        }
+
+        if (seeded)
+        {
+            db.SaveChanges();
+        }
     }
 
     /// <summary>

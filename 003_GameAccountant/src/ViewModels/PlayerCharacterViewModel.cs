@@ -363,14 +363,12 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         CastingAbilities.Clear();
         // The first choice is blank, which stands for no spellcasting ability.
         CastingAbilities.Add(string.Empty);
-        var sheets = _db.CampaignAbilities
-            .Where(a => a.CampaignId == _character.CampaignId)
-            .OrderBy(a => a.Ordinal).ThenBy(a => a.Label)
-            .ToList();
-        foreach (var sheet in sheets)
+        // A campaign that keeps no abilities yet takes all six; the rows are made on first use.
+        foreach (var key in AbilityEditing.SheetKeys(_db, _character.CampaignId))
         {
-            Attributes.Add(new AttributeBoxViewModel(_db, _character, sheet,
-                CharacterEditing.AbilityRowFor(_db, _character.Id, sheet.Label), NotifyDerived));
+            var score = CharacterEditing.AbilityRowFor(_db, _character.Id, key.Key);
+            var sheet = _db.CampaignAbilities.Find(score.AbilityId)!;
+            Attributes.Add(new AttributeBoxViewModel(_db, _character, sheet, score, NotifyDerived));
             CastingAbilities.Add(sheet.Label);
         }
 
