@@ -271,6 +271,9 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
+        // The sheet and the roster held rows the clear let go of, so they read theirs again.
+        (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
+        (Content as PartyViewModel)?.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
