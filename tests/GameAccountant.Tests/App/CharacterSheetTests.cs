@@ -14,6 +14,8 @@ namespace GameAccountant.Tests.App;
 /// The character sheet, the party roster and the action log, in the main window over a save
 /// with two characters in the Sunday campaign.
 /// </summary>
+// The save lives under XDG_DATA_HOME, one for the whole process: tests that move it take turns.
+[Collection("Save folder")]
 public sealed class CharacterSheetTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-sheet-").FullName;
