@@ -819,10 +819,11 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     partial void OnSelectedConditionChanged(Condition? value)
     {
         // Choosing a condition adds it and then clears the choice, so the same one can be picked
-        // again; the reset itself is ignored by the null check.
+        // again; the reset itself is ignored by the null check. It is posted, because a picker
+        // that is still handing in its choice would not take the clearing back.
         if (_isRefreshing || value is null) return;
         AddCondition(value);
-        SelectedCondition = null;
+        Avalonia.Threading.Dispatcher.UIThread.Post(() => SelectedCondition = null);
     }
     partial void OnProficiencyBonusOverrideChanged(int value) => Save();
     partial void OnCriticalOnChanged(int value) => Save();
