@@ -14,7 +14,7 @@ public static class ReferenceContent
 {
     /// <summary>
     /// Every piece of reference content: the SRD magic items, the mundane game items, the spells, the monsters with
-    /// their rolls, the class features, and the built-in time commands.
+    /// their rolls, the class features, the shared conditions, and the built-in time commands.
     /// </summary>
     public static void EnsureAll(GameDb db)
     {
