@@ -33,6 +33,7 @@ public partial class MainWindowViewModel : ViewModelBase
     public static KeyGesture CompactGesture { get; } = new(Key.OemMinus, KeyModifiers.Control);
     public static KeyGesture NormalSizeGesture { get; } = new(Key.D0, KeyModifiers.Control);
     public static KeyGesture LargePrintGesture { get; } = new(Key.OemPlus, KeyModifiers.Control);
+    public static KeyGesture AllActionLogsGesture { get; } = new(Key.L, KeyModifiers.Control);
 
     /// <summary>A sidebar button's border: a thick bar on the left marks the screen shown.</summary>
     public static IValueConverter ActiveBar { get; } =
@@ -52,6 +53,9 @@ public partial class MainWindowViewModel : ViewModelBase
     private readonly PeerDiscovery? _discovery;
     private readonly SyncService? _sync;
     private string _theme = "System";
+
+    /// <summary>The action log windows open, one per log.</summary>
+    private readonly Dictionary<Guid, ActionLogWindow> _actionLogs = [];
 
     public MainWindowViewModel(GameDb db, PeerDiscovery? discovery, SyncService? sync)
     {
@@ -125,6 +129,8 @@ public partial class MainWindowViewModel : ViewModelBase
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
     [NotifyPropertyChangedFor(nameof(IsBankActive), nameof(IsInventoryActive))]
+    [NotifyPropertyChangedFor(nameof(IsPartyActive))]
+    [NotifyPropertyChangedFor(nameof(IsRollsActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -132,10 +138,13 @@ public partial class MainWindowViewModel : ViewModelBase
     // The screens' own issues set these from Content when their view models join the build.
     public bool IsEncounterActive => false;
     public bool IsHospitalActive => false;
-    public bool IsRollsActive => false;
+    public bool IsRollsActive => Content is RollDesignerViewModel;
     public bool IsBankActive => Content is BankViewModel;
     public bool IsInventoryActive => Content is InventoryViewModel;
-    public bool IsPartyActive => false;
+    public bool IsPartyActive => Content is PartyViewModel;
+
+    /// <summary>The sidebar marks the character whose sheet is shown, and none on other screens.</summary>
+    partial void OnContentChanged(object? value) => ActiveCharacterId = (value as PlayerCharacterViewModel)?.CharacterId;
 
     /// <summary>The campaign's player characters, for the Characters menu.</summary>
     public ObservableCollection<Actor> Characters { get; } = [];
@@ -147,11 +156,21 @@ public partial class MainWindowViewModel : ViewModelBase
     [ObservableProperty]
     public partial Guid? ActiveCharacterId { get; set; }
 
+    /// <summary>The conditions a character of this campaign can suffer, for the sheet's and the encounter's pickers.</summary>
+    public ObservableCollection<Condition> AvailableConditions { get; } = [];
+
+    /// <summary>The same conditions with a separator wherever their category changes.</summary>
+    public ObservableCollection<object> GroupedConditions { get; } = [];
+
+    /// <summary>The actor types of this campaign, for the encounter's pickers.</summary>
+    public ObservableCollection<ActorType> AvailableCharacterTypes { get; } = [];
+
     /// <summary>Entries of the Action Logs and Counters menus; the character issues fill them.</summary>
     public ObservableCollection<CharacterMenuEntry> ActionLogMenuEntries { get; } = [];
     public ObservableCollection<CharacterMenuEntry> CounterMenuEntries { get; } = [];
 
-    public IEnumerable<Hotkey> Hotkeys { get; }
+    /// <summary>The hotkeys; those of the action logs follow the campaign's characters.</summary>
+    public ObservableCollection<Hotkey> Hotkeys { get; }
 
     [ObservableProperty]
     public partial bool IsSidebarVisible { get; set; }
@@ -182,12 +201,6 @@ public partial class MainWindowViewModel : ViewModelBase
 
     [RelayCommand]
     private void ShowHome() => Content = new WelcomeViewModel();
-
-    [RelayCommand]
-    private void ShowBank() => Content = new BankViewModel(_db, CampaignId);
-
-    [RelayCommand]
-    private void ShowInventory() => Content = new InventoryViewModel(_db, CampaignId);
 
     [RelayCommand]
     private void SelectCampaign(string label)
@@ -260,9 +273,12 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
-        // The screen shown holds rows the cleared context no longer follows.
-        if (Content is BankViewModel bank) bank.RefreshFromDatabase();
-        if (Content is InventoryViewModel inventory) inventory.RefreshFromDatabase();
+        // The cleared context no longer tracks the rows the shown screen edits.
+        if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
+        (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
+        (Content as PartyViewModel)?.RefreshFromDatabase();
+        (Content as BankViewModel)?.RefreshFromDatabase();
+        (Content as InventoryViewModel)?.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
@@ -279,14 +295,50 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand]
     private void Exit() => Lifetime?.Shutdown();
 
+    /// <summary>Shows the campaign's roster; its toggles change the sidebar, its buttons open sheets.</summary>
+    [RelayCommand]
+    private void ShowParty()
+    {
+        var party = new PartyViewModel(_db, CurrentCampaign.Id, changed: RefreshCharacters);
+        party.ShowRequested += SelectCharacter;
+        Content = party;
+    }
+
+    /// <summary>Shows a character's sheet and remembers it for the next start.</summary>
+    [RelayCommand]
+    private void SelectCharacter(Actor? character)
+    {
+        if (character is null) return;
+        Content = new PlayerCharacterViewModel(_db, character, AvailableConditions, GroupedConditions);
+        LocalPreferences.Write(SaveFile.Directory, LocalPreferences.CharacterKey(CurrentCampaign.Id), character.Id.ToString());
+    }
+
+    /// <summary>Opens a character's action log, or everyone's; a log already open is refreshed and raised.</summary>
+    [RelayCommand]
+    private void OpenActionLog(CharacterMenuEntry? entry)
+    {
+        var log = new ActionLogViewModel(_db, CurrentCampaign.Id, entry?.Character);
+        if (_actionLogs.TryGetValue(log.Key, out var open))
+        {
+            ((ActionLogViewModel)open.DataContext!).RefreshCommand.Execute(null);
+            open.Activate();
+            return;
+        }
+
+        var window = new ActionLogWindow { DataContext = log };
+        _actionLogs[log.Key] = window;
+        window.Closed += (_, _) => _actionLogs.Remove(log.Key);
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
+
     // Menu items and buttons of the screens that come with their own issues: bound now, and
     // disabled until those issues fill them in.
     [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void SelectCharacter(Actor? character) { }
-    [RelayCommand(CanExecute = nameof(Later))] private void OpenActionLog(CharacterMenuEntry? entry) { }
+    [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
+    [RelayCommand] private void ShowBank() => Content = new BankViewModel(_db, CampaignId);
+    [RelayCommand] private void ShowInventory() => Content = new InventoryViewModel(_db, CampaignId);
     [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
     [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
@@ -313,9 +365,17 @@ public partial class MainWindowViewModel : ViewModelBase
         OnPropertyChanged(nameof(CurrentCampaign));
         OnPropertyChanged(nameof(CampaignId));
         LoadCharacters();
+        LoadChoices();
         ActiveCharacterId = null;
         Content = new WelcomeViewModel();
+        // The character shown last in this campaign comes back, if it is still there.
+        if (LocalPreferences.CharacterId(SaveFile.Directory, CurrentCampaign.Id) is { } last
+            && Characters.FirstOrDefault(c => c.Id == last) is { } character)
+            SelectCharacter(character);
     }
+
+    /// <summary>Reads the campaign's characters again, after a screen added, removed or changed one.</summary>
+    public void RefreshCharacters() => LoadCharacters();
 
     private void LoadCharacters()
     {
@@ -331,6 +391,50 @@ public partial class MainWindowViewModel : ViewModelBase
             Characters.Add(character);
             if (character.IsActive) SidebarCharacters.Add(character);
         }
+
+        LoadMenus();
+    }
+
+    /// <summary>
+    /// The Action Logs menu: everyone's log, then each character's, the first nine on Ctrl+1…9;
+    /// the Counters menu: each character.
+    /// </summary>
+    private void LoadMenus()
+    {
+        foreach (var old in Hotkeys.Where(h => h.Command == OpenActionLogCommand).ToList())
+            Hotkeys.Remove(old);
+        ActionLogMenuEntries.Clear();
+        CounterMenuEntries.Clear();
+
+        ActionLogMenuEntries.Add(new CharacterMenuEntry { Header = "All Characters", IsStanding = true, Gesture = AllActionLogsGesture });
+        foreach (var (character, index) in Characters.Select((c, i) => (c, i)))
+        {
+            var gesture = index < 9 ? new KeyGesture(Key.D1 + index, KeyModifiers.Control) : null;
+            ActionLogMenuEntries.Add(new CharacterMenuEntry { Header = character.Label, Character = character, Gesture = gesture });
+            CounterMenuEntries.Add(new CharacterMenuEntry { Header = character.Label, Character = character });
+        }
+
+        foreach (var entry in ActionLogMenuEntries.Where(e => e.Gesture is not null))
+            Hotkeys.Add(new Hotkey { Gesture = entry.Gesture!, What = $"Action log: {entry.Header}", Command = OpenActionLogCommand, CommandParameter = entry });
+    }
+
+    /// <summary>Fills the campaign's condition and actor type lists.</summary>
+    private void LoadChoices()
+    {
+        AvailableConditions.Clear();
+        GroupedConditions.Clear();
+        string? category = null;
+        foreach (var condition in SheetActions.ConditionChoices(_db, CurrentCampaign.Id))
+        {
+            AvailableConditions.Add(condition);
+            if (category is not null && condition.Category != category) GroupedConditions.Add(new Avalonia.Controls.Separator());
+            GroupedConditions.Add(condition);
+            category = condition.Category;
+        }
+
+        AvailableCharacterTypes.Clear();
+        foreach (var type in _db.ActorTypes.Where(t => t.CampaignId == null || t.CampaignId == CurrentCampaign.Id).OrderBy(t => t.Label))
+            AvailableCharacterTypes.Add(type);
     }
 
     /// <summary>Puts a theme on the app: System resolves the platform's colours to one of the four.</summary>

@@ -14,6 +14,8 @@ namespace GameAccountant.Tests.App;
 /// The Bank and Inventory screens as the sidebar opens them, over a migrated save whose Sunday
 /// campaign has its two seeded characters.
 /// </summary>
+// XDG_DATA_HOME is one for the whole process: tests that move it take turns.
+[Collection("Save folder")]
 public sealed class BankInventoryTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-bank-").FullName;
