@@ -9,7 +9,7 @@ namespace GameAccountant.ViewModels;
 /// <summary>
 /// Backs the EditInitiativeView dialog: lets the player type each row's initiative roll with the
 /// modifier added automatically. Save is an <em>update</em> (writes <c>InitiativeRoll</c> and
-/// <c>Initiative</c> back onto the existing <see cref="EncounterCombatant"/>s) — never a delete+reinsert,
+/// <c>Initiative</c> back onto the existing <see cref="EncounterActor"/>s) — never a delete+reinsert,
 /// so it stays safe if combat is already in progress. A "Ties?" tab surfaces any rows whose flat total
 /// collides so the player can apply the home-game tie-breaking procedure.
 /// </summary>
@@ -22,7 +22,7 @@ public partial class EditInitiativeViewModel : ViewModelBase
     public ObservableCollection<InitiativeRowViewModel> TiedRows { get; } = new();
 
     public EditInitiativeViewModel(GameDb db, Encounter encounter,
-        IEnumerable<EncounterCombatant> combatants, Action saved)
+        IEnumerable<EncounterActor> combatants, Action saved)
     {
         _db = db;
         _saved = saved;
@@ -31,14 +31,12 @@ public partial class EditInitiativeViewModel : ViewModelBase
             Rows.Add(new InitiativeRowViewModel(c, BonusFor(c)));
     }
 
-    private int BonusFor(EncounterCombatant combatant)
+    private int BonusFor(EncounterActor combatant)
     {
-        // A character link takes precedence over the actor link; with neither set the bonus is 0.
-        var actorId = combatant.CharacterId ?? combatant.ActorId;
-        if (actorId is null) return 0;
-        // IgnoreQueryFilters lets a filtered-out actor still supply its bonus; a missing actor
-        // yields 0.
-        return _db.Actors.IgnoreQueryFilters().FirstOrDefault(a => a.Id == actorId)?.InitiativeBonus ?? 0;
+        // A seat tied to no actor has a bonus of 0; an actor's is its Dexterity modifier, as the
+        // party's initiative is rolled with (0 when it has no score).
+        if (combatant.ActorId is not { } actorId) return 0;
+        return EncounterTracker.DexModifier(_db, actorId);
     }
 
     public string Title { get; }

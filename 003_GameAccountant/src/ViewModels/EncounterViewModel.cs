@@ -16,27 +16,24 @@ namespace GameAccountant.ViewModels;
 public partial class EncounterViewModel : ViewModelBase
 {
     private readonly GameDb _db;
+    private readonly Guid _campaignId;
     private readonly DispatcherTimer _timer;
     private Encounter? _encounter;
 
     public EncounterViewModel(
         GameDb db,
+        Guid campaignId,
         ObservableCollection<Condition> availableConditions,
-        ObservableCollection<CharacterType> availableCharacterTypes,
+        ObservableCollection<ActorType> availableCharacterTypes,
         ObservableCollection<object> groupedConditions)
     {
         _db = db;
+        _campaignId = campaignId;
         AvailableConditions = availableConditions;
         AvailableCharacterTypes = availableCharacterTypes;
         GroupedConditions = groupedConditions;
 
-        foreach (var character in _db.Characters.OrderBy(c => c.Name).ToList())
-            AvailableCharacters.Add(character);
-
-        // Actors whose Id matches a character are left out, so characters do not also appear in
-        // the actor list.
-        foreach (var actor in _db.Actors.Where(a => !_db.Characters.Select(c => c.Id).Contains(a.Id)).OrderBy(a => a.Name).ToList())
-            AvailableActors.Add(actor);
+        LoadActorLists();
 
         RefreshEncounterList();
         // When no encounter exists this creates one, so constructing the view model can write to
@@ -51,10 +48,10 @@ public partial class EncounterViewModel : ViewModelBase
     }
 
     public ObservableCollection<CombatantCardViewModel> Combatants { get; } = new();
-    public ObservableCollection<Character> AvailableCharacters { get; } = new();
+    public ObservableCollection<Actor> AvailableCharacters { get; } = new();
     public ObservableCollection<Actor> AvailableActors { get; } = new();
     public ObservableCollection<Condition> AvailableConditions { get; }
-    public ObservableCollection<CharacterType> AvailableCharacterTypes { get; }
+    public ObservableCollection<ActorType> AvailableCharacterTypes { get; }
     public ObservableCollection<object> GroupedConditions { get; }
     public ObservableCollection<Encounter> EncounterHistory { get; } = new();
 
@@ -74,7 +71,7 @@ public partial class EncounterViewModel : ViewModelBase
     public partial Encounter? SelectedEncounter { get; set; }
 
     [ObservableProperty]
-    public partial Character? SelectedCharacter { get; set; }
+    public partial Actor? SelectedCharacter { get; set; }
 
     [ObservableProperty]
     public partial double NewCharacterInitiative { get; set; }
@@ -109,62 +106,9 @@ public partial class EncounterViewModel : ViewModelBase
     [RelayCommand]
     private void NewEncounter()
     {
-        // The next number is one past the highest existing number, not the count. Existing 1, 2, 5
-        // gives 6, and an empty table gives 1.
-        int number = _db.Encounters.Any() ? _db.Encounters.Max(e => e.Number) + 1 : 1;
-        var encounter = new Encounter
-        {
-            Id = Guid.CreateVersion7(),
-            Number = number,
-            CurrentRound = 1,
-            CreatedUtc = DateTime.UtcNow
-        };
-        _db.Encounters.Add(encounter);
-
-        foreach (var character in _db.Characters.Where(c => c.IsActive).ToList())
-        {
-            // Next(1, 21) excludes its upper bound, giving 1 to 20. Roll 14 with bonus 3 gives
-            // Initiative 17.
-            var roll = Random.Shared.Next(1, 21);
-            _db.EncounterCombatants.Add(new EncounterCombatant
-            {
-                Id = Guid.CreateVersion7(),
-                EncounterId = encounter.Id,
-                CharacterId = character.Id,
-                Name = character.Name,
-                ArmorClass = character.ArmorClass,
-                InitiativeRoll = roll,
-                Initiative = roll + character.InitiativeBonus
-            });
-        }
-
-        // The encounter number in the name keeps each encounter's monsters apart, because
-        // AddActorCombatant looks actors up by name.
-        var monster1 = new Actor { Id = Guid.CreateVersion7(), Name = $"Monster 1 [{number}]", ArmorClass = 10, MaxHitPoints = 10, IsActive = true };
-        var monster2 = new Actor { Id = Guid.CreateVersion7(), Name = $"Monster 2 [{number}]", ArmorClass = 10, MaxHitPoints = 10, IsActive = true };
-        _db.Actors.Add(monster1);
-        _db.Actors.Add(monster2);
-        AvailableActors.Add(monster1);
-        AvailableActors.Add(monster2);
-
-        foreach (var monster in new[] { monster1, monster2 })
-        {
-            var roll = Random.Shared.Next(1, 21) + monster.InitiativeBonus;
-            _db.EncounterCombatants.Add(new EncounterCombatant
-            {
-                Id = Guid.CreateVersion7(),
-                EncounterId = encounter.Id,
-                ActorId = monster.Id,
-                Name = monster.Name,
-                ArmorClass = monster.ArmorClass,
-                InitiativeRoll = roll,
-                Initiative = roll
-            });
-        }
-
-        // One SaveChanges commits the encounter, its combatants and the new actors together,
-        // before LoadEncounter reads the encounter back with Find.
-        _db.SaveChanges();
+        // The tracker numbers the encounter within the campaign, enrols the active party with
+        // rolled initiatives and saves, before LoadEncounter reads the encounter back with Find.
+        var encounter = EncounterTracker.Begin(_db, _campaignId);
         RefreshEncounterList();
         LoadEncounter(encounter.Id);
     }
@@ -206,10 +150,10 @@ public partial class EncounterViewModel : ViewModelBase
             LoadEncounter(value.Id);
     }
 
-    partial void OnSelectedCharacterChanged(Character? value)
+    partial void OnSelectedCharacterChanged(Actor? value)
     {
         if (value is not null)
-            NewCharacterMaxHitPoints = value.MaxHitPoints;
+            NewCharacterMaxHitPoints = value.HpMax;
     }
 
     partial void OnSelectedActorChanged(Actor? value)
@@ -217,9 +161,8 @@ public partial class EncounterViewModel : ViewModelBase
         if (value is null)
             return;
 
-        NewActorName = value.Name;
-        NewActorArmorClass = value.ArmorClass;
-        NewActorMaxHitPoints = value.MaxHitPoints;
+        NewActorName = value.Label;
+        NewActorMaxHitPoints = value.HpMax;
     }
 
     [RelayCommand]
@@ -228,37 +171,9 @@ public partial class EncounterViewModel : ViewModelBase
         if (_encounter is null)
             return;
 
-        var combatants = LoadCombatants(_encounter.Id);
-        if (combatants.Count == 0)
-            return;
-
-        var currentIndex = combatants.FindIndex(c => c.Id == _encounter.CurrentCombatantId);
-        if (currentIndex >= 0)
-        {
-            var current = combatants[currentIndex];
-            // Time is only added when the turn was actually started. A combatant with no
-            // TurnStartedUtc gets neither seconds nor a TurnsTaken increment.
-            if (current.TurnStartedUtc is not null)
-            {
-                current.TotalTurnSeconds += (DateTime.UtcNow - current.TurnStartedUtc.Value).TotalSeconds;
-                current.TurnsTaken++;
-                current.TurnStartedUtc = null;
-            }
-        }
-
-        // The index wraps to the front. With 4 combatants and the current at index 3, the next is
-        // (3 + 1) % 4 = 0. With no current combatant (-1), play starts at index 0.
-        int nextIndex = currentIndex < 0 ? 0 : (currentIndex + 1) % combatants.Count;
-        // The round only advances on a wrap from an existing current combatant, so starting the
-        // first turn leaves round 1 unchanged.
-        if (currentIndex >= 0 && nextIndex == 0)
-            _encounter.CurrentRound++;
-
-        var next = combatants[nextIndex];
-        next.TurnStartedUtc = DateTime.UtcNow;
-        _encounter.CurrentCombatantId = next.Id;
-
-        _db.SaveChanges();
+        // The tracker closes the current turn (its time and a turn record), hands the turn on in
+        // initiative order and raises the round when the order wraps.
+        EncounterTracker.NextTurn(_db, _encounter.Id);
         RefreshCombatants();
     }
 
@@ -269,19 +184,10 @@ public partial class EncounterViewModel : ViewModelBase
             return;
 
         // Respect user adjustments made in this form by persisting the values on the character.
-        SelectedCharacter.MaxHitPoints = NewCharacterMaxHitPoints;
+        SelectedCharacter.HpMax = NewCharacterMaxHitPoints;
 
-        var combatant = new EncounterCombatant
-        {
-            Id = Guid.CreateVersion7(),
-            EncounterId = _encounter.Id,
-            CharacterId = SelectedCharacter.Id,
-            Name = SelectedCharacter.Name,
-            Initiative = NewCharacterInitiative,
-            InitiativeRoll = NewCharacterInitiativeRoll,
-            ArmorClass = NewCharacterArmorClass
-        };
-        _db.EncounterCombatants.Add(combatant);
+        EncounterTracker.Enroll(_db, _encounter.Id, SelectedCharacter.Id, SelectedCharacter.Label,
+            (NewCharacterInitiativeRoll, NewCharacterInitiative), NewCharacterArmorClass);
         _db.SaveChanges();
         RefreshCombatants();
         EnsureCurrentTimerRunning();
@@ -296,39 +202,32 @@ public partial class EncounterViewModel : ViewModelBase
         // The selected actor is reused only while the typed name still matches it. Otherwise the
         // first actor with that exact name is used, and a new actor is created only when none
         // matches.
-        var actor = SelectedActor is not null && SelectedActor.Name == NewActorName
+        var actor = SelectedActor is not null && SelectedActor.Label == NewActorName
             ? SelectedActor
-            : AvailableActors.FirstOrDefault(a => a.Name == NewActorName);
+            : AvailableActors.FirstOrDefault(a => a.Label == NewActorName);
 
         if (actor is null)
         {
+            // A new actor joins this campaign as a monster, as the tracker's spawned ones do.
             actor = new Actor
             {
                 Id = Guid.CreateVersion7(),
-                Name = NewActorName,
-                ArmorClass = NewActorArmorClass,
-                MaxHitPoints = NewActorMaxHitPoints
+                CampaignId = _campaignId,
+                ActorTypeId = ActorType.MonsterId,
+                Label = NewActorName,
+                HpMax = NewActorMaxHitPoints
             };
             _db.Actors.Add(actor);
             AvailableActors.Add(actor);
         }
         else
         {
-            // An existing actor takes the form's hit points, but its ArmorClass is left as stored.
-            actor.MaxHitPoints = NewActorMaxHitPoints;
+            // An existing actor takes the form's hit points; the armor class is the seat's own.
+            actor.HpMax = NewActorMaxHitPoints;
         }
 
-        var combatant = new EncounterCombatant
-        {
-            Id = Guid.CreateVersion7(),
-            EncounterId = _encounter.Id,
-            ActorId = actor.Id,
-            Name = NewActorName,
-            Initiative = NewActorInitiative,
-            InitiativeRoll = NewActorInitiativeRoll,
-            ArmorClass = NewActorArmorClass
-        };
-        _db.EncounterCombatants.Add(combatant);
+        EncounterTracker.Enroll(_db, _encounter.Id, actor.Id, NewActorName,
+            (NewActorInitiativeRoll, NewActorInitiative), NewActorArmorClass);
         _db.SaveChanges();
 
         // SelectedActor is cleared after the name. OnSelectedActorChanged ignores null, so the
@@ -366,7 +265,8 @@ public partial class EncounterViewModel : ViewModelBase
         if (_encounter is null)
             return;
 
-        var combatants = LoadCombatants(_encounter.Id);
+        // Only those who take turns can hold the current one.
+        var combatants = EncounterTracker.VisibleOrder(_db, _encounter.Id);
         if (combatants.Count == 0)
             return;
 
@@ -383,20 +283,6 @@ public partial class EncounterViewModel : ViewModelBase
         RefreshCombatants();
     }
 
-    /// <summary>
-    /// Turn order is highest Initiative first, ties broken by Name. NextTurn,
-    /// EnsureCurrentTimerRunning and RefreshCombatants all index into this same ordering, so
-    /// changing it changes who acts next and each card's Position. The sort runs in memory after
-    /// ToList.
-    /// </summary>
-    private System.Collections.Generic.List<EncounterCombatant> LoadCombatants(Guid encounterId) =>
-        _db.EncounterCombatants
-            .Where(c => c.EncounterId == encounterId)
-            .ToList()
-            .OrderByDescending(c => c.Initiative)
-            .ThenBy(c => c.Name)
-            .ToList();
-
     private void RefreshCombatants()
     {
         // Cards are rebuilt from the entities on every refresh rather than updated in place.
@@ -410,7 +296,8 @@ public partial class EncounterViewModel : ViewModelBase
             return;
         }
 
-        var orderedCombatants = LoadCombatants(_encounter.Id);
+        // Initiative order, highest first, ties by name: each card's Position follows it.
+        var orderedCombatants = EncounterTracker.Roster(_db, _encounter.Id);
 
         var currentIndex = orderedCombatants.FindIndex(c => c.Id == _encounter.CurrentCombatantId);
         // The on-deck slot needs at least two combatants and a known current one. It wraps too, so
@@ -433,8 +320,8 @@ public partial class EncounterViewModel : ViewModelBase
 
         CurrentRound = _encounter.CurrentRound;
         EncounterNumber = _encounter.Number;
-        CurrentActorName = currentIndex >= 0 ? orderedCombatants[currentIndex].Name : "-";
-        OnDeckName = onDeckIndex >= 0 ? orderedCombatants[onDeckIndex].Name : "-";
+        CurrentActorName = currentIndex >= 0 ? orderedCombatants[currentIndex].Label : "-";
+        OnDeckName = onDeckIndex >= 0 ? orderedCombatants[onDeckIndex].Label : "-";
     }
 
     private void RefreshTimingDisplays()
@@ -443,15 +330,14 @@ public partial class EncounterViewModel : ViewModelBase
             card.RefreshTiming();
     }
 
+    /// <summary>Stops the turn clock's redraws, once the main window lets this screen go.</summary>
+    public void Stop() => _timer.Stop();
+
     public void RefreshFromDatabase()
     {
         AvailableCharacters.Clear();
-        foreach (var character in _db.Characters.OrderBy(c => c.Name).ToList())
-            AvailableCharacters.Add(character);
-
         AvailableActors.Clear();
-        foreach (var actor in _db.Actors.Where(a => !_db.Characters.Select(c => c.Id).Contains(a.Id)).OrderBy(a => a.Name).ToList())
-            AvailableActors.Add(actor);
+        LoadActorLists();
 
         RefreshEncounterList();
 
@@ -463,10 +349,26 @@ public partial class EncounterViewModel : ViewModelBase
             LoadMostRecentOrNewEncounter();
     }
 
+    /// <summary>
+    /// The campaign's player characters (those with a sheet), and its other actors: characters
+    /// are left out of the actor list so they do not appear in both.
+    /// </summary>
+    private void LoadActorLists()
+    {
+        var campaignActors = _db.Actors.Where(a => a.CampaignId == _campaignId);
+        foreach (var character in campaignActors
+                     .Where(a => a.ActorTypeId == ActorType.PlayerCharacterId && _db.GameCharacters.Any(g => g.ActorId == a.Id))
+                     .OrderBy(a => a.Label).ToList())
+            AvailableCharacters.Add(character);
+
+        foreach (var actor in campaignActors.Where(a => a.ActorTypeId != ActorType.PlayerCharacterId).OrderBy(a => a.Label).ToList())
+            AvailableActors.Add(actor);
+    }
+
     private void RefreshEncounterList()
     {
         EncounterHistory.Clear();
-        foreach (var encounter in _db.Encounters.OrderByDescending(e => e.Number).ToList())
+        foreach (var encounter in _db.Encounters.Where(e => e.CampaignId == _campaignId).OrderByDescending(e => e.Number).ToList())
             EncounterHistory.Add(encounter);
     }
 
@@ -480,7 +382,7 @@ public partial class EncounterViewModel : ViewModelBase
 
     private void LoadMostRecentOrNewEncounter()
     {
-        var latest = _db.Encounters.OrderByDescending(e => e.Number).FirstOrDefault();
+        var latest = _db.Encounters.Where(e => e.CampaignId == _campaignId).OrderByDescending(e => e.Number).FirstOrDefault();
         if (latest is null)
         {
             NewEncounter();

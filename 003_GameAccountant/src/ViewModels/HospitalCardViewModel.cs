@@ -1,13 +1,14 @@
 using System;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels
 {
     /// <summary>
-    /// Exposes an editable item that is backed by a <see cref="Character"/>
+    /// Exposes an editable item that is backed by a character's <see cref="Actor"/> and <see cref="GameCharacter"/>
     /// </summary>
     public partial class HospitalCardViewModel : ObservableObject
     {
@@ -17,22 +18,23 @@ namespace GameAccountant.ViewModels
         /// Ensure that the character belongs to the same database context
         /// </summary>
         /// <param name="db"></param>
+        /// <param name="actor"></param>
         /// <param name="character"></param>
         /// <param name="onHealed"></param>
-        public HospitalCardViewModel(GameDb db, Character character, Action<HospitalCardViewModel> onHealed)
+        public HospitalCardViewModel(GameDb db, Actor actor, GameCharacter character, Action<HospitalCardViewModel> onHealed)
         {
             _db = db;
-            Character = character;
+            Actor = actor;
             _onHealed = onHealed;
 
-            Name = character.Name;
+            Name = actor.Label;
             // Example: maximum 20 and damage 15 give 5 current hit points and an HpFraction of
             // 0.25. Damage 25 gives 0 and 0.
-            MaxHitPoints = HitPoints.Maximum(character);
+            MaxHitPoints = HitPoints.Maximum(actor, character);
             // Assigned last because setting Damage runs OnDamageChanged, which needs _db and
             // _onHealed, and the totals it notifies need MaxHitPoints. So a nonzero starting
             // damage also causes a save during construction.
-            Damage = character.Damage;
+            Damage = actor.Damage;
         }
 
         private readonly GameDb _db;
@@ -43,9 +45,9 @@ namespace GameAccountant.ViewModels
         private readonly Action<HospitalCardViewModel> _onHealed;
 
         /// <summary>
-        /// The underlying character record.
+        /// The underlying actor record, which holds the damage.
         /// </summary>
-        internal Character Character { get; }
+        internal Actor Actor { get; }
 
         /// <summary>
         /// Actor Name
@@ -73,7 +75,7 @@ namespace GameAccountant.ViewModels
         /// </summary>
         partial void OnDamageChanged(int value)
         {
-            Character.Damage = value;
+            Actor.Damage = value;
             _db.SaveChanges();
 
             // No damage left to heal, so the hospital has done its job for this one.

@@ -14,7 +14,7 @@ public partial class InitiativeRowViewModel : ObservableObject
 {
     private bool _suppress;
 
-    public InitiativeRowViewModel(EncounterCombatant combatant, int initiativeBonus)
+    public InitiativeRowViewModel(EncounterActor combatant, int initiativeBonus)
     {
         Combatant       = combatant;
         InitiativeBonus = initiativeBonus;
@@ -26,8 +26,8 @@ public partial class InitiativeRowViewModel : ObservableObject
         _suppress       = false;
     }
 
-    public EncounterCombatant Combatant       { get; }
-    public string             Name            => Combatant.Name;
+    public EncounterActor     Combatant       { get; }
+    public string             Name            => Combatant.Label;
     public int                InitiativeBonus { get; }
 
     /// <summary>Shown read-only: "+3" / "−2".</summary>

@@ -124,13 +124,15 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    [NotifyPropertyChangedFor(nameof(IsEncounterActive))]
+    [NotifyPropertyChangedFor(nameof(IsHospitalActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
 
     // The screens' own issues set these from Content when their view models join the build.
-    public bool IsEncounterActive => false;
-    public bool IsHospitalActive => false;
+    public bool IsEncounterActive => Content is EncounterViewModel;
+    public bool IsHospitalActive => Content is HospitalViewModel;
     public bool IsRollsActive => false;
     public bool IsBankActive => false;
     public bool IsInventoryActive => false;
@@ -187,6 +189,9 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         CurrentCampaign = _db.Campaigns.Single(c => c.Label == label);
         LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Campaign, CurrentCampaign.Id.ToString());
+        // The kept encounter screen shows the old campaign's encounters.
+        _encounter?.Stop();
+        _encounter = null;
         LoadCampaign();
     }
 
@@ -253,9 +258,19 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
+        _encounter?.RefreshFromDatabase();
+        if (Content is HospitalViewModel hospital) hospital.RefreshPatients();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
+
+    /// <summary>The encounter screen is kept between visits: it runs the turn clock's timer.</summary>
+    private EncounterViewModel? _encounter;
+
+    [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
+
+    [RelayCommand]
+    private void ShowHospital() => Content = new HospitalViewModel(_db, CampaignId);
 
     [RelayCommand]
     private async Task ShowAbout()
@@ -271,8 +286,6 @@ public partial class MainWindowViewModel : ViewModelBase
 
     // Menu items and buttons of the screens that come with their own issues: bound now, and
     // disabled until those issues fill them in.
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }

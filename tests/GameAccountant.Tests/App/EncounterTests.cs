@@ -1,0 +1,139 @@
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.ViewModels;
+using GameAccountant.Views;
+using Microsoft.Data.Sqlite;
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>
+/// The encounter tracker and the hospital as the sidebar opens them, over a new save: its Sunday
+/// campaign comes with two characters, Boudicca (45 hit points) and Mr. Jebb (29).
+/// </summary>
+public sealed class EncounterTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    /// <summary>The save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
+    public EncounterTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+
+    private static Actor Seeded(GameDb db, string label) => db.Actors.Single(a => a.Label == label);
+
+    private static (MainWindow, MainWindowViewModel) Open(GameDb db)
+    {
+        var vm = new MainWindowViewModel(db, discovery: null, sync: null);
+        var window = new MainWindow { DataContext = vm };
+        window.Show();
+        Dispatcher.UIThread.RunJobs();
+        return (window, vm);
+    }
+
+    [AvaloniaFact]
+    public void A_new_encounter_enrols_the_party_and_next_turn_walks_the_order_into_round_two()
+    {
+        using var db = SaveFile.Open();
+        var (window, main) = Open(db);
+
+        main.ShowEncounterCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var vm = Assert.IsType<EncounterViewModel>(main.Content);
+        Assert.True(main.IsEncounterActive);
+
+        // The campaign had no encounter, so opening the screen began one with the party enrolled.
+        Assert.Equal(2, vm.Combatants.Count);
+        Assert.All(vm.Combatants, c => Assert.InRange(c.Roll, 1, 20));
+        Assert.Equal(2, window.GetVisualDescendants().OfType<Border>().Count(b => b.Name == "CombatantCard"));
+
+        // A nameless actor is refused; a named one takes its seat by initiative.
+        vm.AddActorCombatantCommand.Execute(null);
+        vm.NewActorName = "Goblin";
+        vm.NewActorInitiative = 30;
+        vm.AddActorCombatantCommand.Execute(null);
+        Assert.Equal(["Goblin", .. vm.Combatants.Skip(1).Select(c => c.Name)], vm.Combatants.Select(c => c.Name));
+
+        // Adding the first combatant started the first turn; two more turns reach the last seat.
+        Assert.True(vm.Combatants[0].IsCurrentTurn);
+        Assert.True(vm.Combatants[1].IsOnDeck);
+        vm.NextTurnCommand.Execute(null);
+        vm.NextTurnCommand.Execute(null);
+        Assert.Equal(vm.Combatants[2].Name, vm.CurrentActorName);
+        Assert.Equal("Goblin", vm.OnDeckName);
+        Assert.Equal(1, vm.CurrentRound);
+
+        vm.NextTurnCommand.Execute(null);
+        Assert.Equal("Goblin", vm.CurrentActorName);
+        Assert.Equal(2, vm.CurrentRound);
+
+        // The screen is kept, with its timer, between visits.
+        main.ShowHospitalCommand.Execute(null);
+        main.ShowEncounterCommand.Execute(null);
+        Assert.Same(vm, main.Content);
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void A_card_takes_conditions_damage_a_new_initiative_and_removal()
+    {
+        using var db = SaveFile.Open();
+        // A fresh save has no conditions of its own.
+        db.Conditions.Add(new Condition { Id = Guid.CreateVersion7(), Label = "Poisoned", Category = "Standard" });
+        db.SaveChanges();
+        var (window, main) = Open(db);
+        main.ShowEncounterCommand.Execute(null);
+        var vm = (EncounterViewModel)main.Content!;
+
+        var card = vm.Combatants.Single(c => c.Name == "Boudicca");
+        card.SelectedConditionToApply = db.Conditions.Single(c => c.Label == "Poisoned");
+        card.Damage = 40;
+        Assert.Equal(["Poisoned"], card.ActiveConditions.Select(c => c.Name));
+        Assert.Null(card.SelectedConditionToApply);
+        Assert.True(card.IsCritical);
+        Assert.Equal(40, Seeded(db, "Boudicca").Damage);
+
+        // An initiative below everyone's puts the card last.
+        card.EditCommand.Execute(null);
+        card.EditInitiative = -5;
+        card.GrantSaveCommand.Execute(null);
+        Assert.Equal("Boudicca", vm.Combatants[^1].Name);
+
+        vm.Combatants[^1].RemoveCommand.Execute(null);
+        Assert.Equal(["Mr. Jebb"], vm.Combatants.Select(c => c.Name));
+        window.Close();
+    }
+
+    [AvaloniaFact]
+    public void The_hospital_lists_the_hurt_most_hurt_first_and_lets_the_healed_go()
+    {
+        using var db = SaveFile.Open();
+        // 5 of 29 is a smaller share than 30 of 45.
+        Seeded(db, "Mr. Jebb").Damage = 5;
+        Seeded(db, "Boudicca").Damage = 30;
+        db.SaveChanges();
+        var (window, main) = Open(db);
+
+        main.ShowHospitalCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var vm = Assert.IsType<HospitalViewModel>(main.Content);
+        Assert.True(main.IsHospitalActive);
+        Assert.Equal(["Boudicca", "Mr. Jebb"], vm.Patients.Select(p => p.Name));
+        Assert.Contains(window.GetVisualDescendants().OfType<TextBlock>(), t => t.Text == "Boudicca");
+
+        vm.Patients[0].Damage = 0;
+        Assert.Equal(["Mr. Jebb"], vm.Patients.Select(p => p.Name));
+        Assert.Equal(0, Seeded(db, "Boudicca").Damage);
+        window.Close();
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
