@@ -343,8 +343,9 @@ public partial class EncounterViewModel : ViewModelBase
 
         // If the shown encounter no longer exists in the database, this falls back to the latest
         // encounter or a new one.
+        // It is read again rather than redrawn: a refresh from sync clears the tracked entities.
         if (_encounter is not null && _db.Encounters.Any(e => e.Id == _encounter.Id))
-            RefreshCombatants();
+            LoadEncounter(_encounter.Id);
         else
             LoadMostRecentOrNewEncounter();
     }

@@ -276,7 +276,9 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The encounter screen is kept between visits: it runs the turn clock's timer.</summary>
     private EncounterViewModel? _encounter;
 
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
+    [RelayCommand]
+    private void ShowEncounter() =>
+        Content = _encounter ??= new EncounterViewModel(_db, CampaignId, AvailableConditions, AvailableCharacterTypes, GroupedConditions);
 
     [RelayCommand]
     private void ShowHospital() => Content = new HospitalViewModel(_db, CampaignId);

@@ -14,6 +14,8 @@ namespace GameAccountant.Tests.App;
 /// The encounter tracker and the hospital as the sidebar opens them, over a new save: its Sunday
 /// campaign comes with two characters, Boudicca (45 hit points) and Mr. Jebb (29).
 /// </summary>
+// XDG_DATA_HOME is one for the whole process: the classes that move it take turns.
+[Collection("XDG_DATA_HOME")]
 public sealed class EncounterTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;

@@ -25,6 +25,8 @@ public static class HeadlessApp
 /// The main window as the program opens it: over a migrated save, showing Home, switching
 /// campaign, theme and size, and keeping those choices for the next start.
 /// </summary>
+// XDG_DATA_HOME is one for the whole process: the classes that move it take turns.
+[Collection("XDG_DATA_HOME")]
 public sealed class MainWindowTests : IDisposable
 {
     private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;

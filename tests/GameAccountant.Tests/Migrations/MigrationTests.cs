@@ -11,6 +11,8 @@ namespace GameAccountant.Tests.Migrations;
 /// The migration chain is the only way a save gets its schema (<see cref="SaveFile.Open"/> runs
 /// Migrate), so it must build today's model from nothing and from any older save.
 /// </summary>
+// XDG_DATA_HOME is one for the whole process: the classes that move it take turns.
+[Collection("XDG_DATA_HOME")]
 public sealed class MigrationTests : IDisposable
 {
     private readonly string _folder = Directory.CreateTempSubdirectory("ga-migrations-").FullName;
