@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GameAccountant.Data;
@@ -145,7 +146,8 @@ public partial class CombatantCardViewModel : ObservableObject
 
         _db.SaveChanges();
         RefreshConditions();
-        SelectedConditionToApply = null;
+        // Cleared after the picker's own update is over: a picker ignores its source while it writes it.
+        Dispatcher.UIThread.Post(() => SelectedConditionToApply = null);
     }
 
     private void RefreshConditions()

@@ -92,6 +92,7 @@ public sealed class EncounterTests : IDisposable
         var card = vm.Combatants.Single(c => c.Name == "Boudicca");
         card.SelectedConditionToApply = db.Conditions.Single(c => c.Label == "Poisoned");
         card.Damage = 40;
+        Dispatcher.UIThread.RunJobs();
         Assert.Equal(["Poisoned"], card.ActiveConditions.Select(c => c.Name));
         Assert.Null(card.SelectedConditionToApply);
         Assert.True(card.IsCritical);
