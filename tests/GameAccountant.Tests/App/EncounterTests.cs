@@ -56,14 +56,20 @@ public sealed class EncounterTests : IDisposable
         vm.NewActorName = "Goblin";
         vm.NewActorInitiative = 30;
         vm.AddActorCombatantCommand.Execute(null);
-        Assert.Equal(["Goblin", .. vm.Combatants.Skip(1).Select(c => c.Name)], vm.Combatants.Select(c => c.Name));
+        // A character can sit twice: a second seat for Boudicca, ahead of the party's rolls.
+        vm.SelectedCharacter = vm.AvailableCharacters.Single(c => c.Label == "Boudicca");
+        vm.NewCharacterInitiative = 25;
+        vm.AddCharacterCombatantCommand.Execute(null);
+        Assert.Equal(["Goblin", "Boudicca", .. vm.Combatants.Skip(2).Select(c => c.Name)], vm.Combatants.Select(c => c.Name));
+        Assert.Equal(4, vm.Combatants.Count);
 
-        // Adding the first combatant started the first turn; two more turns reach the last seat.
+        // Adding the first combatant started the first turn; three more turns reach the last seat.
         Assert.True(vm.Combatants[0].IsCurrentTurn);
         Assert.True(vm.Combatants[1].IsOnDeck);
         vm.NextTurnCommand.Execute(null);
         vm.NextTurnCommand.Execute(null);
-        Assert.Equal(vm.Combatants[2].Name, vm.CurrentActorName);
+        vm.NextTurnCommand.Execute(null);
+        Assert.Equal(vm.Combatants[3].Name, vm.CurrentActorName);
         Assert.Equal("Goblin", vm.OnDeckName);
         Assert.Equal(1, vm.CurrentRound);
 
