@@ -126,6 +126,7 @@ public partial class MainWindowViewModel : ViewModelBase
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
     [NotifyPropertyChangedFor(nameof(IsEncounterActive))]
     [NotifyPropertyChangedFor(nameof(IsHospitalActive))]
+    [NotifyPropertyChangedFor(nameof(IsRollsActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -133,7 +134,7 @@ public partial class MainWindowViewModel : ViewModelBase
     // The screens' own issues set these from Content when their view models join the build.
     public bool IsEncounterActive => Content is EncounterViewModel;
     public bool IsHospitalActive => Content is HospitalViewModel;
-    public bool IsRollsActive => false;
+    public bool IsRollsActive => Content is RollDesignerViewModel;
     public bool IsBankActive => false;
     public bool IsInventoryActive => false;
     public bool IsPartyActive => false;
@@ -269,6 +270,8 @@ public partial class MainWindowViewModel : ViewModelBase
         LoadCharacters();
         _encounter?.RefreshFromDatabase();
         if (Content is HospitalViewModel hospital) hospital.RefreshPatients();
+        // The cleared context no longer tracks the rows the shown screen edits.
+        if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
@@ -297,7 +300,7 @@ public partial class MainWindowViewModel : ViewModelBase
 
     // Menu items and buttons of the screens that come with their own issues: bound now, and
     // disabled until those issues fill them in.
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
+    [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowParty() { }
