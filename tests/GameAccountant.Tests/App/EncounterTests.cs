@@ -89,15 +89,13 @@ public sealed class EncounterTests : IDisposable
     public void A_card_takes_conditions_damage_a_new_initiative_and_removal()
     {
         using var db = SaveFile.Open();
-        // A fresh save has no conditions of its own.
-        db.Conditions.Add(new Condition { Id = Guid.CreateVersion7(), Label = "Poisoned", Category = "Standard" });
-        db.SaveChanges();
         var (window, main) = Open(db);
         main.ShowEncounterCommand.Execute(null);
         var vm = (EncounterViewModel)main.Content!;
 
         var card = vm.Combatants.Single(c => c.Name == "Boudicca");
-        card.SelectedConditionToApply = db.Conditions.Single(c => c.Label == "Poisoned");
+        // The shared conditions come with the save, in the main window's list.
+        card.SelectedConditionToApply = main.AvailableConditions.Single(c => c.Label == "Poisoned");
         card.Damage = 40;
         Dispatcher.UIThread.RunJobs();
         Assert.Equal(["Poisoned"], card.ActiveConditions.Select(c => c.Name));
