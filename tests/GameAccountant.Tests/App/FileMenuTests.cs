@@ -90,6 +90,7 @@ public sealed class FileMenuTests : IDisposable
 
         Assert.True(import.HasImported, import.Status);
         Assert.Contains(vm.Characters, c => c.Id == import.ImportedCharacterId && c.Label == "Mira Dawnfield");
+        Assert.Equal("Mira Dawnfield", Assert.IsType<PlayerCharacterViewModel>(vm.Content).Name);
 
         var again = new ImportCharacterViewModel(db, Srd52CharacterSheet.Load(pdf), vm.CampaignId);
         Assert.Equal(import.ImportedCharacterId, again.SelectedTarget!.CharacterId);
@@ -113,7 +114,10 @@ public sealed class FileMenuTests : IDisposable
         Assert.Contains("no fillable form fields", vm.StatusText);
     }
 
-    /// <summary>The campaign's template imports as a new encounter; a workbook without its sheets is refused.</summary>
+    /// <summary>
+    /// The campaign's template imports as a new encounter, which the encounter screen shows in place
+    /// of the one it had; a workbook without its sheets is refused.
+    /// </summary>
     [AvaloniaFact]
     public void Template_imports_as_an_encounter_and_a_plain_workbook_is_refused()
     {
@@ -122,9 +126,15 @@ public sealed class FileMenuTests : IDisposable
         var template = Path.Combine(_home, "encounter.xlsx");
         vm.WriteEncounterTemplate(template);
 
+        vm.ShowEncounterCommand.Execute(null);
+        var shown = Assert.IsType<EncounterViewModel>(vm.Content).SelectedEncounter;
+
         vm.ImportEncounterWorkbook(template);
         Assert.Contains("begun", vm.StatusText);
-        Assert.Single(db.Encounters, e => e.CampaignId == vm.CampaignId);
+        var encounter = Assert.IsType<EncounterViewModel>(vm.Content);
+        Assert.NotEqual(shown!.Id, encounter.SelectedEncounter!.Id);
+        Assert.Equal(db.Encounters.Where(e => e.CampaignId == vm.CampaignId).Max(e => e.Number), encounter.SelectedEncounter.Number);
+        encounter.Stop();
 
         var plain = Path.Combine(_home, "plain.xlsx");
         using (var book = new XLWorkbook())
