@@ -11,11 +11,11 @@ namespace GameAccountant.ViewModels
         /// Each edit saves through this shared context straight away.
         /// </summary>
         private readonly GameDb _db;
-        private readonly CampaignAttribute _attribute;
+        private readonly CampaignAbility _attribute;
         private readonly Action<AttributeRowViewModel> _onDelete;
         private bool _isReloading;
 
-        public AttributeRowViewModel(GameDb db, CampaignAttribute attribute,
+        public AttributeRowViewModel(GameDb db, CampaignAbility attribute,
                                      Action<AttributeRowViewModel> onDelete)
         {
             _db = db;
@@ -25,12 +25,12 @@ namespace GameAccountant.ViewModels
             ReadFromAttribute();
         }
 
-        // The underlying CampaignAttribute row, for the Attributes tab to compare against.
-        internal CampaignAttribute Attribute => _attribute;
+        // The underlying CampaignAbility row, for the Attributes tab to compare against.
+        internal CampaignAbility Attribute => _attribute;
 
         // The abbreviation never changes once a stat has been created — the skills, the
         // sheet boxes, and the rolls all reference it by name.
-        public string Name => _attribute.Name;
+        public string Name => _attribute.Label;
 
         [ObservableProperty]
         private string _longName = string.Empty;
@@ -46,7 +46,7 @@ namespace GameAccountant.ViewModels
             try
             {
                 LongName = _attribute.LongName;
-                DisplayOrder = _attribute.DisplayOrder;
+                DisplayOrder = _attribute.Ordinal;
             }
             finally
             {
@@ -67,7 +67,7 @@ namespace GameAccountant.ViewModels
 
             // A blank long name falls back to the abbreviation, and other text is trimmed; the box
             // itself may keep showing the untrimmed text.
-            _attribute.LongName = string.IsNullOrWhiteSpace(value) ? _attribute.Name : value.Trim();
+            _attribute.LongName = string.IsNullOrWhiteSpace(value) ? _attribute.Label : value.Trim();
             _db.SaveChanges();
         }
 
@@ -78,7 +78,7 @@ namespace GameAccountant.ViewModels
 
             // Nothing here checks for gaps or duplicates; Stored breaks ties on DisplayOrder by
             // Name.
-            _attribute.DisplayOrder = value;
+            _attribute.Ordinal = value;
             _db.SaveChanges();
         }
     }

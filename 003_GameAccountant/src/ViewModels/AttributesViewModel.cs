@@ -31,7 +31,7 @@ namespace GameAccountant.ViewModels
         {
             _db = db;
             _campaignId = campaign.Id;
-            CampaignName = campaign.Name;
+            CampaignName = campaign.Label;
 
             Refresh();
         }
@@ -40,7 +40,7 @@ namespace GameAccountant.ViewModels
         private void Refresh()
         {
             Rows.Clear();
-            foreach (CampaignAttribute attribute in Stored())
+            foreach (CampaignAbility attribute in Stored())
                 Rows.Add(new AttributeRowViewModel(_db, attribute, RemoveRow));
         }
 
@@ -50,7 +50,7 @@ namespace GameAccountant.ViewModels
         public void SyncFromStore()
         {
             // Same order as Refresh, so the rows can be compared one by one against it.
-            List<CampaignAttribute> stored = Stored();
+            List<CampaignAbility> stored = Stored();
 
             // When the ids differ in count or order the rows are rebuilt; otherwise each row
             // reloads in place and keeps its bindings.
@@ -66,13 +66,13 @@ namespace GameAccountant.ViewModels
         }
 
         /// <summary>
-        /// Ordered by DisplayOrder, then by Name when two orders match.
+        /// Ordered by Ordinal, then by Label when two orders match.
         /// </summary>
-        private List<CampaignAttribute> Stored() =>
-            _db.CampaignAttributes
+        private List<CampaignAbility> Stored() =>
+            _db.CampaignAbilities
                .Where(a => a.CampaignId == _campaignId)
-               .OrderBy(a => a.DisplayOrder)
-               .ThenBy(a => a.Name)
+               .OrderBy(a => a.Ordinal)
+               .ThenBy(a => a.Label)
                .ToList();
 
         [RelayCommand]
@@ -96,22 +96,22 @@ namespace GameAccountant.ViewModels
             string longName = NewAttributeLongName.Trim();
             // An empty long name falls back to the abbreviation, the same rule the row uses when
             // editing.
-            var attribute = new CampaignAttribute
+            var attribute = new CampaignAbility
             {
                 Id = Guid.CreateVersion7(),
                 CampaignId = _campaignId,
-                Name = name,
+                Label = name,
                 LongName = longName.Length == 0 ? name : longName,
-                DisplayOrder = Rows.Count == 0 ? 0 : Rows.Max(r => r.DisplayOrder) + 1,
+                Ordinal = Rows.Count == 0 ? 0 : Rows.Max(r => r.DisplayOrder) + 1,
             };
 
-            _db.CampaignAttributes.Add(attribute);
+            _db.CampaignAbilities.Add(attribute);
             // Saved before scores are made so the attribute row exists when they point to it.
             _db.SaveChanges();
 
             // A new attribute needs a score for every character already in the game.
-            foreach (Character character in CampaignCharacters())
-                CharacterStatsKit.Score(_db, character.Id, attribute.Id);
+            foreach (Actor character in CampaignCharacters())
+                CharacterEditing.AbilityRowFor(_db, character.Id, attribute.Label);
             _db.SaveChanges();
 
             Rows.Add(new AttributeRowViewModel(_db, attribute, RemoveRow));
@@ -132,9 +132,10 @@ namespace GameAccountant.ViewModels
         }
 
         // Bypass the context's query filters and state the live-character condition explicitly.
-        private List<Character> CampaignCharacters() =>
-            _db.Characters.IgnoreQueryFilters()
-               .Where(c => c.CampaignId == _campaignId && c.DeletedUtc == null)
+        private List<Actor> CampaignCharacters() =>
+            _db.Actors.IgnoreQueryFilters()
+               .Where(c => c.CampaignId == _campaignId && c.DeletedUtc == null
+                           && _db.GameCharacters.Any(g => g.ActorId == c.Id))
                .ToList();
     }
 }

@@ -178,6 +178,8 @@ public partial class CounterRowViewModel : ObservableObject
     partial void OnLabelChanged(string value)
     {
         if (_isReloading) return;
+        // A name another counter of this character holds is refused by putting the stored one back.
+        if (CounterEditing.NameTaken(_db, _counter, value)) { ReadFromCounter(); return; }
         _counter.Label = value;
         _db.SaveChanges();
     }

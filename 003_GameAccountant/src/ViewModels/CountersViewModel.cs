@@ -26,20 +26,23 @@ public partial class CountersViewModel : ViewModelBase
     [ObservableProperty] private string _newCounterLabel = string.Empty;
     [ObservableProperty] private string _newCounterCategory = "Combat";
 
+    /// <summary>Why the last label typed was not added; empty when it was.</summary>
+    [ObservableProperty] private string _problem = string.Empty;
+
     /// <summary>
     /// Shown above the counter list — character name plus "counters" — so the
     /// reader knows whose sheet they're looking at.
     /// </summary>
     public string Title => $"{CharacterName} — counters";
 
-    public static IReadOnlyList<string> Categories { get; } = CounterCategory.Choices;
+    public static IReadOnlyList<string> Categories { get; } = CounterTab.Choices;
 
-    public CountersViewModel(GameDb db, Character character, string defaultCategory)
+    public CountersViewModel(GameDb db, Actor character, string defaultCategory)
     {
         _db            = db;
         _characterId   = character.Id;
         _defaultCategory = defaultCategory;
-        CharacterName    = character.Name;
+        CharacterName    = character.Label;
         NewCounterCategory = defaultCategory;
         Refresh();
     }
@@ -78,28 +81,28 @@ public partial class CountersViewModel : ViewModelBase
     /// </summary>
     private List<Counter> Stored() =>
         _db.Counters
-           .Where(c => c.CharacterId == _characterId)
+           .Where(c => c.ActorId == _characterId)
            .OrderBy(c => c.Label)
            .ToList();
 
     [RelayCommand]
     private void AddCounter()
     {
+        Problem = string.Empty;
         var label = NewCounterLabel.Trim();
         // A label that is empty after trimming adds nothing, and the entry box keeps its text.
         if (label.Length == 0) return;
 
-        var counter = new Counter
+        // CounterEditing.Add hands back a live counter of that name as it is, so a name already
+        // on the list is refused rather than shown twice.
+        if (Rows.Any(r => r.Counter.Label == label))
         {
-            Id         = Guid.CreateVersion7(),
-            CharacterId = _characterId,
-            Label      = label,
-            Count      = 0,
-            ShortLabel = label,
-            DisplayTab = string.IsNullOrWhiteSpace(NewCounterCategory)
-                          ? _defaultCategory : NewCounterCategory
-        };
-        _db.Counters.Add(counter);
+            Problem = $"{CharacterName} already has a counter called \"{label}\".";
+            return;
+        }
+
+        var counter = CounterEditing.Add(_db, _characterId, label, string.IsNullOrWhiteSpace(NewCounterCategory)
+                          ? _defaultCategory : NewCounterCategory);
         _db.SaveChanges();
 
         // The new row is appended at the end, not in label order, so until the next Refresh or
@@ -111,10 +114,8 @@ public partial class CountersViewModel : ViewModelBase
     private void RemoveRow(CounterRowViewModel row)
     {
         // Inventory is released before the soft delete stamp is saved, so both go out in one
-        // SaveChanges.
-        InventoryCounters.Released(_db, row.Counter);
-        // The counter is marked with a deletion time rather than removed from the set.
-        row.Counter.DeletedUtc = DateTime.UtcNow;
+        // SaveChanges; the counter is marked with a deletion time rather than removed from the set.
+        CounterEditing.Remove(_db, row.Counter);
         _db.SaveChanges();
         Rows.Remove(row);
     }

@@ -331,14 +331,37 @@ public partial class MainWindowViewModel : ViewModelBase
     [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
-    [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
     [RelayCommand(CanExecute = nameof(Later))] private void Export() { }
     [RelayCommand(CanExecute = nameof(Later))] private void Import() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheet() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ImportCharacterSheetFromUrl() { }
     private static bool Later() => false;
+
+    /// <summary>Views → Counters → a character: that character's counters, one such window at a time.</summary>
+    [RelayCommand]
+    private void AdjustCounter(CharacterMenuEntry? entry)
+    {
+        if (entry?.Character is not { } character) return;
+        foreach (var open in Lifetime?.Windows.OfType<CountersWindow>().ToList() ?? [])
+            open.Close();
+        var window = new CountersWindow { DataContext = new CountersViewModel(_db, character, CounterTab.Combat) };
+        // The sheet shown may be this character's, and its badges follow the window's changes.
+        window.Closed += (_, _) => (Content as PlayerCharacterViewModel)?.SyncCounterBadges();
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
+
+    /// <summary>Campaign → Attributes…: the abilities every sheet of the current campaign scores.</summary>
+    [RelayCommand]
+    private void EditAttributes()
+    {
+        var window = new AttributesWindow { DataContext = new AttributesViewModel(_db, CurrentCampaign) };
+        // An attribute added or dropped there changes the sheet shown.
+        window.Closed += (_, _) => (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
 
     private static IClassicDesktopStyleApplicationLifetime? Lifetime =>
         Application.Current?.ApplicationLifetime as IClassicDesktopStyleApplicationLifetime;

@@ -733,10 +733,9 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     }
 
     /// <summary>Opens the window that holds counters of this kind for this character.</summary>
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ShowCounters(string category)
     {
-#if CHARACTER_WINDOWS
         // Every counters window open is closed, not only the first.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             foreach (var open in lifetime.Windows.OfType<CountersWindow>().ToList())
@@ -749,7 +748,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             window.Show(main.MainWindow);
         else
             window.Show();
-#endif
     }
 
     [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
