@@ -9,7 +9,7 @@ namespace GameAccountant.ViewModels;
 /// </summary>
 public class ActionChoiceRowViewModel : ObservableObject
 {
-    public ActionChoiceRowViewModel(string label, string detail, CharacterAction action, Spell spell, bool isKnown, NewAction? template = null)
+    public ActionChoiceRowViewModel(string label, string detail, FavoredAction? action, Spell? spell, bool isKnown, NewAction? template = null)
     {
         Label    = label;
         // A null detail becomes empty so bindings never see null; label is stored as given.
@@ -24,7 +24,7 @@ public class ActionChoiceRowViewModel : ObservableObject
 
     public string Label { get; }
     public string Detail { get; }
-    public CharacterAction Action { get; }
+    public FavoredAction? Action { get; }
 
     /// <summary>The spell behind a spell choice, or null for a suggestion.</summary>
     public Spell? Spell { get; }
@@ -45,5 +45,5 @@ public class ActionChoiceRowViewModel : ObservableObject
 }
 /// <summary>An action's identity, for keeping an existing action or adding a new one.</summary>
 public readonly record struct NewAction(
-    string Group, string Kind, Guid? WeaponId = null,
-    string? ConditionName = null, string? RollExpression = null, string? CounterLabel = null);
+    string Group, string Kind, Guid? RollDefinitionId = null,
+    string? ConditionName = null, string? CounterLabel = null);

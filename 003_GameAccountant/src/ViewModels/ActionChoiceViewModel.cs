@@ -19,13 +19,13 @@ namespace GameAccountant.ViewModels;
 public partial class ActionChoiceViewModel : ViewModelBase
 {
     private readonly GameDb _db;
-    private readonly Character _character;
+    private readonly Actor _character;
 
-    public ActionChoiceViewModel(GameDb db, Character character)
+    public ActionChoiceViewModel(GameDb db, Actor character)
     {
         _db = db;
         _character = character;
-        Title = $"{character.Name} — choose actions";
+        Title = $"{character.Label} — choose actions";
         Sections = new ObservableCollection<ActionChoiceSectionViewModel>
         {
             new("Weapons", "MainWeapon", Save),
@@ -64,9 +64,9 @@ public partial class ActionChoiceViewModel : ViewModelBase
 
     private void LoadActions(ActionChoiceSectionViewModel section)
     {
-        var onSheet = _db.CharacterActions
-            .Where(a => a.CharacterId == _character.Id && a.Group == section.Group)
-            .OrderBy(a => a.ActionSlot).ThenBy(a => a.Label).ToList();
+        var onSheet = _db.FavoredActions
+            .Where(a => a.ActorId == _character.Id && a.ActionGroup == section.Group)
+            .OrderBy(a => a.Ranking).ThenBy(a => a.Label).ToList();
         foreach (var action in onSheet)
         {
             var row = new ActionChoiceRowViewModel(
@@ -97,11 +97,17 @@ public partial class ActionChoiceViewModel : ViewModelBase
     {
         if (group == "MainWeapon")
         {
+            // A weapon rolls the plan of its name that the character or the library keeps, when
+            // there is one.
+            var plans = _db.RollDefinitions
+                .Where(d => d.Group == group && (d.ActorId == _character.Id || (d.ActorId == null && d.MonsterId == null)))
+                .OrderBy(d => d.ActorId == null).ToList();
             // The weapons are fetched first and the tuples are built in memory, so the NewAction
             // construction never has to be translated to SQL.
-            return _db.Weapons.OrderBy(w => w.Name).ToList()
-                .Select(w => (w.Name, w.DamageDice ?? string.Empty,
-                    new NewAction("MainWeapon", "Attack", w.Id, null, null))).ToList();
+            return _db.AvailableItems.Where(i => i.Category == ItemCategory.Weapon).OrderBy(w => w.Label).ToList()
+                .Select(w => (w.Label, w.DamageText,
+                    new NewAction("MainWeapon", FavoredActionKind.RollPlan,
+                        plans.FirstOrDefault(d => d.Label == w.Label)?.Id))).ToList();
         }
 
         if (group == "MainOther")
@@ -114,7 +120,7 @@ public partial class ActionChoiceViewModel : ViewModelBase
                 ("Grapple", "attack", new NewAction(group, "Utility")),
                 ("Hide", string.Empty, new NewAction(group, "Utility")),
                 ("Search", string.Empty, new NewAction(group, "Utility")),
-                ("Potion (12 HP)", "roll", new NewAction(group, "Roll", null, null, "2d4+2", "Potions")),
+                ("Potion (12 HP)", "roll", new NewAction(group, "Utility", CounterLabel: "Potions")),
             };
         }
 
@@ -125,36 +131,33 @@ public partial class ActionChoiceViewModel : ViewModelBase
             return new List<(string, string, NewAction)>();
         }
 
-        return _db.Conditions.OrderBy(c => c.Name).ToList()
-            .Select(c => (c.Name, "toggle", new NewAction("Option", "Toggle", null, c.Name, null))).ToList();
+        return SheetActions.ConditionChoices(_db, _character.CampaignId).OrderBy(c => c.Label)
+            .Select(c => (c.Label, "toggle", new NewAction("Option", "Toggle", null, c.Label))).ToList();
     }
 
     private void LoadSpells(ActionChoiceSectionViewModel section)
     {
-        var known = _db.KnownSpells.Where(k => k.CharacterId == _character.Id).ToList().ToDictionary(k => k.SpellId);
+        var known = _db.KnownSpells.Where(k => k.ActorId == _character.Id).ToList().ToDictionary(k => k.SpellId);
+        // The class is kept as a row of its own, which the sheet names.
+        var classId = _db.GameCharacters.Where(g => g.ActorId == _character.Id).Select(g => g.ClassId).FirstOrDefault();
+        var className = _db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault();
         // With no class set, the section stays empty, even though known spells were already read.
-        if (string.IsNullOrWhiteSpace(_character.Class))
+        if (string.IsNullOrWhiteSpace(className))
         {
             return;
         }
 
-        // The list is wrapped in ", " on both sides, so a class name matches only as a whole entry
-        // and not as part of a longer name.
-        var needle = ", " + _character.Class + ", ";
-        // Only cantrips and spells up to level 2 from the class list are offered.
-        var candidates = _db.Spells.IgnoreQueryFilters().Where(s => (", " + s.Classes + ", ").Contains(needle) && s.Level <= 2)
-            .OrderBy(s => s.Level).ThenBy(s => s.Name).ToList();
-        var castableIds = candidates.Select(s => s.Id).ToList();
-        // Spells the character already knows are added even when they fall outside the class list
-        // or the level limit, so they can still be shown and prepared.
-        candidates.AddRange(_db.Spells.IgnoreQueryFilters()
-            .Where(s => known.Keys.Contains(s.Id) && !castableIds.Contains(s.Id)).ToList());
+        // Only cantrips and spells up to level 2 from the campaign's class list (matched as a
+        // whole entry) are offered. Spells the character already knows are added even when they
+        // fall outside the class list or the level limit, so they can still be shown and prepared.
+        var candidates = CampaignContent.WithKnown(_db,
+            CampaignContent.SpellsFor(_db, _character.CampaignId, className).Where(s => s.Level <= 2).ToList(), known.Keys);
         var prepared = new List<(Spell Spell, KnownSpell Known)>();
         var available = new List<(Spell Spell, KnownSpell Known)>();
         foreach (var spell in candidates)
         {
             known.TryGetValue(spell.Id, out var entry);
-            if (entry is { IsPrepared: true })
+            if (entry is { Prepared: true })
             {
                 prepared.Add((spell, entry));
             }
@@ -165,17 +168,17 @@ public partial class ActionChoiceViewModel : ViewModelBase
         }
 
         // Prepared spells are ordered by their saved slot. Unprepared ones keep the level, then
-        // name, order of the class query, with the extra known spells after them.
-        foreach (var (spell, entry) in prepared.OrderBy(p => p.Known.ActionSlot))
+        // name, order of the spell list.
+        foreach (var (spell, entry) in prepared.OrderBy(p => p.Known.Ranking))
         {
             section.Chosen.Add(new ActionChoiceRowViewModel(
-                spell.Name, DescribeLevel(spell), null, spell, entry != null, null));
+                spell.Label, DescribeLevel(spell), null, spell, entry != null, null));
         }
 
         foreach (var (spell, entry) in available)
         {
             section.Available.Add(new ActionChoiceRowViewModel(
-                spell.Name, DescribeLevel(spell), null, spell, entry != null, null));
+                spell.Label, DescribeLevel(spell), null, spell, entry != null, null));
         }
     }
 
@@ -242,35 +245,10 @@ public partial class ActionChoiceViewModel : ViewModelBase
                 return;
             }
 
-            // Filters are ignored so a soft-deleted action with the same label is revived rather
-            // than duplicated. The match is on label alone, not group, so a row with that label in
-            // any group is reused.
-            var existing = _db.CharacterActions.IgnoreQueryFilters()
-                .FirstOrDefault(a => a.CharacterId == _character.Id && a.Label == row.Label);
-            if (existing is not null)
-            {
-                existing.DeletedUtc = null;
-                existing.IsOnSheet = true;
-            }
-            else
-            {
-                _db.CharacterActions.Add(new CharacterAction
-                {
-                    Id = Guid.CreateVersion7(),
-                    CharacterId = _character.Id,
-                    Group = template.Group,
-                    Kind = template.Kind,
-                    Label = row.Label,
-                    IsOnSheet = true,
-                    WeaponId = template.WeaponId,
-                    ConditionName = template.ConditionName,
-                    RollExpression = template.RollExpression,
-                    CounterLabel = template.CounterLabel,
-                    ToHitBonus = template.Kind == "Attack" ? _character.PrimaryAbilityBonus : 0,
-                    AbilityBonus = template.Kind == "Attack" ? _character.PrimaryAbilityBonus : 0,
-                });
-            }
-
+            // A soft-deleted action with the same label is revived rather than duplicated. The
+            // match is on label alone, not group, so a row with that label in any group is reused.
+            SheetChoices.TakeUp(_db, _character.Id, template.Group, template.Kind, row.Label,
+                template.ConditionName, template.RollDefinitionId, template.CounterLabel);
             return;
         }
 
@@ -280,31 +258,9 @@ public partial class ActionChoiceViewModel : ViewModelBase
         }
 
         // Ticking a spell that was never known creates its KnownSpell record. Unticking a known
-        // one keeps the record and clears IsPrepared, so later lists offer it as known.
-        var known = _db.KnownSpells.IgnoreQueryFilters()
-            .FirstOrDefault(k => k.CharacterId == _character.Id && k.SpellId == row.Spell.Id);
-        if (known is null)
-        {
-            known = new KnownSpell
-            {
-                Id = Guid.CreateVersion7(),
-                CharacterId = _character.Id,
-                SpellId = row.Spell.Id,
-                IsPrepared = onSheet,
-            };
-            _db.KnownSpells.Add(known);
-        }
-        else
-        {
-            known.DeletedUtc = null;
-            known.IsPrepared = onSheet;
-        }
-
-        // The spell is linked to the library only when it goes onto the sheet.
-        if (onSheet)
-        {
-            RollDefinitionCopy.LinkKnownSpellToLibrary(_db, known, row.Spell.Name);
-        }
+        // one keeps the record and clears Prepared, so later lists offer it as known. Preparing
+        // links the spell to the library's plan of its name.
+        SheetChoices.Prepare(_db, _character.Id, row.Spell.Id, onSheet);
     }
 
     private void Save()
@@ -321,24 +277,23 @@ public partial class ActionChoiceViewModel : ViewModelBase
             {
                 if (row.Action is not null)
                 {
-                    row.Action.ActionSlot = slot++;
+                    row.Action.Ranking = slot++;
                 }
                 else if (row.Spell is not null)
                 {
                     var known = _db.KnownSpells.IgnoreQueryFilters()
-                        .FirstOrDefault(k => k.CharacterId == _character.Id && k.SpellId == row.Spell.Id);
+                        .FirstOrDefault(k => k.ActorId == _character.Id && k.SpellId == row.Spell.Id);
                     if (known is not null)
                     {
-                        known.ActionSlot = slot++;
+                        known.Ranking = slot++;
                     }
                 }
             }
         }
 
         _db.SaveChanges();
-        RollPlanConversion.EnsureAll(_db);
         // Reloading rebuilds every section from the database, so new actions and spells created in
-        // Apply appear as real rows. It also makes each section's order match the ActionSlot
+        // Apply appear as real rows. It also makes each section's order match the Ranking
         // values just written.
         Load();
         Status = "Saved.";

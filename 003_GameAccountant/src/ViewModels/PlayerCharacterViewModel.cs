@@ -705,14 +705,9 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         RefreshConditionBadges();
     }
 
-    // The action choice, counters and spells windows come with their own issue: until their view
-    // models join the build these three commands stay disabled.
-    private static bool HasCharacterWindows() => false;
-
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ChooseActions()
     {
-#if CHARACTER_WINDOWS
         // Close the choice window already open, hand the new one this
         // character, and refresh this screen once it closes.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
@@ -729,7 +724,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             choice.Show(main.MainWindow);
         else
             choice.Show();
-#endif
     }
 
     /// <summary>Opens the window that holds counters of this kind for this character.</summary>
@@ -750,10 +744,9 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             window.Show();
     }
 
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ShowSpells()
     {
-#if CHARACTER_WINDOWS
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             lifetime.Windows.OfType<SpellsWindow>().FirstOrDefault()?.Close();
 
@@ -766,7 +759,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             spells.Show(main.MainWindow);
         else
             spells.Show();
-#endif
     }
 
     [RelayCommand]

@@ -28,16 +28,16 @@ public partial class SpellRowViewModel : ObservableObject
         _spell = spell;
         _knownSpell = knownSpell;
         IsKnown = knownSpell is not null;
-        IsPrepared = knownSpell?.IsPrepared ?? false;
+        IsPrepared = knownSpell?.Prepared ?? false;
         _initializing = false;
     }
 
-    public string Name => _spell.Name;
+    public string Name => _spell.Label;
     public int Level => _spell.Level;
     public string LevelDisplay => Level == 0 ? "Cantrip" : $"Level {Level}";
     public string School => _spell.School;
     public string Classes => _spell.Classes;
-    public string Summary => _spell.Summary;
+    public string Summary => _spell.SummaryMd;
 
     [ObservableProperty]
     public partial bool IsKnown { get; set; }
@@ -51,36 +51,17 @@ public partial class SpellRowViewModel : ObservableObject
             return;
         if (value)
         {
-            // Query filters are bypassed so a soft-deleted row for this spell is found and revived
-            // instead of inserting a duplicate.
-            _knownSpell ??= _db.KnownSpells.IgnoreQueryFilters()
-                .FirstOrDefault(k => k.CharacterId == _characterId && k.SpellId == _spell.Id);
-            if (_knownSpell is null)
-            {
-                // No row exists yet, even a soft-deleted one, so a fresh one is added; it always
-                // starts unprepared.
-                _knownSpell = new KnownSpell { Id = Guid.CreateVersion7(), CharacterId = _characterId, SpellId = _spell.Id, IsPrepared = false };
-                _db.KnownSpells.Add(_knownSpell);
-            }
-            else
-            {
-                // Clearing the deletion stamp revives the earlier row, keeping its stored prepared
-                // flag.
-                _knownSpell.DeletedUtc = null;
-            }
+            // Learn revives a soft-deleted row for this spell instead of inserting a duplicate; a
+            // known spell starts unprepared.
+            _knownSpell = SheetChoices.Learn(_db, _characterId, _spell.Id);
             _db.SaveChanges();
         }
         else
         {
-            if (_knownSpell is not null)
-            {
-                // Unmarking soft-deletes by stamping the row rather than removing it, so a later
-                // mark can revive it.
-                _knownSpell.DeletedUtc = DateTime.UtcNow;
-                _db.SaveChanges();
-            }
-            // A spell that is not known cannot stay prepared; this re-enters OnIsPreparedChanged,
-            // which saves the cleared flag on the now-deleted row.
+            // Unlearning unprepares the row and soft-deletes it, so a later mark can revive it.
+            SheetChoices.Unlearn(_db, _characterId, _spell.Id);
+            _db.SaveChanges();
+            // A spell that is not known cannot stay prepared.
             if (IsPrepared)
                 IsPrepared = false;
         }
@@ -94,11 +75,11 @@ public partial class SpellRowViewModel : ObservableObject
         // check below has a row to write.
         if (value && !IsKnown)
             IsKnown = true;
-        // Skips the save when the row already holds this value, e.g. when a revived row was
-        // already prepared.
-        if (_knownSpell is not null && _knownSpell.IsPrepared != value)
+        // Skips the save when the row already holds this value, and when the spell was just
+        // forgotten, which unprepared it.
+        if (_knownSpell is not null && _knownSpell.DeletedUtc is null && _knownSpell.Prepared != value)
         {
-            _knownSpell.IsPrepared = value;
+            _knownSpell = SheetChoices.Prepare(_db, _characterId, _spell.Id, value);
             _db.SaveChanges();
         }
     }

@@ -7,8 +7,9 @@ using CommunityToolkit.Mvvm.Input;
 namespace GameAccountant.ViewModels;
 
 /// <summary>
-/// The spell-library browser on the character sheet: every spell from
-/// <see cref="Spell"/> (reference data), with
+/// The spell-library browser on the character sheet: every spell of the
+/// character's campaign (<see cref="CampaignContent.SpellsFor"/>) and those
+/// the character knows, with
 /// <see cref="ShowOnlyClassSpells"/> narrowing it to spells whose
 /// <see cref="Spell.Classes"/> contains the character's class, and a text
 /// filter layered on top. Rebuilt from the database on construction and on
@@ -18,16 +19,20 @@ public partial class SpellsViewModel : ViewModelBase
 {
     private readonly GameDb _db;
     private readonly Guid _characterId;
+    private readonly Guid _campaignId;
     private List<SpellRowViewModel> _allRows = [];
 
     public ObservableCollection<SpellRowViewModel> Rows { get; } = [];
 
-    public SpellsViewModel(GameDb db, Character character)
+    public SpellsViewModel(GameDb db, Actor character)
     {
         _db = db;
         _characterId = character.Id;
-        CharacterName = character.Name;
-        CharacterClass = character.Class;
+        _campaignId = character.CampaignId;
+        CharacterName = character.Label;
+        // The class is kept as a row of its own, which the sheet names.
+        var classId = db.GameCharacters.Where(g => g.ActorId == character.Id).Select(g => g.ClassId).FirstOrDefault();
+        CharacterClass = db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault() ?? string.Empty;
         LoadFromDatabase();
     }
 
@@ -48,10 +53,10 @@ public partial class SpellsViewModel : ViewModelBase
 
     private void LoadFromDatabase()
     {
-        var spells = _db.Spells.OrderBy(s => s.Level).ThenBy(s => s.Name).ToList();
         // Keyed by SpellId; ToDictionary throws if the query returns two rows for one spell.
-        var known = _db.KnownSpells.Where(k => k.CharacterId == _characterId)
+        var known = _db.KnownSpells.Where(k => k.ActorId == _characterId)
             .ToList().ToDictionary(k => k.SpellId);
+        var spells = CampaignContent.WithKnown(_db, CampaignContent.SpellsFor(_db, _campaignId), known.Keys);
         // Every library spell gets a row; a missing dictionary entry gives null, which the row
         // shows as not known.
         _allRows = spells.Select(s => new SpellRowViewModel(_db, _characterId, s, known.GetValueOrDefault(s.Id))).ToList();
