@@ -129,6 +129,7 @@ public partial class MainWindowViewModel : ViewModelBase
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
     [NotifyPropertyChangedFor(nameof(IsPartyActive))]
+    [NotifyPropertyChangedFor(nameof(IsRollsActive))]
     public partial object? Content { get; set; }
 
     public bool IsHomeActive => Content is WelcomeViewModel;
@@ -136,7 +137,7 @@ public partial class MainWindowViewModel : ViewModelBase
     // The screens' own issues set these from Content when their view models join the build.
     public bool IsEncounterActive => false;
     public bool IsHospitalActive => false;
-    public bool IsRollsActive => false;
+    public bool IsRollsActive => Content is RollDesignerViewModel;
     public bool IsBankActive => false;
     public bool IsInventoryActive => false;
     public bool IsPartyActive => Content is PartyViewModel;
@@ -274,6 +275,8 @@ public partial class MainWindowViewModel : ViewModelBase
         // The sheet and the roster held rows the clear let go of, so they read theirs again.
         (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
         (Content as PartyViewModel)?.RefreshFromDatabase();
+        // The cleared context no longer tracks the rows the shown screen edits.
+        if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
@@ -331,7 +334,7 @@ public partial class MainWindowViewModel : ViewModelBase
     // disabled until those issues fill them in.
     [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowRolls() { }
+    [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
     [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
     [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
