@@ -364,9 +364,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         // The first choice is blank, which stands for no spellcasting ability.
         CastingAbilities.Add(string.Empty);
         // A campaign that keeps no abilities yet takes all six; the rows are made on first use.
-        foreach (var key in AbilityEditing.SheetKeys(_db, _character.CampaignId))
+        // The attributes the campaign keeps beyond the six (Campaign → Attributes) follow them.
+        var keys = AbilityEditing.SheetKeys(_db, _character.CampaignId).Select(k => k.Key)
+            .Concat(_db.CampaignAbilities.Where(a => a.CampaignId == _character.CampaignId)
+                .OrderBy(a => a.Ordinal).ThenBy(a => a.Label).Select(a => a.Label).AsEnumerable())
+            .Distinct();
+        foreach (var key in keys)
         {
-            var score = CharacterEditing.AbilityRowFor(_db, _character.Id, key.Key);
+            var score = CharacterEditing.AbilityRowFor(_db, _character.Id, key);
             var sheet = _db.CampaignAbilities.Find(score.AbilityId)!;
             Attributes.Add(new AttributeBoxViewModel(_db, _character, sheet, score, NotifyDerived));
             CastingAbilities.Add(sheet.Label);

@@ -1,0 +1,173 @@
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using GameAccountant.Data;
+using GameAccountant.Domain;
+using GameAccountant.ViewModels;
+using GameAccountant.Views;
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+
+namespace GameAccountant.Tests.App;
+
+/// <summary>
+/// The windows that hang off the character sheet and the main menu — counters, campaign
+/// attributes, choosing actions, spells — opened by the program's own commands over a save with
+/// a wizard and a fighter in the Sunday campaign, each checked on the sheet once it closes.
+/// </summary>
+// XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
+// take turns.
+[Collection("Save folder")]
+public sealed class CharacterWindowsTests : IDisposable
+{
+    private readonly string _home = Directory.CreateTempSubdirectory("ga-windows-").FullName;
+    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+    private readonly GameDb _db;
+    private readonly Actor _aria;
+    private readonly Actor _bram;
+    private readonly MainWindow _window;
+    private readonly MainWindowViewModel _vm;
+
+    /// <summary>Every window opened while a test runs: the openers keep no handle on theirs.</summary>
+    private readonly List<Window> _opened = [];
+    private readonly IDisposable _watch;
+
+    public CharacterWindowsTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+        _db = SaveFile.Open();
+        _aria = Character("Aria", ActorClass.WizardId);
+        _bram = Character("Bram", ActorClass.FighterId);
+        _watch = Window.WindowOpenedEvent.AddClassHandler<Window>((window, _) => _opened.Add(window));
+        _vm = new MainWindowViewModel(_db, discovery: null, sync: null);
+        _window = new MainWindow { DataContext = _vm };
+        _window.Show();
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    private Actor Character(string label, Guid classId)
+    {
+        var actor = new Actor { Id = Guid.CreateVersion7(), ActorTypeId = ActorType.PlayerCharacterId, CampaignId = Campaign.SundayId, Label = label, HpMax = 20 };
+        _db.Actors.Add(actor);
+        _db.GameCharacters.Add(new GameCharacter { Id = Guid.CreateVersion7(), ActorId = actor.Id, FullName = label, ClassId = classId, Level = 1 });
+        _db.SaveChanges();
+        return actor;
+    }
+
+    private PlayerCharacterViewModel Select(Actor character)
+    {
+        _vm.SelectCharacterCommand.Execute(character);
+        Dispatcher.UIThread.RunJobs();
+        return Assert.IsType<PlayerCharacterViewModel>(_vm.Content);
+    }
+
+    /// <summary>The one window of this kind the command opened, and its view model.</summary>
+    private (TWindow Window, TViewModel ViewModel) Opened<TWindow, TViewModel>() where TWindow : Window
+    {
+        Dispatcher.UIThread.RunJobs();
+        var window = Assert.Single(_opened.OfType<TWindow>());
+        return (window, Assert.IsType<TViewModel>(window.DataContext));
+    }
+
+    private static void Close(Window window)
+    {
+        window.Close();
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    [AvaloniaFact]
+    public void A_counter_added_and_stepped_shows_on_the_sheet_and_a_taken_name_is_refused()
+    {
+        var sheet = Select(_aria);
+        sheet.ShowCountersCommand.Execute(CounterTab.Combat);
+        var (window, counters) = Opened<CountersWindow, CountersViewModel>();
+
+        counters.NewCounterLabel = "Ki";
+        counters.AddCounterCommand.Execute(null);
+        var row = Assert.Single(counters.Rows);
+        row.IncrementCommand.Execute(null);
+        row.IncrementCommand.Execute(null);
+
+        // A second "Ki" would stand for the same stored counter twice.
+        counters.NewCounterLabel = "Ki";
+        counters.AddCounterCommand.Execute(null);
+        Assert.Single(counters.Rows);
+        Assert.Contains("Ki", counters.Problem);
+
+        Close(window);
+        Assert.Equal("Ki: 2", Assert.Single(sheet.CounterBadges).DisplayText);
+        Assert.Equal(2, _db.Counters.AsNoTracking().Single(c => c.ActorId == _aria.Id).CounterValue);
+    }
+
+    [AvaloniaFact]
+    public void An_attribute_added_to_the_campaign_shows_on_every_sheet_and_an_empty_name_adds_nothing()
+    {
+        Select(_aria);
+        _vm.EditAttributesCommand.Execute(null);
+        var (window, attributes) = Opened<AttributesWindow, AttributesViewModel>();
+        var before = attributes.Rows.Count;
+
+        attributes.NewAttributeName = "  ";
+        attributes.AddAttributeCommand.Execute(null);
+        Assert.Equal(before, attributes.Rows.Count);
+
+        attributes.NewAttributeName = "Lck";
+        attributes.NewAttributeLongName = "Luck";
+        attributes.AddAttributeCommand.Execute(null);
+        Close(window);
+
+        // The sheet shown reloads when the window closes; the other one reads it when opened.
+        Assert.Contains(Assert.IsType<PlayerCharacterViewModel>(_vm.Content).Attributes, a => a.Name == "Lck");
+        Assert.Contains(Select(_bram).Attributes, a => a.Name == "Lck" && a.LongName == "Luck");
+    }
+
+    [AvaloniaFact]
+    public void An_action_chosen_in_the_choice_window_is_on_the_sheet_and_can_be_taken()
+    {
+        var sheet = Select(_bram);
+        sheet.ChooseActionsCommand.Execute(null);
+        var (window, choice) = Opened<ActionChoiceWindow, ActionChoiceViewModel>();
+
+        var weapons = choice.Sections.Single(s => s.Group == ActionGroup.MainWeapon);
+        weapons.SelectedAvailable = weapons.Available.Single(r => r.Label == "Longsword");
+        choice.AddCommand.Execute(weapons);
+        Assert.Contains(weapons.Chosen, r => r.Label == "Longsword");
+        Close(window);
+
+        var entry = Assert.Single(sheet.ClassEntries, e => e.Label == "Longsword");
+        sheet.SelectActionCommand.Execute(entry);
+        sheet.MainActionCommand.Execute(null);
+        Assert.Contains("Longsword", sheet.ResultsText);
+        Assert.Single(_db.GameEvents.AsNoTracking().Where(e => e.ActorId == _bram.Id));
+    }
+
+    [AvaloniaFact]
+    public void A_spell_found_by_the_filter_and_marked_known_and_prepared_is_among_the_sheet_spells()
+    {
+        var sheet = Select(_aria);
+        sheet.ShowSpellsCommand.Execute(null);
+        var (window, spells) = Opened<SpellsWindow, SpellsViewModel>();
+
+        // The starter spells name no class, so the class filter is turned off to reach them.
+        spells.ShowOnlyClassSpells = false;
+        spells.FilterText = "firebolt";
+        var row = Assert.Single(spells.Rows);
+        row.IsKnown = true;
+        row.IsPrepared = true;
+        Close(window);
+
+        Assert.Equal("Spells", sheet.ClassPanelTitle);
+        Assert.Contains(sheet.ClassEntries, e => e.Label == row.Name);
+    }
+
+    public void Dispose()
+    {
+        _watch.Dispose();
+        _window.Close();
+        _db.Dispose();
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
+        // Pooled connections would keep the save open and the folder undeletable.
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(_home, recursive: true);
+    }
+}
