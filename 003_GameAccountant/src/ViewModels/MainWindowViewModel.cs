@@ -272,11 +272,10 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
-        // The sheet and the roster held rows the clear let go of, so they read theirs again.
-        (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
-        (Content as PartyViewModel)?.RefreshFromDatabase();
         // The cleared context no longer tracks the rows the shown screen edits.
         if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
+        (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
+        (Content as PartyViewModel)?.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
