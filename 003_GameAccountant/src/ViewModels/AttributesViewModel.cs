@@ -33,6 +33,25 @@ namespace GameAccountant.ViewModels
             _campaignId = campaign.Id;
             CampaignName = campaign.Label;
 
+            // A campaign that keeps none yet stands for the six every sheet shows
+            // (AbilityEditing.SheetKeys); they are kept now, so the list shows them and a first
+            // attribute of the campaign's own joins them instead of taking their place. Rows a
+            // sheet made on first use and has not saved yet are saved with them.
+            if (!_db.CampaignAbilities.Local.Any(a => a.CampaignId == _campaignId)
+                && !_db.CampaignAbilities.IgnoreQueryFilters().Any(a => a.CampaignId == _campaignId))
+            {
+                foreach (string key in Ability.All)
+                    _db.CampaignAbilities.Add(new CampaignAbility
+                    {
+                        Id = Guid.CreateVersion7(),
+                        CampaignId = _campaignId,
+                        Label = key,
+                        LongName = Ability.Name(key),
+                        Ordinal = Array.IndexOf(Ability.All, key),
+                    });
+            }
+            _db.SaveChanges();
+
             Refresh();
         }
 
