@@ -15,8 +15,7 @@ public class ActionChoiceRowViewModel : ObservableObject
         // A null detail becomes empty so bindings never see null; label is stored as given.
         Detail   = detail ?? string.Empty;
         Action   = action;
-        // The parameter is non-nullable, but a suggestion passes null here, as the Spell property
-        // allows.
+        // A suggestion passes null here, as the Spell property allows.
         Spell    = spell;
         IsKnown  = isKnown;
         Template = template;

@@ -178,8 +178,9 @@ public partial class CounterRowViewModel : ObservableObject
     partial void OnLabelChanged(string value)
     {
         if (_isReloading) return;
-        // A name another counter of this character holds is refused by putting the stored one back.
-        if (CounterEditing.NameTaken(_db, _counter, value)) { ReadFromCounter(); return; }
+        // A name another counter of this character holds is not saved; typing on ("Ki" on the way
+        // to "Ki Points") saves the first free one, and the next reload shows what is stored.
+        if (CounterEditing.NameTaken(_db, _counter, value)) return;
         _counter.Label = value;
         _db.SaveChanges();
     }

@@ -94,6 +94,13 @@ public sealed class CharacterWindowsTests : IDisposable
         Assert.Single(counters.Rows);
         Assert.Contains("Ki", counters.Problem);
 
+        // Nor may another counter be renamed to it.
+        counters.NewCounterLabel = "Rage";
+        counters.AddCounterCommand.Execute(null);
+        counters.Rows.Single(r => r.Label == "Rage").Label = "Ki";
+        Assert.Single(_db.Counters.AsNoTracking().Where(c => c.Label == "Ki"));
+        counters.Rows.Single(r => r != row).DeleteCommand.Execute(null);
+
         Close(window);
         Assert.Equal("Ki: 2", Assert.Single(sheet.CounterBadges).DisplayText);
         Assert.Equal(2, _db.Counters.AsNoTracking().Single(c => c.ActorId == _aria.Id).CounterValue);
