@@ -128,6 +128,9 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The screen shown in the window's middle; the ViewLocator picks its view.</summary>
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(IsHomeActive))]
+    [NotifyPropertyChangedFor(nameof(IsBankActive), nameof(IsInventoryActive))]
+    [NotifyPropertyChangedFor(nameof(IsEncounterActive))]
+    [NotifyPropertyChangedFor(nameof(IsHospitalActive))]
     [NotifyPropertyChangedFor(nameof(IsPartyActive))]
     [NotifyPropertyChangedFor(nameof(IsRollsActive))]
     public partial object? Content { get; set; }
@@ -135,11 +138,11 @@ public partial class MainWindowViewModel : ViewModelBase
     public bool IsHomeActive => Content is WelcomeViewModel;
 
     // The screens' own issues set these from Content when their view models join the build.
-    public bool IsEncounterActive => false;
-    public bool IsHospitalActive => false;
+    public bool IsEncounterActive => Content is EncounterViewModel;
+    public bool IsHospitalActive => Content is HospitalViewModel;
     public bool IsRollsActive => Content is RollDesignerViewModel;
-    public bool IsBankActive => false;
-    public bool IsInventoryActive => false;
+    public bool IsBankActive => Content is BankViewModel;
+    public bool IsInventoryActive => Content is InventoryViewModel;
     public bool IsPartyActive => Content is PartyViewModel;
 
     /// <summary>The sidebar marks the character whose sheet is shown, and none on other screens.</summary>
@@ -206,6 +209,9 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         CurrentCampaign = _db.Campaigns.Single(c => c.Label == label);
         LocalPreferences.Write(SaveFile.Directory, LocalPreferences.Campaign, CurrentCampaign.Id.ToString());
+        // The kept encounter screen shows the old campaign's encounters.
+        _encounter?.Stop();
+        _encounter = null;
         LoadCampaign();
     }
 
@@ -272,13 +278,27 @@ public partial class MainWindowViewModel : ViewModelBase
         _db.ChangeTracker.Clear();
         CurrentCampaign = FindCampaign(CurrentCampaign.Id);
         LoadCharacters();
+        _encounter?.RefreshFromDatabase();
+        if (Content is HospitalViewModel hospital) hospital.RefreshPatients();
         // The cleared context no longer tracks the rows the shown screen edits.
         if (Content is RollDesignerViewModel rolls) rolls.RefreshFromDatabase();
         (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
         (Content as PartyViewModel)?.RefreshFromDatabase();
+        (Content as BankViewModel)?.RefreshFromDatabase();
+        (Content as InventoryViewModel)?.RefreshFromDatabase();
         HasIncomingRows = false;
         StatusText = "Showing what peers sent.";
     }
+
+    /// <summary>The encounter screen is kept between visits: it runs the turn clock's timer.</summary>
+    private EncounterViewModel? _encounter;
+
+    [RelayCommand]
+    private void ShowEncounter() =>
+        Content = _encounter ??= new EncounterViewModel(_db, CampaignId, AvailableConditions, AvailableCharacterTypes, GroupedConditions);
+
+    [RelayCommand]
+    private void ShowHospital() => Content = new HospitalViewModel(_db, CampaignId);
 
     [RelayCommand]
     private async Task ShowAbout()
@@ -331,11 +351,9 @@ public partial class MainWindowViewModel : ViewModelBase
 
     // Menu items and buttons of the screens that come with their own issues: bound now, and
     // disabled until those issues fill them in.
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowEncounter() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowHospital() { }
     [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowBank() { }
-    [RelayCommand(CanExecute = nameof(Later))] private void ShowInventory() { }
+    [RelayCommand] private void ShowBank() => Content = new BankViewModel(_db, CampaignId);
+    [RelayCommand] private void ShowInventory() => Content = new InventoryViewModel(_db, CampaignId);
     [RelayCommand(CanExecute = nameof(Later))] private void ShowPeers() { }
     [RelayCommand(CanExecute = nameof(Later))] private void Export() { }
     [RelayCommand(CanExecute = nameof(Later))] private void Import() { }
