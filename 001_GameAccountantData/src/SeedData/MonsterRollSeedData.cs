@@ -29,8 +29,7 @@ namespace GameAccountant.Data.SeedData
             new RollPart
             {
                 // Part Ids are fixed Guids rather than generated values, so each seeded part
-                // keeps the same key. Order 0 and 1 put character before monster response,
-                // and both parts are required with no conditions.
+                // keeps the same key. Order 0 and 1 put character before monster response.
                 Id = Guid.Parse("f4000000-0000-0000-0000-000000000001"),
                 RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000001"),
                 Label = "Character: By Class",

@@ -19,10 +19,7 @@ public static partial class MonsterSeedData
     /// that needs CR order or a CR band has to do that itself. The array field is readonly, but
     /// that only stops the field from being pointed at a different array. Entries can still be
     /// replaced by index, and each Monster can still be changed, subject to what its own members
-    /// allow. Every entry has ProficiencyBonus = 2, which is the 5e value for every CR from 0 to 4.
-    /// An entry added above that range would need a different value. Every entry also has
-    /// AttackType = AttackType.Melee and exactly one weapon, because each stat block carries only a
-    /// single standard attack.
+    /// allow.
     /// </summary>
     public static readonly Monster[] All =
     [

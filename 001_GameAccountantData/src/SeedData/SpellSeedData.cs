@@ -4,15 +4,13 @@ namespace GameAccountant.Data.SeedData;
 
 /// <summary>
 /// Fixed starter spells preloaded so players can add them to character sheets without creating them
-/// first. Every entry sets IsCustomCreated to false, which is what sets these apart from spells a
-/// player makes.
+/// first.
 /// </summary>
 public static class SpellSeedData
 {
     /// <summary>
     /// A static readonly field, so the array reference cannot be replaced, but its elements and
-    /// each Spell's properties can still be changed at runtime. Within each school, costs rise with
-    /// tier: Destruction goes from 14 to 28, and Restoration from 14 to 32.
+    /// each Spell's properties can still be changed at runtime.
     /// </summary>
     public static readonly Spell[] All =
     [
