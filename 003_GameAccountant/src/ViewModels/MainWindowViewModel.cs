@@ -355,14 +355,34 @@ public partial class MainWindowViewModel : ViewModelBase
         else window.Show();
     }
 
-    // Menu items and buttons of the screens that come with their own issues: bound now, and
-    // disabled until those issues fill them in.
     [RelayCommand] private void ShowRolls() => Content = new RollDesignerViewModel(_db, CampaignId);
     [RelayCommand] private void ShowBank() => Content = new BankViewModel(_db, CampaignId);
     [RelayCommand] private void ShowInventory() => Content = new InventoryViewModel(_db, CampaignId);
-    [RelayCommand(CanExecute = nameof(Later))] private void AdjustCounter(CharacterMenuEntry? entry) { }
-    [RelayCommand(CanExecute = nameof(Later))] private void EditAttributes() { }
-    private static bool Later() => false;
+
+    /// <summary>Views → Counters → a character: that character's counters, one such window at a time.</summary>
+    [RelayCommand]
+    private void AdjustCounter(CharacterMenuEntry? entry)
+    {
+        if (entry?.Character is not { } character) return;
+        foreach (var open in Lifetime?.Windows.OfType<CountersWindow>().ToList() ?? [])
+            open.Close();
+        var window = new CountersWindow { DataContext = new CountersViewModel(_db, character, CounterTab.Combat) };
+        // The sheet shown may be this character's, and its badges follow the window's changes.
+        window.Closed += (_, _) => (Content as PlayerCharacterViewModel)?.SyncCounterBadges();
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
+
+    /// <summary>Campaign → Attributes…: the abilities every sheet of the current campaign scores.</summary>
+    [RelayCommand]
+    private void EditAttributes()
+    {
+        var window = new AttributesWindow { DataContext = new AttributesViewModel(_db, CurrentCampaign) };
+        // An attribute added or dropped there changes the sheet shown.
+        window.Closed += (_, _) => (Content as PlayerCharacterViewModel)?.RefreshFromDatabase();
+        if (Owner is { } owner) window.Show(owner);
+        else window.Show();
+    }
 
     private static IClassicDesktopStyleApplicationLifetime? Lifetime =>
         Application.Current?.ApplicationLifetime as IClassicDesktopStyleApplicationLifetime;

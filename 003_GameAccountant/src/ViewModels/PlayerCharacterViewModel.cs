@@ -364,9 +364,14 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         // The first choice is blank, which stands for no spellcasting ability.
         CastingAbilities.Add(string.Empty);
         // A campaign that keeps no abilities yet takes all six; the rows are made on first use.
-        foreach (var key in AbilityEditing.SheetKeys(_db, _character.CampaignId))
+        // The attributes the campaign keeps beyond the six (Campaign → Attributes) follow them.
+        var keys = AbilityEditing.SheetKeys(_db, _character.CampaignId).Select(k => k.Key)
+            .Concat(_db.CampaignAbilities.Where(a => a.CampaignId == _character.CampaignId)
+                .OrderBy(a => a.Ordinal).ThenBy(a => a.Label).Select(a => a.Label).AsEnumerable())
+            .Distinct();
+        foreach (var key in keys)
         {
-            var score = CharacterEditing.AbilityRowFor(_db, _character.Id, key.Key);
+            var score = CharacterEditing.AbilityRowFor(_db, _character.Id, key);
             var sheet = _db.CampaignAbilities.Find(score.AbilityId)!;
             Attributes.Add(new AttributeBoxViewModel(_db, _character, sheet, score, NotifyDerived));
             CastingAbilities.Add(sheet.Label);
@@ -703,14 +708,9 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         RefreshConditionBadges();
     }
 
-    // The action choice, counters and spells windows come with their own issue: until their view
-    // models join the build these three commands stay disabled.
-    private static bool HasCharacterWindows() => false;
-
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ChooseActions()
     {
-#if CHARACTER_WINDOWS
         // Close the choice window already open, hand the new one this
         // character, and refresh this screen once it closes.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
@@ -727,14 +727,12 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             choice.Show(main.MainWindow);
         else
             choice.Show();
-#endif
     }
 
     /// <summary>Opens the window that holds counters of this kind for this character.</summary>
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ShowCounters(string category)
     {
-#if CHARACTER_WINDOWS
         // Every counters window open is closed, not only the first.
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             foreach (var open in lifetime.Windows.OfType<CountersWindow>().ToList())
@@ -747,13 +745,11 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             window.Show(main.MainWindow);
         else
             window.Show();
-#endif
     }
 
-    [RelayCommand(CanExecute = nameof(HasCharacterWindows))]
+    [RelayCommand]
     private void ShowSpells()
     {
-#if CHARACTER_WINDOWS
         if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             lifetime.Windows.OfType<SpellsWindow>().FirstOrDefault()?.Close();
 
@@ -766,7 +762,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             spells.Show(main.MainWindow);
         else
             spells.Show();
-#endif
     }
 
     [RelayCommand]
