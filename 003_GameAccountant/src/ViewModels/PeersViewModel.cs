@@ -139,11 +139,11 @@ public partial class PeersViewModel : ViewModelBase
         {
             PeerSyncResult result = await _sync.SyncWithAsync(row.Peer);
             // A failed sync shows its own error text when it has one; a success reports the merge
-            // only when it changed something, since the new data is seen only after a restart.
+            // only when it changed something, since the new data is seen only after a refresh.
             row.Result = !result.Succeeded
                 ? result.Error ?? "Failed."
                 : result.Merge?.Changed > 0
-                    ? $"{result.Merge}. Restart to see the changes."
+                    ? $"{result.Merge}. Refresh to see the changes."
                     : "Already up to date.";
         }
         finally
