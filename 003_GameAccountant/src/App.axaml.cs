@@ -77,8 +77,7 @@ public class App : Application
         {
             var port = SyncService.DefaultPort;
             // Discovery pointed at loopback by its setting keeps the sync port on loopback too.
-            var listenOn = IPEndPoint.TryParse(Environment.GetEnvironmentVariable(PeerDiscovery.AddressVariable) ?? "", out var target)
-                           && IPAddress.IsLoopback(target.Address) ? IPAddress.Loopback : IPAddress.Any;
+            var listenOn = PeerDiscovery.ListenAddress;
             try
             {
                 // IPAddress.Any listens on every interface so peers on the local network can reach
