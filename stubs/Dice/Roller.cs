@@ -129,7 +129,8 @@ public static class Roller
             {
                 faces[i] = Random.Shared.Next(1, Sides + 1);
             }
-            bool[] kept = Keep?.Kept(faces) ?? [.. faces.Select(_ => true)];
+            // Without a keep every die counts; no array is made for that, as most terms have none.
+            bool[]? kept = Keep?.Kept(faces);
 
             decimal total = 0;
             var shown = new List<string>();
@@ -142,7 +143,7 @@ public static class Roller
                 bool fumble = Fumbles.Count == 0 ? face == 1 : Fumbles.Any(t => t.Matches(face));
                 var die = new DieResult(face, (critical ? DieFlags.Critical : 0) | (fumble ? DieFlags.Fumble : 0));
                 string mark = Show(face) + (critical ? "!" : "") + (fumble ? "?" : "");
-                if (kept[i])
+                if (kept is null || kept[i])
                 {
                     total += face;
                     rolled.Add(die);
@@ -173,12 +174,12 @@ public static class Roller
                 shown[i] += " = " + Show(totals[i]);
             }
             firstDie[Count] = rolled.Count;
-            bool[] kept = Keep?.Kept(totals) ?? [.. totals.Select(_ => true)];
+            bool[]? kept = Keep?.Kept(totals);
 
             decimal total = 0;
             for (int i = 0; i < Count; i++)
             {
-                if (kept[i])
+                if (kept is null || kept[i])
                 {
                     total += totals[i];
                     continue;
