@@ -24,7 +24,7 @@ public sealed class Auth0LoginTests : IClassFixture<Auth0LoginTests.LocalServer>
     /// </summary>
     public sealed class LocalServer : IDisposable
     {
-        private readonly StandInSignInServer _server = StandInSignInServer.Start(FreePort(),
+        private readonly StandInSignInServer _server = StandInSignInServer.Start(Loopback.FreePort(),
             "Test Player", "player@example.test");
 
         // Put back afterwards, so a run-wide setting (.ci/run) still keeps later sign-ins on this machine.
@@ -36,15 +36,6 @@ public sealed class Auth0LoginTests : IClassFixture<Auth0LoginTests.LocalServer>
         {
             Environment.SetEnvironmentVariable(Auth0ClientBase.AuthorityVariable, _before);
             _server.Dispose();
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
     }
 

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using ImportPdfGameAccountant;
 
@@ -14,12 +13,7 @@ public sealed class SheetDownloadTests : IDisposable
   /// <summary>Serves the fillable sheet at /sheet.pdf and a web page everywhere else.</summary>
   public SheetDownloadTests()
   {
-    // A free port is found by letting the system pick one for a moment.
-    var probe = new TcpListener(IPAddress.Loopback, 0);
-    probe.Start();
-    var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-    probe.Stop();
-    _root = $"http://127.0.0.1:{port}/";
+    _root = $"http://127.0.0.1:{Loopback.FreePort()}/";
     _server.Prefixes.Add(_root);
     _server.Start();
     _ = Task.Run(async () =>
