@@ -6,7 +6,6 @@ using GameAccountant.Data;
 using GameAccountant.Domain;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
-using Microsoft.Data.Sqlite;
 
 namespace GameAccountant.Tests.App;
 
@@ -16,13 +15,8 @@ namespace GameAccountant.Tests.App;
 /// </summary>
 // XDG_DATA_HOME is one for the whole process: tests that move it take turns.
 [Collection("Save folder")]
-public sealed class BankInventoryTests : IDisposable
+public sealed class BankInventoryTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-bank-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-
-    /// <summary>The save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
-    public BankInventoryTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
 
     /// <summary>Typing into a purse cell saves it; a transfer moves the coins between purses, and
     /// one larger than the purse is refused without touching either.</summary>
@@ -95,23 +89,6 @@ public sealed class BankInventoryTests : IDisposable
         window.Close();
     }
 
-    private static (MainWindow, MainWindowViewModel) Open(GameDb db)
-    {
-        var vm = new MainWindowViewModel(db, discovery: null, sync: null);
-        var window = new MainWindow { DataContext = vm };
-        window.Show();
-        Dispatcher.UIThread.RunJobs();
-        return (window, vm);
-    }
-
     private static int Gold(GameDb db, Guid actorId) =>
         db.BankAssets.Single(a => a.ActorId == actorId && a.MonetaryItemId == MonetaryItem.GoldId).Quantity;
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
-    }
 }

@@ -5,7 +5,6 @@ using GameAccountant.Data;
 using GameAccountant.Domain;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
-using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Tests.App;
@@ -16,10 +15,8 @@ namespace GameAccountant.Tests.App;
 /// </summary>
 // The save lives under XDG_DATA_HOME, one for the whole process: tests that move it take turns.
 [Collection("Save folder")]
-public sealed class CharacterSheetTests : IDisposable
+public sealed class CharacterSheetTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-sheet-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     private readonly GameDb _db;
     private readonly Actor _aria;
     private readonly Actor _bram;
@@ -28,15 +25,10 @@ public sealed class CharacterSheetTests : IDisposable
 
     public CharacterSheetTests()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
         _db = SaveFile.Open();
         _aria = Character("Aria");
         _bram = Character("Bram");
-        _vm = new MainWindowViewModel(_db, discovery: null, sync: null);
-        _window = new MainWindow { DataContext = _vm };
-        _window.Show();
-        // Showing queues the window's activation, which refreshes the sheet's badges.
-        Dispatcher.UIThread.RunJobs();
+        (_window, _vm) = Open(_db);
     }
 
     private Actor Character(string label)
@@ -113,13 +105,10 @@ public sealed class CharacterSheetTests : IDisposable
         Assert.Equal(_bram.Id, Assert.IsType<PlayerCharacterViewModel>(_vm.Content).CharacterId);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         _window.Close();
         _db.Dispose();
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
+        base.Dispose();
     }
 }

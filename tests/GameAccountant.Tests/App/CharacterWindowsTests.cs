@@ -5,7 +5,6 @@ using GameAccountant.Data;
 using GameAccountant.Domain;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
-using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Tests.App;
@@ -18,10 +17,8 @@ namespace GameAccountant.Tests.App;
 // XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
 // take turns.
 [Collection("Save folder")]
-public sealed class CharacterWindowsTests : IDisposable
+public sealed class CharacterWindowsTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-windows-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     private readonly GameDb _db;
     private readonly Actor _aria;
     private readonly Actor _bram;
@@ -34,15 +31,11 @@ public sealed class CharacterWindowsTests : IDisposable
 
     public CharacterWindowsTests()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
         _db = SaveFile.Open();
         _aria = Character("Aria", ActorClass.WizardId);
         _bram = Character("Bram", ActorClass.FighterId);
         _watch = Window.WindowOpenedEvent.AddClassHandler<Window>((window, _) => _opened.Add(window));
-        _vm = new MainWindowViewModel(_db, discovery: null, sync: null);
-        _window = new MainWindow { DataContext = _vm };
-        _window.Show();
-        Dispatcher.UIThread.RunJobs();
+        (_window, _vm) = Open(_db);
     }
 
     private Actor Character(string label, Guid classId)
@@ -167,14 +160,11 @@ public sealed class CharacterWindowsTests : IDisposable
         Assert.Contains(sheet.ClassEntries, e => e.Label == row.Name);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         _watch.Dispose();
         _window.Close();
         _db.Dispose();
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
+        base.Dispose();
     }
 }

@@ -5,8 +5,6 @@ using Avalonia.VisualTree;
 using GameAccountant.Data;
 using GameAccountant.Domain;
 using GameAccountant.ViewModels;
-using GameAccountant.Views;
-using Microsoft.Data.Sqlite;
 
 namespace GameAccountant.Tests.App;
 
@@ -17,24 +15,10 @@ namespace GameAccountant.Tests.App;
 // XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
 // take turns.
 [Collection("Save folder")]
-public sealed class EncounterTests : IDisposable
+public sealed class EncounterTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-
-    /// <summary>The save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
-    public EncounterTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
 
     private static Actor Seeded(GameDb db, string label) => db.Actors.Single(a => a.Label == label);
-
-    private static (MainWindow, MainWindowViewModel) Open(GameDb db)
-    {
-        var vm = new MainWindowViewModel(db, discovery: null, sync: null);
-        var window = new MainWindow { DataContext = vm };
-        window.Show();
-        Dispatcher.UIThread.RunJobs();
-        return (window, vm);
-    }
 
     [AvaloniaFact]
     public void A_new_encounter_enrols_the_party_and_next_turn_walks_the_order_into_round_two()
@@ -135,13 +119,5 @@ public sealed class EncounterTests : IDisposable
         Assert.Equal(["Mr. Jebb"], vm.Patients.Select(p => p.Name));
         Assert.Equal(0, Seeded(db, "Boudicca").Damage);
         window.Close();
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
     }
 }

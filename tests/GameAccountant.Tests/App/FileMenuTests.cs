@@ -5,7 +5,6 @@ using GameAccountant.Tests.Data;
 using GameAccountant.Tests.Import;
 using GameAccountant.ViewModels;
 using ImportPdfGameAccountant;
-using Microsoft.Data.Sqlite;
 
 namespace GameAccountant.Tests.App;
 
@@ -16,13 +15,8 @@ namespace GameAccountant.Tests.App;
 // XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
 // take turns.
 [Collection("Save folder")]
-public sealed class FileMenuTests : IDisposable
+public sealed class FileMenuTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-
-    /// <summary>This copy's save lives under XDG_DATA_HOME, moved to a folder of this test's own.</summary>
-    public FileMenuTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
 
     /// <summary>
     /// Another copy's save, exported, previews here without changing anything; Apply merges it,
@@ -31,7 +25,7 @@ public sealed class FileMenuTests : IDisposable
     [AvaloniaFact]
     public async Task Exported_save_previews_then_applies_into_this_copy()
     {
-        var exported = Path.Combine(_home, "other.db");
+        var exported = Path.Combine(Home, "other.db");
         using (var other = new TestSave())
         {
             other.Character("Brom");
@@ -59,7 +53,7 @@ public sealed class FileMenuTests : IDisposable
     [AvaloniaFact]
     public async Task A_file_that_is_no_save_is_refused()
     {
-        var page = Path.Combine(_home, "page.html");
+        var page = Path.Combine(Home, "page.html");
         File.WriteAllText(page, "<html>Not a save</html>");
         var import = new SaveImportViewModel(SaveFile.Open) { Source = page };
 
@@ -79,7 +73,7 @@ public sealed class FileMenuTests : IDisposable
     {
         using var db = SaveFile.Open();
         var vm = new MainWindowViewModel(db, null, null);
-        var pdf = Path.Combine(_home, "mira.pdf");
+        var pdf = Path.Combine(Home, "mira.pdf");
         File.WriteAllBytes(pdf, FillablePdf.Build(("CharacterName", "Mira Dawnfield"), ("CLASS LEVEL", "Fighter 3"),
             ("AC", "16"), ("MaxHP", "28"), ("STR", "16")));
 
@@ -106,7 +100,7 @@ public sealed class FileMenuTests : IDisposable
     {
         using var db = SaveFile.Open();
         var vm = new MainWindowViewModel(db, null, null);
-        var pdf = Path.Combine(_home, "scan.pdf");
+        var pdf = Path.Combine(Home, "scan.pdf");
         File.WriteAllBytes(pdf, FillablePdf.Build());
 
         await vm.ImportCharacterSheet(pdf);
@@ -123,7 +117,7 @@ public sealed class FileMenuTests : IDisposable
     {
         using var db = SaveFile.Open();
         var vm = new MainWindowViewModel(db, null, null);
-        var template = Path.Combine(_home, "encounter.xlsx");
+        var template = Path.Combine(Home, "encounter.xlsx");
         vm.WriteEncounterTemplate(template);
 
         vm.ShowEncounterCommand.Execute(null);
@@ -136,7 +130,7 @@ public sealed class FileMenuTests : IDisposable
         Assert.Equal(db.Encounters.Where(e => e.CampaignId == vm.CampaignId).Max(e => e.Number), encounter.SelectedEncounter.Number);
         encounter.Stop();
 
-        var plain = Path.Combine(_home, "plain.xlsx");
+        var plain = Path.Combine(Home, "plain.xlsx");
         using (var book = new XLWorkbook())
         {
             book.Worksheets.Add("Sheet1");
@@ -144,13 +138,5 @@ public sealed class FileMenuTests : IDisposable
         }
         vm.ImportEncounterWorkbook(plain);
         Assert.Contains("No Monsters or Extras sheet", vm.StatusText);
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
     }
 }

@@ -8,7 +8,6 @@ using Avalonia.VisualTree;
 using GameAccountant.Data;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
-using Microsoft.Data.Sqlite;
 
 [assembly: AvaloniaTestApplication(typeof(GameAccountant.Tests.App.HeadlessApp))]
 
@@ -28,15 +27,8 @@ public static class HeadlessApp
 // XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
 // take turns.
 [Collection("Save folder")]
-public sealed class MainWindowTests : IDisposable
+public sealed class MainWindowTests : SaveFolderTest
 {
-    private readonly string _home = Directory.CreateTempSubdirectory("ga-app-").FullName;
-    private readonly string? _was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-
-    /// <summary>The save and its preferences live under the local application-data folder,
-    /// which XDG_DATA_HOME moves to a folder of this test's own.</summary>
-    public MainWindowTests() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
-
     [AvaloniaFact]
     public void Opens_on_home_and_switching_campaign_changes_the_heading()
     {
@@ -85,12 +77,9 @@ public sealed class MainWindowTests : IDisposable
         Assert.Equal("BowlWars", again.Heading);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _was);
         UiScale.Current.Size = UiSize.Normal;
-        // Pooled connections would keep the save open and the folder undeletable.
-        SqliteConnection.ClearAllPools();
-        Directory.Delete(_home, recursive: true);
+        base.Dispose();
     }
 }
