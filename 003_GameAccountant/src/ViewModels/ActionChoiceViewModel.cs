@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using GameAccountant.Data;
 using GameAccountant.Domain;
-using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using GameAccountant.Data;
 using GameAccountant.Domain;
-using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;

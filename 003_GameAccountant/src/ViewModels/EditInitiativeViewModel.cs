@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using GameAccountant.Data;
 using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
-using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels;
 

@@ -1,7 +1,6 @@
 using GameAccountant.Data;
 using GameAccountant.Domain;
 using CommunityToolkit.Mvvm.ComponentModel;
-using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.ViewModels;
 
