@@ -183,11 +183,11 @@ public partial class MainWindowViewModel : ViewModelBase
     public partial bool IsSidebarVisible { get; set; }
 
     [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(EnableConditions))]
     public partial bool ShowStatusBadges { get; set; } = true;
 
     /// <summary>Whether condition badges are offered on the encounter's cards; follows the badges.</summary>
-    [ObservableProperty]
-    public partial bool EnableConditions { get; set; } = true;
+    public bool EnableConditions => ShowStatusBadges;
 
     [ObservableProperty]
     public partial bool ShowTitles { get; set; }
@@ -228,11 +228,7 @@ public partial class MainWindowViewModel : ViewModelBase
     }
 
     [RelayCommand]
-    private void ToggleStatusBadges()
-    {
-        ShowStatusBadges = !ShowStatusBadges;
-        EnableConditions = ShowStatusBadges;
-    }
+    private void ToggleStatusBadges() => ShowStatusBadges = !ShowStatusBadges;
 
     [RelayCommand]
     private void ToggleTitles()
