@@ -137,9 +137,7 @@ public partial class ActionChoiceViewModel : ViewModelBase
     private void LoadSpells(ActionChoiceSectionViewModel section)
     {
         var known = _db.KnownSpells.Where(k => k.ActorId == _character.Id).ToList().ToDictionary(k => k.SpellId);
-        // The class is kept as a row of its own, which the sheet names.
-        var classId = _db.GameCharacters.Where(g => g.ActorId == _character.Id).Select(g => g.ClassId).FirstOrDefault();
-        var className = _db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault();
+        var className = SpellsViewModel.ClassNameOf(_db, _character.Id);
         // With no class set, the section stays empty, even though known spells were already read.
         if (string.IsNullOrWhiteSpace(className))
         {

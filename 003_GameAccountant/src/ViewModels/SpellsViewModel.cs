@@ -30,10 +30,16 @@ public partial class SpellsViewModel : ViewModelBase
         _characterId = character.Id;
         _campaignId = character.CampaignId;
         CharacterName = character.Label;
-        // The class is kept as a row of its own, which the sheet names.
-        var classId = db.GameCharacters.Where(g => g.ActorId == character.Id).Select(g => g.ClassId).FirstOrDefault();
-        CharacterClass = db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault() ?? string.Empty;
+        CharacterClass = ClassNameOf(db, character.Id);
         LoadFromDatabase();
+    }
+
+    /// <summary>The name of a character's class, or empty: the class is kept as a row of its own,
+    /// which the sheet names.</summary>
+    internal static string ClassNameOf(GameDb db, Guid actorId)
+    {
+        var classId = db.GameCharacters.Where(g => g.ActorId == actorId).Select(g => g.ClassId).FirstOrDefault();
+        return db.ActorClasses.Where(c => c.Id == classId).Select(c => c.Label).FirstOrDefault() ?? string.Empty;
     }
 
     [ObservableProperty]
