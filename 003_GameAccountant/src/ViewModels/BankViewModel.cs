@@ -81,10 +81,7 @@ public partial class BankViewModel : ViewModelBase
         _fund = StockActors.PartyFor(_db, _campaignId);
 
         // One query for every purse's holdings, grouped per actor in memory.
-        var pcs = _db.Actors
-            .Where(a => a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId
-                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
-            .OrderBy(a => a.Label).ToList();
+        var pcs = CampaignCharacters.Of(_db, _campaignId);
         var actorIds = pcs.Select(c => c.Id).ToList();
         // The fund's holdings come back in the same query as the characters'.
         if (_fund is not null) actorIds.Add(_fund.Id);

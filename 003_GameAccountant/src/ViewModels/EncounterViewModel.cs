@@ -356,13 +356,11 @@ public partial class EncounterViewModel : ViewModelBase
     /// </summary>
     private void LoadActorLists()
     {
-        var campaignActors = _db.Actors.Where(a => a.CampaignId == _campaignId);
-        foreach (var character in campaignActors
-                     .Where(a => a.ActorTypeId == ActorType.PlayerCharacterId && _db.GameCharacters.Any(g => g.ActorId == a.Id))
-                     .OrderBy(a => a.Label).ToList())
+        foreach (var character in CampaignCharacters.Of(_db, _campaignId))
             AvailableCharacters.Add(character);
 
-        foreach (var actor in campaignActors.Where(a => a.ActorTypeId != ActorType.PlayerCharacterId).OrderBy(a => a.Label).ToList())
+        foreach (var actor in _db.Actors.Where(a => a.CampaignId == _campaignId && a.ActorTypeId != ActorType.PlayerCharacterId)
+                     .OrderBy(a => a.Label).ToList())
             AvailableActors.Add(actor);
     }
 

@@ -116,10 +116,7 @@ public partial class InventoryViewModel : ViewModelBase
     private void LoadCharacters()
     {
         Characters.Clear();
-        foreach (var c in _db.Actors
-            .Where(a => a.CampaignId == _campaignId && a.ActorTypeId == ActorType.PlayerCharacterId
-                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
-            .OrderBy(a => a.Label).ToList())
+        foreach (var c in CampaignCharacters.Of(_db, _campaignId))
             Characters.Add(c);
     }
 

@@ -410,11 +410,7 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private void LoadCharacters()
     {
-        var characters = _db.Actors
-            .Where(a => a.CampaignId == CurrentCampaign.Id && a.ActorTypeId == ActorType.PlayerCharacterId
-                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
-            .OrderBy(a => a.Label)
-            .ToList();
+        var characters = CampaignCharacters.Of(_db, CurrentCampaign.Id);
         Characters.Clear();
         SidebarCharacters.Clear();
         foreach (var character in characters)
