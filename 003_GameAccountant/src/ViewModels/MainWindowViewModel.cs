@@ -7,7 +7,6 @@ using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Data.Converters;
 using Avalonia.Input;
-using Avalonia.Platform;
 using Avalonia.Styling;
 using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
@@ -184,11 +183,11 @@ public partial class MainWindowViewModel : ViewModelBase
     public partial bool IsSidebarVisible { get; set; }
 
     [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(EnableConditions))]
     public partial bool ShowStatusBadges { get; set; } = true;
 
     /// <summary>Whether condition badges are offered on the encounter's cards; follows the badges.</summary>
-    [ObservableProperty]
-    public partial bool EnableConditions { get; set; } = true;
+    public bool EnableConditions => ShowStatusBadges;
 
     [ObservableProperty]
     public partial bool ShowTitles { get; set; }
@@ -229,11 +228,7 @@ public partial class MainWindowViewModel : ViewModelBase
     }
 
     [RelayCommand]
-    private void ToggleStatusBadges()
-    {
-        ShowStatusBadges = !ShowStatusBadges;
-        EnableConditions = ShowStatusBadges;
-    }
+    private void ToggleStatusBadges() => ShowStatusBadges = !ShowStatusBadges;
 
     [RelayCommand]
     private void ToggleTitles()
@@ -415,11 +410,7 @@ public partial class MainWindowViewModel : ViewModelBase
 
     private void LoadCharacters()
     {
-        var characters = _db.Actors
-            .Where(a => a.CampaignId == CurrentCampaign.Id && a.ActorTypeId == ActorType.PlayerCharacterId
-                        && _db.GameCharacters.Any(g => g.ActorId == a.Id))
-            .OrderBy(a => a.Label)
-            .ToList();
+        var characters = CampaignCharacters.Of(_db, CurrentCampaign.Id);
         Characters.Clear();
         SidebarCharacters.Clear();
         foreach (var character in characters)
