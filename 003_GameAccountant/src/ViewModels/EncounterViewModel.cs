@@ -300,10 +300,13 @@ public partial class EncounterViewModel : ViewModelBase
         var orderedCombatants = EncounterTracker.Roster(_db, _encounter.Id);
 
         var currentIndex = orderedCombatants.FindIndex(c => c.Id == _encounter.CurrentCombatantId);
-        // The on-deck slot needs at least two combatants and a known current one. It wraps too, so
-        // when the last combatant is current, index 0 is on deck.
-        int onDeckIndex = orderedCombatants.Count > 1 && currentIndex >= 0
-            ? (currentIndex + 1) % orderedCombatants.Count
+        // On deck is whom Next Turn makes current, so it is counted among those who take turns:
+        // hidden combatants are passed over. The slot needs at least two of them and a known
+        // current one. It wraps too, so when the last one is current, the first is on deck.
+        var acting = EncounterTracker.VisibleOrder(_db, _encounter.Id);
+        var actingIndex = acting.FindIndex(c => c.Id == _encounter.CurrentCombatantId);
+        int onDeckIndex = acting.Count > 1 && actingIndex >= 0
+            ? orderedCombatants.FindIndex(c => c.Id == acting[(actingIndex + 1) % acting.Count].Id)
             : -1;
         for (int i = 0; i < orderedCombatants.Count; i++)
         {

@@ -62,6 +62,14 @@ public sealed class EncounterTests : SaveFolderTest
         Assert.Equal("Goblin", vm.CurrentActorName);
         Assert.Equal(2, vm.CurrentRound);
 
+        // A hidden seat takes no turn: the seat after it is on deck, and Next Turn makes it current.
+        vm.Combatants[1].Combatant.IsHidden = true;
+        db.SaveChanges();
+        vm.RefreshFromDatabase();
+        Assert.True(vm.Combatants[2].IsOnDeck);
+        vm.NextTurnCommand.Execute(null);
+        Assert.True(vm.Combatants[2].IsCurrentTurn);
+
         // The screen is kept, with its timer, between visits.
         main.ShowHospitalCommand.Execute(null);
         main.ShowEncounterCommand.Execute(null);
