@@ -159,8 +159,8 @@ public partial class PeersViewModel : ViewModelBase
         if (_discovery != null && row.Peer.Source == PeerSource.Manual)
         {
             _discovery.RemoveManualPeer(row.Peer.Host, row.Peer.Port);
-            // The list is rebuilt now instead of waiting for PeersChanged, so the forgotten row
-            // disappears at once.
+            // The list is rebuilt here, as PeersChanged tells only of peers found on the network,
+            // so the forgotten row disappears at once.
             Refresh();
         }
         return Task.CompletedTask;

@@ -1,6 +1,8 @@
 using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
 using ClosedXML.Excel;
 using GameAccountant.Data;
+using GameAccountant.Data.Sync;
 using GameAccountant.Tests.Data;
 using GameAccountant.Tests.Import;
 using GameAccountant.ViewModels;
@@ -10,7 +12,7 @@ namespace GameAccountant.Tests.App;
 
 /// <summary>
 /// The File menu's jobs past their file pickers, which the window keeps: a save exported by one
-/// copy and imported by another, a character sheet PDF, an encounter workbook.
+/// copy and imported by another, a character sheet PDF, an encounter workbook; and the peers list.
 /// </summary>
 // XDG_DATA_HOME, where SaveFile keeps the save, is one for the whole process: tests that move it
 // take turns.
@@ -138,5 +140,23 @@ public sealed class FileMenuTests : SaveFolderTest
         }
         vm.ImportEncounterWorkbook(plain);
         Assert.Contains("No Monsters or Extras sheet", vm.StatusText);
+    }
+
+    /// <summary>
+    /// A peer added by hand is listed, and the window's "Added" message outlasts the change notices
+    /// the discovery sends.
+    /// </summary>
+    [AvaloniaFact]
+    public void A_peer_added_by_hand_is_listed_and_the_added_message_stays()
+    {
+        // Never started, so nothing is announced: only the typed-in list is at work.
+        using var discovery = new PeerDiscovery(Guid.CreateVersion7(), SyncService.DefaultPort, Home);
+        var peers = new PeersViewModel(discovery, null) { NewHost = "localhost" };
+
+        peers.AddPeerCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+
+        Assert.Equal("localhost", Assert.Single(peers.Peers).Peer.Host);
+        Assert.StartsWith("Added localhost.", peers.Status);
     }
 }
