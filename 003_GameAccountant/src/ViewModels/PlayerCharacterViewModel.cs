@@ -124,7 +124,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     [ObservableProperty] private int maxHitPointsAdjust;
     /// <summary>The amount typed for damage or healing; anything but a whole number changes nothing.</summary>
     [ObservableProperty] private string hitPointChange = string.Empty;
-    [ObservableProperty] private int initiativeBonus;
     [ObservableProperty] private string currentWeapon = string.Empty;
     [ObservableProperty] private Condition? selectedCondition;
     [ObservableProperty] private int proficiencyBonusOverride;
@@ -160,6 +159,12 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     public string SpellAttackText => GameAccountant.Engine.StatBlock.SpellcastingAbility(Profile) is null
         ? "—"
         : GameAccountant.Engine.StatBlock.Signed(GameAccountant.Engine.StatBlock.SpellAttackBonus(Stats, Profile));
+
+    /// <summary>
+    /// No column keeps it: initiative goes by the Dexterity modifier, as the encounter rolls it.
+    /// It is worked out on every read, and NotifyDerived raises it when a score changes.
+    /// </summary>
+    public int InitiativeBonus => GameAccountant.Engine.StatBlock.Modifier(Stats, Ability.Dexterity);
 
     /// <summary>The saved stats and profile the engine works the sheet's numbers from.</summary>
     private RollerProfile Profile => RollData.ProfileFor(_db, _character.Id);
@@ -207,8 +212,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             Damage = _character.Damage;
             TempHitPoints = _sheet.TempHp;
             MaxHitPointsAdjust = _sheet.HpMaxAdjust;
-            // No column keeps it: initiative goes by the Dexterity modifier, as the encounter rolls it.
-            InitiativeBonus = GameAccountant.Engine.StatBlock.Modifier(Stats, Ability.Dexterity);
             Speed = _sheet.Speed;
             ProficiencyBonusOverride = _sheet.ProficiencyBonusOverride;
             CriticalOn = _sheet.CriticalOn;
@@ -301,7 +304,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     private void NotifyDerived()
     {
         // Raising a name twice only repeats the notification.
-        foreach (var name in new[] { nameof(ProficiencyBonusText), nameof(SpellSaveDcText), nameof(SpellAttackText), nameof(ProficiencyBonusText), nameof(SpellSaveDcText), nameof(SpellAttackText) })
+        foreach (var name in new[] { nameof(ProficiencyBonusText), nameof(SpellSaveDcText), nameof(SpellAttackText), nameof(ProficiencyBonusText), nameof(SpellSaveDcText), nameof(SpellAttackText), nameof(InitiativeBonus) })
             OnPropertyChanged(name);
         foreach (var box in Attributes) box.Reload();
         foreach (var row in Skills) row.Reload();
@@ -810,7 +813,6 @@ public partial class PlayerCharacterViewModel : ViewModelBase
     partial void OnDamageChanged(int value) => Save();
     partial void OnTempHitPointsChanged(int value) => Save();
     partial void OnMaxHitPointsAdjustChanged(int value) => Save();
-    partial void OnInitiativeBonusChanged(int value) => Save();
     partial void OnSelectedConditionChanged(Condition? value)
     {
         // Choosing a condition adds it and then clears the choice, so the same one can be picked

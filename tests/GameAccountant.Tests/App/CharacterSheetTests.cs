@@ -1,3 +1,4 @@
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
@@ -71,6 +72,10 @@ public sealed class CharacterSheetTests : SaveFolderTest
 
         Assert.Equal(18, sheet.CurrentHitPoints);
         Assert.Equal(2, _db.Actors.AsNoTracking().Single(a => a.Id == _aria.Id).Damage);
+
+        // Initiative goes by Dexterity: a DEX of 7 shows as an initiative of -2 at once.
+        sheet.Attributes.Single(a => a.Name == Ability.Dexterity).Score = 7;
+        Assert.Contains(_window.GetVisualDescendants().OfType<TextBlock>(), t => t.DataContext == sheet && t.Text == "-2");
     }
 
     [AvaloniaFact]
