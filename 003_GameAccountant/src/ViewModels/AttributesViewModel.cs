@@ -112,18 +112,22 @@ namespace GameAccountant.ViewModels
             }
 
             string longName = NewAttributeLongName.Trim();
+            // One deleted under this name comes back, with the scores it kept, rather than a second
+            // one being added beside it: the scores below are found by name, and would bring back
+            // the deleted one too.
+            CampaignAbility attribute = _db.CampaignAbilities.IgnoreQueryFilters()
+                    .FirstOrDefault(a => a.CampaignId == _campaignId && a.Label == name)
+                ?? _db.CampaignAbilities.Add(new CampaignAbility
+                {
+                    Id = Guid.CreateVersion7(),
+                    CampaignId = _campaignId,
+                    Label = name,
+                }).Entity;
             // An empty long name falls back to the abbreviation, the same rule the row uses when
             // editing.
-            var attribute = new CampaignAbility
-            {
-                Id = Guid.CreateVersion7(),
-                CampaignId = _campaignId,
-                Label = name,
-                LongName = longName.Length == 0 ? name : longName,
-                Ordinal = Rows.Count == 0 ? 0 : Rows.Max(r => r.DisplayOrder) + 1,
-            };
-
-            _db.CampaignAbilities.Add(attribute);
+            attribute.LongName = longName.Length == 0 ? name : longName;
+            attribute.Ordinal = Rows.Count == 0 ? 0 : Rows.Max(r => r.DisplayOrder) + 1;
+            attribute.DeletedUtc = null;
             // Saved before scores are made so the attribute row exists when they point to it.
             _db.SaveChanges();
 

@@ -100,7 +100,7 @@ public sealed class CharacterWindowsTests : SaveFolderTest
     }
 
     [AvaloniaFact]
-    public void An_attribute_added_to_the_campaign_shows_on_every_sheet_and_an_empty_name_adds_nothing()
+    public void An_attribute_added_to_the_campaign_or_added_back_shows_on_every_sheet_and_an_empty_name_adds_nothing()
     {
         Select(_aria);
         _vm.EditAttributesCommand.Execute(null);
@@ -112,9 +112,14 @@ public sealed class CharacterWindowsTests : SaveFolderTest
         Assert.Equal(before, attributes.Rows.Count);
 
         attributes.NewAttributeName = "Lck";
+        attributes.AddAttributeCommand.Execute(null);
+        // Deleted and added again, it is the same attribute brought back, not a second one beside it.
+        attributes.Rows.Single(r => r.Name == "Lck").DeleteCommand.Execute(null);
+        attributes.NewAttributeName = "Lck";
         attributes.NewAttributeLongName = "Luck";
         attributes.AddAttributeCommand.Execute(null);
         Close(window);
+        Assert.Single(_db.CampaignAbilities.IgnoreQueryFilters().AsNoTracking().Where(a => a.Label == "Lck"));
 
         // The sheet shown reloads when the window closes; the other one reads it when opened.
         Assert.Contains(Assert.IsType<PlayerCharacterViewModel>(_vm.Content).Attributes, a => a.Name == "Lck");
