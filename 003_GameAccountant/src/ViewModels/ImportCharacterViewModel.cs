@@ -87,7 +87,9 @@ public partial class ImportCharacterViewModel : ViewModelBase
 
     [ObservableProperty] private string characterName = string.Empty;
     [ObservableProperty] private string status = string.Empty;
-    [ObservableProperty] private bool hasImported;
+    [ObservableProperty]
+    [NotifyCanExecuteChangedFor(nameof(ImportCommand))]
+    private bool hasImported;
 
     partial void OnCharacterNameChanged(string value) => CheckName();
 
@@ -202,7 +204,10 @@ public partial class ImportCharacterViewModel : ViewModelBase
         return sb.ToString();
     }
 
-    [RelayCommand]
+    /// <summary>The import runs once: pressed again, it would create the character it made a second time.</summary>
+    private bool CanImport() => !HasImported;
+
+    [RelayCommand(CanExecute = nameof(CanImport))]
     private void Import()
     {
         var target = SelectedTarget;

@@ -65,11 +65,11 @@ public sealed class FileMenuTests : SaveFolderTest
 
     /// <summary>
     /// A fillable sheet creates its character in the current campaign, which the main window then
-    /// lists; the same sheet again offers that character, and importing it as new under the same
-    /// name is refused.
+    /// lists, and the dialog's Import is spent; the same sheet again offers that character, and
+    /// importing it as new under the same name is refused.
     /// </summary>
     [AvaloniaFact]
-    public void Sheet_import_creates_the_character_and_the_next_one_finds_it()
+    public void Sheet_import_creates_the_character_once_and_the_next_one_finds_it()
     {
         using var db = SaveFile.Open();
         var vm = new MainWindowViewModel(db, null, null);
@@ -83,6 +83,7 @@ public sealed class FileMenuTests : SaveFolderTest
         vm.ShowImported(import);
 
         Assert.True(import.HasImported, import.Status);
+        Assert.False(import.ImportCommand.CanExecute(null));
         Assert.Contains(vm.Characters, c => c.Id == import.ImportedCharacterId && c.Label == "Mira Dawnfield");
         Assert.Equal("Mira Dawnfield", Assert.IsType<PlayerCharacterViewModel>(vm.Content).Name);
 
