@@ -232,6 +232,9 @@ public partial class ImportCharacterViewModel : ViewModelBase
 
         try
         {
+            // Rows other screens made on first use and left to the next save are written first, so
+            // what a failure takes back below is the import's alone.
+            _db.SaveChanges();
             var result = CharacterImport.Apply(_db, _sheet, _campaignId, target.CharacterId, name);
             // The id is set before HasImported, so anything reacting to HasImported can already
             // read it.
@@ -243,6 +246,20 @@ public partial class ImportCharacterViewModel : ViewModelBase
         }
         catch (Exception ex) when (ex is not OutOfMemoryException and not StackOverflowException)
         {
+            // Nothing of a failed import is left for the next save either: the one context the
+            // program keeps would try its rows again there, wherever that is, and fail. Reload puts
+            // back what was changed; the rows it added are dropped, which Reload would leave be.
+            foreach (var entry in _db.ChangeTracker.Entries().Where(e => e.State != EntityState.Unchanged).ToList())
+            {
+                if (entry.State == EntityState.Added)
+                {
+                    entry.State = EntityState.Detached;
+                }
+                else
+                {
+                    entry.Reload();
+                }
+            }
             // A failed import writes nothing; say why.
             Status = $"The import failed and nothing was written: {ex.Message}";
         }

@@ -1,10 +1,12 @@
 using Avalonia.Headless.XUnit;
 using ClosedXML.Excel;
 using GameAccountant.Data;
+using GameAccountant.Domain;
 using GameAccountant.Tests.Data;
 using GameAccountant.Tests.Import;
 using GameAccountant.ViewModels;
 using ImportPdfGameAccountant;
+using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Tests.App;
 
@@ -66,7 +68,8 @@ public sealed class FileMenuTests : SaveFolderTest
     /// <summary>
     /// A fillable sheet creates its character in the current campaign, which the main window then
     /// lists, and the dialog's Import is spent; the same sheet again offers that character, and
-    /// importing it as new under the same name is refused.
+    /// importing it as new under the same name is refused. A name taken only after the dialog
+    /// checked it fails at the save, and leaves nothing of the import for the next one.
     /// </summary>
     [AvaloniaFact]
     public void Sheet_import_creates_the_character_once_and_the_next_one_finds_it()
@@ -93,6 +96,15 @@ public sealed class FileMenuTests : SaveFolderTest
         again.ImportCommand.Execute(null);
         Assert.False(again.HasImported);
         Assert.Contains("already a character", again.Status);
+
+        // Taken by a row left to the next save, as screens leave the rows they make on first use:
+        // that row is written, and nothing of the import.
+        again.CharacterName = "Mira";
+        db.Actors.Add(new Actor { Id = Guid.CreateVersion7(), ActorTypeId = ActorType.PlayerCharacterId, CampaignId = vm.CampaignId, Label = "Mira" });
+        again.ImportCommand.Execute(null);
+        Assert.Contains("nothing was written", again.Status);
+        Assert.False(db.ChangeTracker.HasChanges());
+        Assert.Single(db.Actors.AsNoTracking().Where(a => a.Label == "Mira"));
     }
 
     /// <summary>A PDF with no form is refused with the reader's reason, in the status line.</summary>
