@@ -421,11 +421,8 @@ public static class CharacterImport
       });
       UpdatePart(db, definition, "Damage", "Base", 20, part =>
       {
-        part.Expression = weapon.Dice;
+        RollPlanConversion.WeaponDamage(part, weapon.Dice, weapon.DamageType);
         part.FlatBonus = weapon.DamageBonus;
-        part.DamageType = weapon.DamageType.Length == 0 ? null : weapon.DamageType.ToLowerInvariant();
-        part.AppliesWhen = "OnHit";
-        part.CritRule = weapon.Dice.Length == 0 ? "None" : "DoubleDice";
       });
       PutOnSheet(db, actor.Id, definition);
       written.Add(weapon.Name);

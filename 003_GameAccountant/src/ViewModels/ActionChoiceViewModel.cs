@@ -97,7 +97,7 @@ public partial class ActionChoiceViewModel : ViewModelBase
         if (group == "MainWeapon")
         {
             // A weapon rolls the plan of its name that the character or the library keeps, when
-            // there is one.
+            // there is one; otherwise Save has RollPlanConversion build the character one.
             var plans = _db.RollDefinitions
                 .Where(d => d.Group == group && (d.ActorId == _character.Id || (d.ActorId == null && d.MonsterId == null)))
                 .OrderBy(d => d.ActorId == null).ToList();
@@ -289,6 +289,7 @@ public partial class ActionChoiceViewModel : ViewModelBase
         }
 
         _db.SaveChanges();
+        RollPlanConversion.EnsureAll(_db);
         // Reloading rebuilds every section from the database, so new actions and spells created in
         // Apply appear as real rows. It also makes each section's order match the Ranking
         // values just written.

@@ -3,6 +3,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
 using Microsoft.EntityFrameworkCore;
@@ -122,9 +123,10 @@ public sealed class CharacterWindowsTests : SaveFolderTest
     }
 
     [AvaloniaFact]
-    public void An_action_chosen_in_the_choice_window_is_on_the_sheet_and_can_be_taken()
+    public void A_weapon_chosen_in_the_choice_window_is_on_the_sheet_and_rolls_its_attack_and_damage()
     {
         var sheet = Select(_bram);
+        sheet.Attributes.Single(a => a.Name == Ability.Strength).Score = 16;
         sheet.ChooseActionsCommand.Execute(null);
         var (window, choice) = Opened<ActionChoiceWindow, ActionChoiceViewModel>();
 
@@ -137,8 +139,16 @@ public sealed class CharacterWindowsTests : SaveFolderTest
         var entry = Assert.Single(sheet.ClassEntries, e => e.Label == "Longsword");
         sheet.SelectActionCommand.Execute(entry);
         sheet.MainActionCommand.Execute(null);
-        Assert.Contains("Longsword", sheet.ResultsText);
+        // Strength's +3 and a first level's proficiency of +2 go on the attack.
+        Assert.Matches(@"Longsword: `1d20cs20 \[\d+\] \+ 5` = \d+", sheet.ResultsText);
         Assert.Single(_db.GameEvents.AsNoTracking().Where(e => e.ActorId == _bram.Id));
+        // The damage rolls only on a hit, so it is read as stored: slashing, Strength's +3 added,
+        // the dice doubled on a crit.
+        var damage = _db.RollParts.AsNoTracking()
+            .Single(p => p.RollDefinitionId == entry.Action!.RollDefinitionId && p.Kind == RollPartKind.Damage);
+        Assert.Equal((Applicability.OnHit, "slashing"), (damage.AppliesWhen, damage.DamageType));
+        Assert.Equal("2d8 [Base] + 3 [Base_Bonus]", RollPartPreview.BuildDamage(
+            RollData.StatsFor(_db, _bram.Id), RollData.ProfileFor(_db, _bram.Id), damage, isCritical: true));
     }
 
     [AvaloniaFact]
