@@ -4,7 +4,7 @@ namespace GameAccountant.Data;
 
 /// <summary>
 /// Turns what a sheet takes up into roll plans of the character's own, so that taking it from the sheet rolls
-/// it: a weapon becomes an attack and its damage.
+/// it: a weapon becomes an attack and its damage, a potion the hit points it gives back.
 /// </summary>
 public static class RollPlanConversion
 {
@@ -25,13 +25,21 @@ public static class RollPlanConversion
 
             // "1d4 Piercing": the dice, then the damage type.
             var damage = weapon.DamageText.Split(' ', 2);
-            PlanFor(db, entry,
+            PlanFor(db, entry, false,
                 new RollPart { Kind = RollPartKind.Attack, Label = entry.Label, Order = 10, Ability = Ability.Strength, AddAbilityModifier = true, AddProficiency = true },
                 WeaponDamage(new RollPart { Kind = RollPartKind.Damage, Label = "Base", Order = 20, Ability = Ability.Strength, AddAbilityModifier = true },
                     damage[0], damage.ElementAtOrDefault(1) ?? string.Empty));
         }
 
         db.SaveChanges();
+    }
+
+    /// <summary>Gives <paramref name="entry"/> a plan of its own that rolls <paramref name="expression"/> as hit
+    /// points restored; the caller saves.</summary>
+    public static void Healing(GameDb db, FavoredAction entry, string expression)
+    {
+        ArgumentNullException.ThrowIfNull(db);
+        PlanFor(db, entry, true, new RollPart { Kind = RollPartKind.Damage, Label = entry.Label, Order = 10, Expression = expression });
     }
 
     /// <summary>Makes <paramref name="part"/> a weapon's damage: <paramref name="dice"/> of
@@ -46,12 +54,13 @@ public static class RollPlanConversion
     }
 
     /// <summary>A plan named and grouped as <paramref name="entry"/> is, owned by its character, holding
-    /// <paramref name="parts"/>; the entry now points at it.</summary>
-    private static void PlanFor(GameDb db, FavoredAction entry, params RollPart[] parts)
+    /// <paramref name="parts"/> and restoring hit points when <paramref name="restores"/> says so; the entry now
+    /// points at it.</summary>
+    private static void PlanFor(GameDb db, FavoredAction entry, bool restores, params RollPart[] parts)
     {
         var plan = db.RollDefinitions.Add(new RollDefinition
         {
-            Id = Guid.CreateVersion7(), ActorId = entry.ActorId, Label = entry.Label, Group = entry.ActionGroup,
+            Id = Guid.CreateVersion7(), ActorId = entry.ActorId, Label = entry.Label, Group = entry.ActionGroup, Restores = restores,
         }).Entity;
         foreach (var part in parts)
         {

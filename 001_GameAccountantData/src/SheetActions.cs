@@ -212,8 +212,8 @@ public static class SheetActions
         return outcome;
     }
 
-    /// <summary>Runs the plan a RollPlan entry points at.  An entry whose plan can't be found says it has
-    /// nothing to roll.</summary>
+    /// <summary>Runs the plan a RollPlan entry points at, healing the roller by its total when the plan restores
+    /// hit points.  An entry whose plan can't be found says it has nothing to roll.</summary>
     private static ActionOutcome Rolled(GameDb db, Guid actorId, RollerProfile profile, FavoredAction entry)
     {
         var definitionId = entry.RollDefinitionId;
@@ -224,8 +224,15 @@ public static class SheetActions
             return new ActionOutcome($"{profile.Name} uses **{entry.Label}**, which has nothing describing what it rolls.", "**" + entry.Label + "**", string.Empty, entry.Label);
         }
 
-        return RollPlanRunner.Run(profile, RollData.StatsFor(db, actorId), definition,
-            RollData.PartsFor(db, definition.Id), ActiveConditions(db, actorId), 0, ActorValues.ResolverFor(db, actorId, profile.Level));
+        var plan = RollPlanRunner.RunPlan(profile, RollData.StatsFor(db, actorId), definition,
+            RollData.PartsFor(db, definition.Id), ActiveConditions(db, actorId), null, 0, ActorValues.ResolverFor(db, actorId, profile.Level));
+        // Heal stops at the maximum; the change is saved with the log entry.
+        if (definition.Restores && plan.CombinedRoll is { } restored)
+        {
+            HitPoints.Heal(db.Actors.Single(a => a.Id == actorId), (int)restored.Value);
+        }
+
+        return OutcomeFormatter.Format(plan);
     }
 
     /// <summary>Spends one of a named Counter if the entry carries one, returning a note only when there

@@ -45,4 +45,4 @@ public class ActionChoiceRowViewModel : ObservableObject
 /// <summary>An action's identity, for keeping an existing action or adding a new one.</summary>
 public readonly record struct NewAction(
     string Group, string Kind, Guid? RollDefinitionId = null,
-    string? ConditionName = null, string? CounterLabel = null);
+    string? ConditionName = null, string? RollExpression = null, string? CounterLabel = null);

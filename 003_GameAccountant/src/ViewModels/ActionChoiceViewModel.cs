@@ -119,7 +119,7 @@ public partial class ActionChoiceViewModel : ViewModelBase
                 ("Grapple", "attack", new NewAction(group, "Utility")),
                 ("Hide", string.Empty, new NewAction(group, "Utility")),
                 ("Search", string.Empty, new NewAction(group, "Utility")),
-                ("Potion (12 HP)", "roll", new NewAction(group, "Utility", CounterLabel: "Potions")),
+                ("Potion (12 HP)", "roll", new NewAction(group, FavoredActionKind.RollPlan, RollExpression: "2d4+2", CounterLabel: "Potions")),
             };
         }
 
@@ -244,8 +244,14 @@ public partial class ActionChoiceViewModel : ViewModelBase
 
             // A soft-deleted action with the same label is revived rather than duplicated. The
             // match is on label alone, not group, so a row with that label in any group is reused.
-            SheetChoices.TakeUp(_db, _character.Id, template.Group, template.Kind, row.Label,
+            var action = SheetChoices.TakeUp(_db, _character.Id, template.Group, template.Kind, row.Label,
                 template.ConditionName, template.RollDefinitionId, template.CounterLabel);
+            // The potion's dice become a plan of the character's own that restores hit points.
+            if (template.RollExpression is { } expression)
+            {
+                RollPlanConversion.Healing(_db, action, expression);
+            }
+
             return;
         }
 

@@ -567,8 +567,10 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             ? outcome.Narrative + "  \n\n" + outcome.Detail
             : outcome.Narrative;
         SummaryMarkdown = outcome.Summary;
-        // A roll can spend or gain counters, so the badges are rebuilt after each one.
+        // A roll can spend or gain counters and restore hit points, so the badges are rebuilt
+        // and the hit points read back after each one.
         RefreshCounterBadges();
+        ReadHitPointsBack();
     }
 
     private bool IsConditionActive(string conditionName)

@@ -152,6 +152,28 @@ public sealed class CharacterWindowsTests : SaveFolderTest
     }
 
     [AvaloniaFact]
+    public void The_potion_chosen_in_the_choice_window_restores_hit_points_and_spends_a_potion()
+    {
+        _db.Counters.Add(new Counter { Id = Guid.CreateVersion7(), ActorId = _bram.Id, Label = "Potions", CounterValue = 2 });
+        _bram.Damage = 15;
+        _db.SaveChanges();
+        var sheet = Select(_bram);
+        sheet.ChooseActionsCommand.Execute(null);
+        var (window, choice) = Opened<ActionChoiceWindow, ActionChoiceViewModel>();
+
+        var other = choice.Sections.Single(s => s.Group == ActionGroup.MainOther);
+        other.SelectedAvailable = other.Available.Single(r => r.Label == "Potion (12 HP)");
+        choice.AddCommand.Execute(other);
+        Close(window);
+
+        sheet.SelectActionCommand.Execute(Assert.Single(sheet.OtherEntries));
+        sheet.MainActionCommand.Execute(null);
+        // 2d4+2 gives back 4 to 10 of the 15 taken, and the sheet shows it.
+        Assert.InRange(15 - sheet.Damage, 4, 10);
+        Assert.Equal(1, _db.Counters.AsNoTracking().Single(c => c.ActorId == _bram.Id).CounterValue);
+    }
+
+    [AvaloniaFact]
     public void A_spell_found_by_the_filter_and_marked_known_and_prepared_is_among_the_sheet_spells()
     {
         var sheet = Select(_aria);
