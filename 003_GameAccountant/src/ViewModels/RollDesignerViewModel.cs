@@ -631,10 +631,10 @@ public partial class RollDesignerViewModel : ViewModelBase
     /// </summary>
     private void PutSpellOnSheet(Actor owner, RollDefinitionRowViewModel definition)
     {
-        // The spell is found by its exact name in the owner's campaign, with filters off, so a
-        // soft-deleted spell still matches. Its own deletion mark is left as it is.
-        var spell = _db.Spells.IgnoreQueryFilters()
-            .FirstOrDefault(s => s.CampaignId == owner.CampaignId && s.Label == definition.Label);
+        // The spell is found by its exact name alone: a campaign's spells may be another's that it
+        // draws on. Filters are off, so a soft-deleted spell still matches; its own deletion mark is
+        // left as it is.
+        var spell = _db.Spells.IgnoreQueryFilters().FirstOrDefault(s => s.Label == definition.Label);
         if (spell is null)
         {
             Status = $"No spell named {definition.Label} exists. A spell's roll definition must be named exactly after it.";

@@ -13,7 +13,7 @@ namespace GameAccountant.Tests.App;
 /// <summary>
 /// The roll designer over a fresh save, shown in its window the way the sidebar's Rolls button
 /// shows it: a library roll built from an attack and a damage part, test-rolled, copied to a
-/// character and put on that character's sheet.
+/// character and put on that character's sheet; and a spell's roll put on the sheet as that spell.
 /// </summary>
 public sealed class RollDesignerTests : IDisposable
 {
@@ -101,6 +101,28 @@ public sealed class RollDesignerTests : IDisposable
         Assert.True(entry.IsOnSheet);
         // Taken from the sheet, it rolls as Bree's.
         Assert.Contains("Bree uses **Longsword**", SheetActions.Run(db, bree.Id, entry).Narrative);
+    }
+
+    [AvaloniaFact]
+    public void A_spell_roll_goes_on_the_sheet_as_the_spell_prepared_and_casts()
+    {
+        // The spells come with the reference content, which a save opened by the program carries.
+        ReferenceContent.EnsureAll(_save.Db);
+        var bree = _save.Character("Bree");
+        var designer = new RollDesignerViewModel(_save.Db, Campaign.SundayId);
+        _window.Content = designer;
+        _window.Show();
+
+        designer.SelectedOwner = designer.Owners.Single(o => o.Character?.Id == bree.Id);
+        designer.AddDefinitionCommand.Execute(null);
+        designer.SelectedDefinition!.Label = "Firebolt";
+        designer.SelectedDefinition.Group = ActionGroup.Spell;
+        designer.PutOnSheetCommand.Execute(null);
+
+        using var db = _save.Open();
+        var known = db.KnownSpells.AsNoTracking().Single(k => k.ActorId == bree.Id);
+        Assert.Equal((true, designer.SelectedDefinition.Definition.Id), (known.Prepared, known.RollDefinitionId));
+        Assert.Contains("Bree uses **Firebolt**", SheetActions.Cast(db, bree.Id, known.SpellId, null).Narrative);
     }
 
     public void Dispose()
