@@ -27,6 +27,9 @@ public static class CampaignContent
 				.AsNoTracking()
 				.Where(m => m.CampaignId == campaignId
 					|| m.CampaignId == null)];
+		HashSet<string> own =
+			[.. listed.Where(m => m.CampaignId == campaignId).Select(m => m.Label)];
+		listed.RemoveAll(m => m.CampaignId == null && own.Contains(m.Label));
 		// Only labels of the campaign's own and shared rows are gathered, so a source monster is
 		// dropped when either of those uses its name. The match is exact and case-sensitive, while
 		// FindMonster matches ignoring case.
@@ -89,10 +92,12 @@ public static class CampaignContent
 
 		List<Spell> listed =
 			[.. spells];
-		// Taken names come only from rows that passed the class filter. A campaign spell outside
-		// the class therefore does not hide a source spell of that name.
+		// Taken names come from every row of the campaign, whatever its classes. A campaign spell
+		// outside the class therefore still hides a source spell of that name.
 		HashSet<string> taken =
-			[.. listed.Select(s => s.Label)];
+			[.. db.Spells.AsNoTracking()
+				.Where(s => s.CampaignId == campaignId)
+				.Select(s => s.Label)];
 
 		IQueryable<Spell> fromGrade = db.Spells.AsNoTracking()
 			.Where(s => s.CampaignId == source);
