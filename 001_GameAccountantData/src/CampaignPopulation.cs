@@ -249,8 +249,12 @@ public static class CampaignPopulation
         // source id below.
         List<Guid> monsterSources = [.. yetCopied.Keys];
 
+        List<Guid> childMonsters = [.. yetCopied.Values];
+
         HashSet<Guid> yetCopiedRolls = db.RollDefinitions.IgnoreQueryFilters()
-                       .Where(d => d.SourceId != null)
+                       .Where(d => d.SourceId != null
+                                   && d.MonsterId != null
+                                   && childMonsters.Contains(d.MonsterId.Value))
                        .Select(d => d.SourceId!.Value)
                        .ToHashSet();
 
