@@ -94,6 +94,12 @@ public class GameDb(DbContextOptions<GameDb> options) : DbContext(options) {
             // actors with a null campaign_id are never checked against each other.
             b.HasIndex(x => new { x.CampaignId, x.Label }).IsUnique()
                 .HasFilter("\"deleted_utc\" IS NULL");  //partial index for active rows
+
+            // Seed the actors behind the seeded game characters
+            b.HasData(
+                new Actor { Id = Guid.Parse("40000000-0000-0000-0000-000000000001"), ActorTypeId = Guid.Parse("D0000000-0000-0000-0000-000000000001"), Label = "Corwin", Description = "" },
+                new Actor { Id = Guid.Parse("40000000-0000-0000-0000-000000000002"), ActorTypeId = Guid.Parse("D0000000-0000-0000-0000-000000000001"), Label = "Corwin", Description = "" }
+            );
         });
 
 
