@@ -113,9 +113,27 @@ public class GameDb : DbContext
             }
         }
 
-        // Only the synchronous SaveChanges is overridden here. A write through SaveChangesAsync
-        // goes past the stamping loop above.
+        // SaveChangesAsync below stamps rows the same way before its write.
         return base.SaveChanges();
+    }
+
+    /// <summary>Stamps rows as <see cref="SaveChanges()"/> does, then writes asynchronously.</summary>
+    public override Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess,
+        CancellationToken cancellationToken = default)
+    {
+        if (!IsApplyingRemoteChanges)
+        {
+            foreach (var entry in ChangeTracker.Entries<ISyncable>())
+            {
+                if (entry.State is EntityState.Added or EntityState.Modified)
+                {
+                    entry.Entity.UpdatedUtc = Clock.Next();
+                    entry.Entity.OriginNodeId = NodeId;
+                }
+            }
+        }
+
+        return base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
     }
 
     /// <summary>
