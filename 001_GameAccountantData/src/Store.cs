@@ -116,6 +116,7 @@ public static class Store
         // Checked after both lookups, so an unknown seller or item still throws before a bad price
         // is reported.
         if (priceCopper < 0) { return "A price cannot be less than nothing."; }
+        if (item.ActorId != sellerActorId) { return seller.Label + " does not carry " + item.Label + "."; }
         if (item.Count <= 0) { return seller.Label + " has none of " + item.Label + " left to sell."; }
 
         // A free hand-over skips the till entirely, so a Game Master with an empty till can still
