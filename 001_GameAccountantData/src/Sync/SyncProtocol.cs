@@ -103,8 +103,9 @@ public static class SyncProtocol
                 databaseGate.Release();
             }
 
-            await WriteAsync(stream, snapshot.ToDictionary(kv => kv.Key, kv => kv.Value.Rows), cancellation);
+            Task sending = WriteAsync(stream, snapshot.ToDictionary(kv => kv.Key, kv => kv.Value.Rows), cancellation);
             string? line = await ReadLineAsync(stream, cancellation);
+            await sending;
 
             if (line is null)
             {
