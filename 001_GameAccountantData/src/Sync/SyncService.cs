@@ -64,7 +64,11 @@ public sealed class SyncService : IDisposable
     }
 
     /// <summary>Begins serving peers. Returns immediately; serving runs off-thread.</summary>
-    public void StartListening() => Task.Run(AcceptLoopAsync);
+    public void StartListening()
+    {
+        _listener.Start();
+        Task.Run(AcceptLoopAsync);
+    }
 
     /// <summary>
     /// Ends only on cancellation or when the listener fails; each accepted client is handed off at
