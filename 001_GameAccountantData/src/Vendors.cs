@@ -175,6 +175,10 @@ public static class Vendors
         var seller = db.Actors.AsNoTracking().Single(a => a.Id == sellerActorId);
         var item = db.InventoryItems.Single(i => i.Id == inventoryItemId);
 
+        // The item must be in the seller's own inventory.
+        if (item.ActorId != sellerActorId)
+            return $"{seller.Label} does not own that.";
+
         if (priceCopper < 0)
             return "A price cannot be less than nothing.";
 
