@@ -34,7 +34,7 @@ public partial class PlayerCharacterView
 			// Spanning both columns makes the name and the modifier one clickable area.
 			Grid.SetColumnSpan(checkButton, 2);
 			checkButton.Classes.Add("rowaction");
-			checkButton.Bind(Button.CommandProperty, ViewModelBinding("AbilityScoresDesk"));
+			checkButton.Bind(Button.CommandProperty, ViewModelBinding("RollCheckCommand"));
 			// The parameter is the pair's Key, so one shared command can tell which ability the
 			// row belongs to.
 			checkButton.Bind(Button.CommandParameterProperty, new Binding(nameof(KeyValuePair<AbilityScoreType, AbilityScore>.Key)));
