@@ -95,15 +95,18 @@ public static class ItemMoney
             }
 
             int start = i;
-            while (i < trimmed.Length && char.IsAsciiDigit(trimmed[i]))
+            while (i < trimmed.Length && (char.IsAsciiDigit(trimmed[i])
+                || ((trimmed[i] == ',' || trimmed[i] == '.') && i + 1 < trimmed.Length
+                    && char.IsAsciiDigit(trimmed[i + 1]))))
             {
                 i++;
             }
 
-            // Digits only, with no sign or separators. A run too long for int fails the whole
-            // parse.
-            if (!int.TryParse(trimmed.AsSpan(start, i - start), NumberStyles.None,
-                CultureInfo.InvariantCulture, out int value))
+            // Digits with optional grouping commas and a decimal point, no sign. A number too
+            // large for int fails the whole parse.
+            if (!decimal.TryParse(trimmed.AsSpan(start, i - start),
+                NumberStyles.AllowThousands | NumberStyles.AllowDecimalPoint,
+                CultureInfo.InvariantCulture, out decimal value) || value > int.MaxValue)
             {
                 return false;
             }
@@ -122,20 +125,20 @@ public static class ItemMoney
             string unit = trimmed[unitStart..i].ToLowerInvariant();
             // A bare number counts as gold: 10 is 1000 copper, and 10 gp 5 sp 2 cp is 1052. An
             // unknown unit fails.
-            int step = unit switch
+            decimal step = unit switch
             {
                 "gp" or "gold" or "g" or "" => value * CopperPerGold,
                 "sp" or "silver" or "s" => value * CopperPerSilver,
                 "cp" or "copper" or "c" => value,
-                _ => -1,
+                _ => -1m,
             };
 
-            if (step < 0)
+            if (step < 0 || step != decimal.Truncate(step) || step > int.MaxValue)
             {
                 return false;
             }
 
-            total += step;
+            total += (int)step;
             // A running total that wraps below zero fails the parse.
             if (total < 0)
             {
