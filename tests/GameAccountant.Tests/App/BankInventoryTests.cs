@@ -65,8 +65,8 @@ public sealed class BankInventoryTests : SaveFolderTest
         window.Close();
     }
 
-    /// <summary>Giving an item off the library lists it under the character with its weight and
-    /// worth, and saves it as theirs.</summary>
+    /// <summary>Giving an item off the library, or a new one with its cost typed in, lists it under the
+    /// character with its weight and worth, and saves it as theirs.</summary>
     [AvaloniaFact]
     public void Giving_a_library_item_lists_it_with_weight_and_worth()
     {
@@ -86,6 +86,12 @@ public sealed class BankInventoryTests : SaveFolderTest
         Assert.Equal("50 gp", potion.LineValueText);
         Assert.Contains(window.GetVisualDescendants().OfType<TextBox>(), t => t.Text == "Potion of Healing");
         Assert.Single(db.InventoryItems.Where(i => i.ActorId == inventory.SelectedCharacter.Id && i.Label == "Potion of Healing"));
+
+        // A cost typed with a thousands comma is read whole, not as 1 gp and then 0.
+        inventory.NewItemName = "Wagon";
+        inventory.NewItemCost = "1,000 gp";
+        inventory.AddNewItemCommand.Execute(null);
+        Assert.Equal("1000 gp", inventory.Carried.Single(i => i.Name == "Wagon").LineValueText);
         window.Close();
     }
 

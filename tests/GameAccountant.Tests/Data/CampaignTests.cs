@@ -25,13 +25,16 @@ public class CampaignTests
         Assert.Equal(first, Counts(save.Open()));
     }
 
-    /// <summary>A founded campaign takes its baseline's reset types; populating pours its monsters and spells.</summary>
+    /// <summary>A founded campaign takes its baseline's reset types; populating pours its monsters, their rolls and
+    /// spells, into a second campaign off the same baseline too.</summary>
     [Fact]
     public void FoundingAndPopulatingACampaignCopiesItsBaseline()
     {
         using var save = new TestSave();
         var beast = CreatureTypeOf(save.Db);
-        save.Db.Monsters.Add(new Monster { Id = Guid.CreateVersion7(), CampaignId = Campaign.SrdId, Label = "Goblin", CreatureTypeId = beast, HpMax = 7 });
+        var srdGoblin = new Monster { Id = Guid.CreateVersion7(), CampaignId = Campaign.SrdId, Label = "Goblin", CreatureTypeId = beast, HpMax = 7 };
+        save.Db.Monsters.Add(srdGoblin);
+        save.Db.RollDefinitions.Add(new RollDefinition { Id = Guid.CreateVersion7(), MonsterId = srdGoblin.Id, Label = "Scimitar" });
         save.Db.Spells.Add(new Spell { Id = Guid.CreateVersion7(), CampaignId = Campaign.SrdId, Label = "Light", Classes = "Cleric, Wizard" });
         save.Db.Spells.Add(new Spell { Id = Guid.CreateVersion7(), CampaignId = Campaign.SrdId, Label = "Cure Wounds", Level = 1, Classes = "Cleric" });
 
@@ -49,6 +52,16 @@ public class CampaignTests
         Assert.Equal(friday.Id, goblin.CampaignId);
         Assert.Equal(["Light"], CampaignContent.SpellsFor(save.Db, friday.Id, "Wizard").Select(s => s.Label));
         Assert.Equal(2, CampaignContent.SpellsFor(save.Db, friday.Id).Count(s => s.CampaignId == friday.Id));
+        // A copy that drops the class still hides the baseline's spell of that name.
+        save.Db.Spells.Single(s => s.CampaignId == friday.Id && s.Label == "Light").Classes = "Cleric";
+        save.Db.SaveChanges();
+        Assert.Empty(CampaignContent.SpellsFor(save.Db, friday.Id, "Wizard"));
+
+        // The rolls Friday copied don't count as copied for Saturday.
+        var saturday = CampaignCreation.Found(save.Db, "Saturday", Ruleset.SrdId);
+        save.Db.SaveChanges();
+        var second = CampaignPopulation.Populate(save.Db, saturday.Id, Campaign.SrdId);
+        Assert.Equal(1, second.Single(t => t.Table == "roll_definition").Added);
     }
 
     /// <summary>An encounter enrols the party, spawns monsters, walks the turn order round after round, and closes.</summary>
