@@ -36,12 +36,12 @@ public sealed class RollContext
     /// </summary>
     public int StepsFor(RollPart part)
     {
-        // The roller's proficiency bonus goes in as the strength argument, together with the
-        // roller's level, the declared slot steps and the named-value lookup.
-        int strength = StatBlock.ProficiencyBonus(Roller);
+        // The roller's proficiency bonus goes in together with the roller's level, the declared
+        // slot steps and the named-value lookup.
+        int proficiencyBonus = StatBlock.ProficiencyBonus(Roller);
         // Worked out afresh on every call. DamageHandler calls it once per part and reuses the
         // result for both expression and passes.
-        return SpellScaling.StepsFor(part, Roller.Level, SlotSteps, strength, LookupValue);
+        return SpellScaling.StepsFor(part, Roller.Level, SlotSteps, proficiencyBonus, LookupValue);
     }
 
     /// <summary>What the rolls so far said.</summary>
