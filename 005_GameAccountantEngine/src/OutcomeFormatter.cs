@@ -33,7 +33,7 @@ public static class OutcomeFormatter
 
         // Heading for the combined roll: definitions that restore read Restores, all others
         // Damage.
-        string total = plan.Definition.Restores ? "Restores" : "Damage";
+        string heading = plan.Definition.Restores ? "Restores" : "Damage";
 
         foreach (PartResult result in plan.Parts)
         {
@@ -66,7 +66,7 @@ public static class OutcomeFormatter
 
         // The combined roll is written after every part, since folded parts write nothing of their
         // own.
-        Combined(plan, total, narrative, detail, summary);
+        Combined(plan, heading, narrative, detail, summary);
 
         return new ActionOutcome(
             narrative.ToString().TrimEnd(),
@@ -232,7 +232,7 @@ public static class OutcomeFormatter
     }
 
     private static void Combined(
-        RollPlanResult plan, string total, StringBuilder narrative, StringBuilder detail, List<string> summary)
+        RollPlanResult plan, string heading, StringBuilder narrative, StringBuilder detail, List<string> summary)
     {
         // Null when no part folded into the combined roll.
         if (plan.CombinedExpression is null)
@@ -243,14 +243,14 @@ public static class OutcomeFormatter
         if (plan.CombinedError is not null)
         {
             narrative.AppendLine($"The roll could not be made: {plan.CombinedError}  ");
-            detail.AppendLine($"{total}: {plan.CombinedExpression} - {plan.CombinedError}  ");
+            detail.AppendLine($"{heading}: {plan.CombinedExpression} - {plan.CombinedError}  ");
             return;
         }
 
         // With no error, the combined roll is expected to be present.
         RollResult roll = plan.CombinedRoll!;
-        narrative.AppendLine($"{total}: **{roll.Value} HP**.  ");
-        detail.AppendLine($"{total}: {roll}  ");
+        narrative.AppendLine($"{heading}: **{roll.Value} HP**.  ");
+        detail.AppendLine($"{heading}: {roll}  ");
         detail.AppendLine($"Sources: {plan.CombinedExpression}  ");
         summary.Add($"**{roll.Value}**");
     }
