@@ -46,12 +46,12 @@ public static class RollPartPreview
 
         // A negative bonus is written as "- 5", never "+ -5", so the joined expression stays
         // readable.
-        string sign = bonus < 0 ? "- " + (-bonus).ToString(CultureInfo.InvariantCulture) : "+ " + bonus.ToString(CultureInfo.InvariantCulture);
+        string signedBonus = bonus < 0 ? "- " + (-bonus).ToString(CultureInfo.InvariantCulture) : "+ " + bonus.ToString(CultureInfo.InvariantCulture);
         // With no dice the bonus stands alone under the plain label, e.g. "4 [Part]", and a
         // negative value keeps its sign, e.g. "-2 [Part]".
         return dice.Length == 0
             ? bonus.ToString(CultureInfo.InvariantCulture) + " " + RollExpression.Tag(label)
-            : $"{dice} {sign} {RollExpression.Tag(label + " Bonus")}";
+            : $"{dice} {signedBonus} {RollExpression.Tag(label + " Bonus")}";
     }
 
     /// <summary>The flat bonus plus the skill, ability, spellcasting, and proficiency modifiers the part asks for.</summary>
