@@ -42,11 +42,11 @@ public static class EncounterImport
 			var enrolled = EncounterTracker.Spawn( db, encounter.Id, monster.Id, row.Count, row.Hidden );
 			// A pinned initiative is written to both the total and the roll of every spawned
 			// member, so they all act on the same count.
-			if( row.Initiative is { } forThem )
+			if( row.Initiative is { } initiative )
 				foreach( var member in enrolled )
 				{
-					member.Initiative = forThem;
-					member.InitiativeRoll = forThem;
+					member.Initiative = initiative;
+					member.InitiativeRoll = initiative;
 				}
 			notes.Add( $"{row.Count} × {monster.Label} spawned{( row.Hidden ? " hidden" : "" )}" + ( row.Initiative is { } pinned ? $" at initiative {pinned}." : ", initiative rolled." ) );
 		}
