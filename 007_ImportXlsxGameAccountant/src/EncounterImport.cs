@@ -54,7 +54,7 @@ public static class EncounterImport
 		foreach( var extra in workbook.Extras )
 		{
 			// Hit points make the extra an actor first; without them it is enrolled by name alone.
-			var actorId = (Guid?) null;
+			Guid? actorId = null;
 			// Zero or negative hit points count as none: the extra is enrolled without an actor.
 			if( extra.HitPoints is { } hitPoints && hitPoints > 0 )
 			{
