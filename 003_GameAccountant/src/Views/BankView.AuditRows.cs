@@ -10,13 +10,13 @@ namespace GameAccountant.Views;
 public partial class BankView : UserControl
 {
 	/// <summary>
-	/// One ledger line: time, description, amount, balance, category and note.
+	/// One ledger line: time, purse, change, balance, kind and who made the change.
 	/// </summary>
 	internal static Control BuildLedgerRow()
 	{
-		// Column widths in order: fixed 140 time, star description, fixed 90 amount and balance,
-		// fixed 80 category, star note. Both star columns split what the fixed 400 leave, so only
-		// description and note shrink and need ellipsis trimming.
+		// Column widths in order: fixed 140 time, star purse, fixed 90 change and balance,
+		// fixed 80 kind, star by-whom. Both star columns split what the fixed 400 leave, so only
+		// purse and by-whom shrink and need ellipsis trimming.
 		var row = new Grid
 		{
 			ColumnDefinitions = new ColumnDefinitions("140,*,90,90,80,*"),
@@ -26,26 +26,26 @@ public partial class BankView : UserControl
 		var time = Cell(row, 0, "When", 13);
 		time.Classes.Add("aside");
 
-		var description = Cell(row, 1, "Purse", 14);
-		description.Margin = new Thickness(6, 0, 0, 0);
-		description.TextTrimming = TextTrimming.CharacterEllipsis;
+		var purse = Cell(row, 1, "Purse", 14);
+		purse.Margin = new Thickness(6, 0, 0, 0);
+		purse.TextTrimming = TextTrimming.CharacterEllipsis;
 
-		var amount = Cell(row, 2, "Change", 14);
-		amount.FontWeight = FontWeight.Bold;
-		amount.Margin = new Thickness(6, 0, 0, 0);
-		amount.TextAlignment = TextAlignment.Right;
+		var change = Cell(row, 2, "Change", 14);
+		change.FontWeight = FontWeight.Bold;
+		change.Margin = new Thickness(6, 0, 0, 0);
+		change.TextAlignment = TextAlignment.Right;
 
 		var balance = Cell(row, 3, "Balance", 14);
 		balance.Margin = new Thickness(6, 0, 0, 0);
 		balance.TextAlignment = TextAlignment.Right;
 
-		var category = Cell(row, 4, "Kind", 13);
-		category.Classes.Add("aside");
-		category.Margin = new Thickness(12, 0, 0, 0);
+		var kind = Cell(row, 4, "Kind", 13);
+		kind.Classes.Add("aside");
+		kind.Margin = new Thickness(12, 0, 0, 0);
 
-		var note = Cell(row, 5, "By", 14);
-		note.Margin = new Thickness(6, 0, 0, 0);
-		note.TextTrimming = TextTrimming.CharacterEllipsis;
+		var byWhom = Cell(row, 5, "By", 14);
+		byWhom.Margin = new Thickness(6, 0, 0, 0);
+		byWhom.TextTrimming = TextTrimming.CharacterEllipsis;
 
 		return row;
 	}

@@ -25,8 +25,8 @@ public partial class BankView : UserControl
         return box;
     }
 
-    /// <summary>One bank row: name, quantity and value in copper.</summary>
-    private static Control BuildItemRow()
+    /// <summary>One coinage row: name, abbreviation and worth in copper.</summary>
+    private static Control BuildCoinRow()
     {
         var grid = new Grid
         {
@@ -43,16 +43,16 @@ public partial class BankView : UserControl
         Grid.SetColumn(name, 0);
         grid.Children.Add(name);
 
-        var quantity = new TextBlock
+        var abbreviation = new TextBlock
         {
             FontSize = 15,
             TextAlignment = TextAlignment.Center,
             VerticalAlignment = VerticalAlignment.Center,
             Margin = new Thickness(6, 0, 0, 0),
         };
-        quantity.Bind(TextBlock.TextProperty, new Binding("Abbreviation"));
-        Grid.SetColumn(quantity, 1);
-        grid.Children.Add(quantity);
+        abbreviation.Bind(TextBlock.TextProperty, new Binding("Abbreviation"));
+        Grid.SetColumn(abbreviation, 1);
+        grid.Children.Add(abbreviation);
 
         var value = new TextBlock
         {

@@ -28,7 +28,7 @@ public partial class BankView : UserControl
         {
             var caption = new TextBlock();
             caption.Bind(TextBlock.TextProperty, new Binding("Abbreviation"));
-            // Width 84 and left margin 6 match the amount box in Build_5, which keeps each caption
+            // Width 84 and left margin 6 match the amount box in BankRowCellBox, which keeps each caption
             // over its column of boxes; change both together.
             caption.Width = 84d;
             caption.FontSize = 12d;
@@ -43,7 +43,7 @@ public partial class BankView : UserControl
         public static object BankRow(IServiceProvider? provider)
         {
             var grid = new Grid();
-            // Star, auto and 110-pixel columns are shared with Build_6 so both rows' boxes and
+            // Star, auto and 110-pixel columns are shared with FundRow so both rows' boxes and
             // totals line up. The auto column grows by 90 px per cell (84 width + 6 margin); with
             // 4 cells it is 360 px, and the label gets what is left.
             grid.ColumnDefinitions = new ColumnDefinitions
@@ -68,10 +68,10 @@ public partial class BankView : UserControl
             grid.Children.Add(cells);
             Grid.SetColumn(cells, 1);
             cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("Cells"));
-            cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)Build_4(null));
+            cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)BankRowCellsPanel(null));
             // The template is typed to CoinCellViewModel, so it only applies to Cells items
             // of that type.
-            cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => (Control)Build_5(null));
+            cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => (Control)BankRowCellBox(null));
 
             var total = new TextBlock();
             grid.Children.Add(total);
@@ -86,14 +86,14 @@ public partial class BankView : UserControl
             return grid;
         }
 
-        public static object Build_4(IServiceProvider? provider)
+        public static object BankRowCellsPanel(IServiceProvider? provider)
         {
             var panel = new StackPanel();
             panel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal, BindingPriority.Template);
             return panel;
         }
 
-        public static object Build_5(IServiceProvider? provider)
+        public static object BankRowCellBox(IServiceProvider? provider)
         {
             var entry = new TextBox();
             // TextBox.Text binds two-way by default, so edits here write back to the cell's Quantity.
@@ -106,7 +106,7 @@ public partial class BankView : UserControl
             return entry;
         }
 
-        public static object TotalRow(IServiceProvider? provider)
+        public static object FundRow(IServiceProvider? provider)
         {
             var grid = new Grid();
             grid.ColumnDefinitions = new ColumnDefinitions
@@ -119,7 +119,7 @@ public partial class BankView : UserControl
             var label = new TextBlock();
             grid.Children.Add(label);
             Grid.SetColumn(label, 0);
-            // Fixed caption, unlike the bound label of the undecided row.
+            // Fixed caption, unlike the bound label of a character's row.
             label.Text = "Party fund";
             label.FontSize = 15d;
             label.FontWeight = FontWeight.SemiBold;
@@ -130,7 +130,7 @@ public partial class BankView : UserControl
             grid.Children.Add(cells);
             Grid.SetColumn(cells, 1);
             cells.Bind(ItemsControl.ItemsSourceProperty, new Binding("Cells"));
-            cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)Build_7(null));
+            cells.ItemsPanel = new FuncTemplate<Panel?>(() => (Panel)FundRowCellsPanel(null));
             cells.ItemTemplate = new FuncDataTemplate<CoinCellViewModel>((_, _) => BuildAmountBox());
 
             var total = new TextBlock();
@@ -146,7 +146,7 @@ public partial class BankView : UserControl
             return grid;
         }
 
-        public static object Build_7(IServiceProvider? provider)
+        public static object FundRowCellsPanel(IServiceProvider? provider)
         {
             var panel = new StackPanel();
             panel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal, BindingPriority.Template);

@@ -178,16 +178,16 @@ namespace GameAccountant.Views
             bankRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("Rows"));
             charactersBody.Children.Add(bankRows);
 
-            var totalRow = new ContentControl
+            var fundRow = new ContentControl
             {
-                ContentTemplate = new FuncDataTemplate<BankRowViewModel>((_, _) => (Control)BankTemplates.TotalRow(services))
+                ContentTemplate = new FuncDataTemplate<BankRowViewModel>((_, _) => (Control)BankTemplates.FundRow(services))
             };
-            totalRow.Bind(ContentControl.ContentProperty, new Binding("FundRow"));
-            var totalRowBorder = Divider(totalRow);
-            // The per-participant total row and its divider are shown only when HasFund is
+            fundRow.Bind(ContentControl.ContentProperty, new Binding("FundRow"));
+            var fundRowBorder = Divider(fundRow);
+            // The party fund's row and its divider are shown only when HasFund is
             // true; the party-wide total below stays visible regardless.
-            totalRowBorder.Bind(Visual.IsVisibleProperty, new Binding("HasFund"));
-            charactersBody.Children.Add(totalRowBorder);
+            fundRowBorder.Bind(Visual.IsVisibleProperty, new Binding("HasFund"));
+            charactersBody.Children.Add(fundRowBorder);
 
             var partyTotal = new Grid { ColumnDefinitions = new ColumnDefinitions("*,110") };
             var partyCaption = Caption("The party altogether", 15d);
@@ -233,7 +233,7 @@ namespace GameAccountant.Views
             coinageHeader.Children.Add(worthHeader);
             coinageList.Children.Add(coinageHeader);
 
-            var coinageRows = new ItemsControl { ItemTemplate = CoinTemplate(_ => BuildItemRow()) };
+            var coinageRows = new ItemsControl { ItemTemplate = CoinTemplate(_ => BuildCoinRow()) };
             coinageRows.Bind(ItemsControl.ItemsSourceProperty, new Binding("Coinages"));
             coinageList.Children.Add(coinageRows);
 
