@@ -655,12 +655,12 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             // The closure captures this counter's own category, so each row opens the window for
             // its kind.
             var row = new CounterRowViewModel(_db, counter, _ => { }, null, LogCounterChange, () => ShowCounters(category));
-            var in_all = category == "All";
-            if (in_all || category == "Health") HealthCounters.Add(row);
-            if (in_all || category == "AtEase") AtEaseCounters.Add(row);
+            var inAll = category == "All";
+            if (inAll || category == "Health") HealthCounters.Add(row);
+            if (inAll || category == "AtEase") AtEaseCounters.Add(row);
             // Every category other than Health and AtEase goes to the badges; All goes to all
             // three.
-            if (in_all || (category != "Health" && category != "AtEase")) CounterBadges.Add(row);
+            if (inAll || (category != "Health" && category != "AtEase")) CounterBadges.Add(row);
         }
         OnPropertyChanged(nameof(HasCounters));
         OnPropertyChanged(nameof(HasHealthCounters));
