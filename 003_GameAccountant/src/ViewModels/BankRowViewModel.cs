@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using GameAccountant.Data;
 using GameAccountant.Domain;
+using GameAccountant.Engine;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace GameAccountant.ViewModels;
@@ -48,5 +49,5 @@ public class BankRowViewModel : ObservableObject
     /// 100 copper to the gold piece; 1234 copper reads "12.34 gp", 1200 reads "12 gp", independent
     /// of the user's culture.
     /// </summary>
-    public static string GoldText(long copper) => (copper / 100.0).ToString("0.##", CultureInfo.InvariantCulture) + " gp";
+    public static string GoldText(long copper) => (copper / (double)ItemMoney.CopperPerGold).ToString("0.##", CultureInfo.InvariantCulture) + " gp";
 }

@@ -405,7 +405,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             // Clearing and refilling raises collection events the Has... flags don't follow, which
             // is why they are raised by hand at the end.
             target.Clear();
-            foreach (var entry in source.Take(8)) target.Add(entry);
+            foreach (var entry in source.Take(ActionChoiceSectionViewModel.Capacity)) target.Add(entry);
         }
 
         var sheet = CharacterSheet.Entries(_db, _character.Id);
@@ -423,7 +423,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
             ? weapons.Concat(sheet.Where(e => e.Group == "MainOther"))
             : sheet.Where(e => e.Group == "MainOther"));
         OptionEntries.Clear();
-        foreach (var entry in sheet.Where(e => e.Group == "Option").Take(8))
+        foreach (var entry in sheet.Where(e => e.Group == "Option").Take(ActionChoiceSectionViewModel.Capacity))
         {
             // An option switches the condition its action names, or the condition named like its
             // label when it names none.
