@@ -9,7 +9,7 @@ public class ConditionItemTemplate : IDataTemplate
     public Control Build(object param)
     {
         // Any item that isn't a Condition renders as a new Separator that divides the list.
-        return param is Condition selectedCondition ? new TextBlock { Text = selectedCondition.Label } : new Separator();
+        return param is Condition condition ? new TextBlock { Text = condition.Label } : new Separator();
     }
 
     public bool Match(object data)
