@@ -3,7 +3,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Data;
 
-/// <summary>The game log, which is the campaign's memory (spec 15.8, handbook "The Game Instrument").</summary>
+/// <summary>The game log, which is the campaign's memory.</summary>
 public static class GameLog
 {
     /// <summary>Records a resolved action in the game log.</summary>

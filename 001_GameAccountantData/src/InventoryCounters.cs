@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 namespace GameAccountant.Data;
 
 /// <summary>
-/// The item-inventory counters mirror (spec 15.6, handbook "Items"): a live entry carries a
+/// The item-inventory counters mirror: a live entry carries a
 /// counter named after its label, so a change of the counter's value is a change of the
 /// entry's count, and the other way round.
 /// </summary>
@@ -141,7 +141,7 @@ public static class InventoryCounters
            ?? db.Counters.IgnoreQueryFilters()
                .FirstOrDefault(c => c.ActorId == ownerId && c.Label == label);
 
-    /// <summary>Posts a changed counter onto its linked entry (spec 15.9).</summary>
+    /// <summary>Posts a changed counter onto its linked entry.</summary>
     public static void MatchInventory(GameDb db, Counter counter)
     {
         ArgumentNullException.ThrowIfNull(db);
@@ -157,7 +157,7 @@ public static class InventoryCounters
         }
     }
 
-    /// <summary>Posts a changed entry onto its linked counter (spec 15.9).</summary>
+    /// <summary>Posts a changed entry onto its linked counter.</summary>
     public static void MatchCounter(GameDb db, InventoryItem item)
     {
         ArgumentNullException.ThrowIfNull(db);

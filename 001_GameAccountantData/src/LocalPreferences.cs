@@ -1,12 +1,12 @@
 namespace GameAccountant.Data;
 
 /// <summary>
-/// The companion's small local preferences (spec 16.9): a plain-text file of name=value lines,
+/// The companion's small local preferences: a plain-text file of name=value lines,
 /// so the campaign choice survives a restart.
 /// </summary>
 /// <remarks>
 /// Names are lowercase-hyphenated; names starting with "character." hold the per-campaign
-/// selected-character preference (spec 16.9).
+/// selected-character preference.
 /// </remarks>
 public static class LocalPreferences
 {
@@ -34,10 +34,10 @@ public static class LocalPreferences
     /// <summary>The file name within the preferences directory.</summary>
     private const string FileName = "preferences.txt";
 
-    /// <summary>Name prefix of the per-campaign selected-character preference (spec 16.9).</summary>
+    /// <summary>Name prefix of the per-campaign selected-character preference.</summary>
     public const string CharacterPrefix = "character.";
 
-    /// <summary>The selected-character preference name for one campaign (spec 16.9).</summary>
+    /// <summary>The selected-character preference name for one campaign.</summary>
     /// <param name="campaignId">The campaign the character is selected in.</param>
     public static string CharacterKey(Guid campaignId) => $"{CharacterPrefix}{campaignId}";
 
@@ -110,14 +110,14 @@ public static class LocalPreferences
         }
     }
 
-    /// <summary>The campaign chosen locally, or null (spec 16.9).</summary>
+    /// <summary>The campaign chosen locally, or null.</summary>
     public static Guid? CampaignId(string directory)
         => Read(directory).TryGetValue(Campaign, out var text) && Guid.TryParse(text, out var id)
            && id != Guid.Empty
             ? id
             : null;
 
-    /// <summary>The character chosen locally for a campaign, or null (spec 16.9).</summary>
+    /// <summary>The character chosen locally for a campaign, or null.</summary>
     public static Guid? CharacterId(string directory, Guid campaignId)
         => Read(directory).TryGetValue(CharacterKey(campaignId), out var text) && Guid.TryParse(text, out var id)
            && id != Guid.Empty

@@ -7,8 +7,8 @@ namespace GameAccountant.Data;
 /// <summary>
 /// The Game Time tab's buttons are rows of an editable table, one set per
 /// campaign, so the click itself only ever carries an id and the step a
-/// button takes ships with its campaign instead of sitting in the code
-/// (#22): it can be renamed, deleted and added like any other seeded label,
+/// button takes ships with its campaign instead of sitting in the code:
+/// it can be renamed, deleted and added like any other seeded label,
 /// and a hand-added one works the same as the shipped three.
 /// </summary>
 public static class TimeCommands
@@ -54,7 +54,7 @@ public static class TimeCommands
     /// <summary>
     /// Re-adds any shipped button a campaign has lost, and revives one only
     /// soft-deleted: the import's tombstones must not hide the standard
-    /// buttons (#59), so the tab calls this before reading them. Buttons
+    /// buttons, so the tab calls this before reading them. Buttons
     /// the author added are not touched.
     /// </summary>
     public static int RestoreStandard(GameDb db, Guid campaignId)

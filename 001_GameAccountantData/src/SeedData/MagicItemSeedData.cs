@@ -5,7 +5,7 @@ namespace GameAccountant.Data.SeedData;
 
 /// <summary>
 /// The magic items of the SRD that can realistically turn up in a game, with
-/// their shop entries. Another campaign of the shared library (#114) — ids any
+/// their shop entries. Another campaign of the shared library — ids any
 /// copy mints agree on; additive: a Campaign recreated from this file that
 /// doesn't yet hold the item gets it, one that does is left alone.
 /// </summary>
