@@ -1,6 +1,5 @@
 using GameAccountant.Domain;
 using GameAccountant.Engine;
-using HealthPts = GameAccountant.Engine.HitPoints;
 using Microsoft.EntityFrameworkCore;
 
 namespace GameAccountant.Data;
@@ -219,7 +218,7 @@ public static class EncounterTracker
                 var actor = db.Actors.AsNoTracking().FirstOrDefault(a => a.Id == actorId);
                 // Hit points are read for the record only; a missing actor leaves them null and
                 // the turn is still written.
-                int? hitPoints = actor is null ? null : HealthPts.Current(actor, null);
+                int? hitPoints = actor is null ? null : HitPoints.Current(actor, null);
 
                 // The turn spans the game time from where the last recorded turn
                 // ended (or, for the very first, the encounter's start) to the
