@@ -99,16 +99,16 @@ public static class CampaignContent
 				.Where(s => s.CampaignId == campaignId)
 				.Select(s => s.Label)];
 
-		IQueryable<Spell> fromGrade = db.Spells.AsNoTracking()
+		IQueryable<Spell> fromSource = db.Spells.AsNoTracking()
 			.Where(s => s.CampaignId == source);
 
 		if (className.Length > 0)
-			fromGrade = fromGrade.Where(
+			fromSource = fromSource.Where(
 				s => (", " + s.Classes + ", ")
 					.Contains(", " + className + ", "));
 
 		return listed
-			.Concat(fromGrade
+			.Concat(fromSource
 				.AsEnumerable()
 				.Where(s => !taken.Contains(s.Label)))
 			.OrderBy(s => s.Level)

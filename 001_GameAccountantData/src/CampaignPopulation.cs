@@ -191,7 +191,7 @@ public static class CampaignPopulation
 
         // What source they have already brought over, and the id that source now
         // has in this campaign.
-        Dictionary<Guid, Guid> yetCopied = db.Monsters
+        Dictionary<Guid, Guid> copyBySource = db.Monsters
                                  .Where(m => m.CampaignId == campaignId
                                          && m.SourceId != null)
                                  .ToDictionary(m => m.SourceId!.Value, m => m.Id);
@@ -236,7 +236,7 @@ public static class CampaignPopulation
             };
             db.Monsters.Add(copy);
             takenLabels.Add(label);
-            yetCopied[template.Id] = copy.Id;
+            copyBySource[template.Id] = copy.Id;
             monstersAdded++;
             if (label != template.Label)
             {
@@ -247,11 +247,11 @@ public static class CampaignPopulation
         // A snapshot of the sources copied in earlier pours plus the ones added in the loop above.
         // Rolls are looked for under all of them, and the rolls already copied are then skipped by
         // source id below.
-        List<Guid> monsterSources = [.. yetCopied.Keys];
+        List<Guid> monsterSources = [.. copyBySource.Keys];
 
-        List<Guid> childMonsters = [.. yetCopied.Values];
+        List<Guid> childMonsters = [.. copyBySource.Values];
 
-        HashSet<Guid> yetCopiedRolls = db.RollDefinitions.IgnoreQueryFilters()
+        HashSet<Guid> alreadyCopiedRolls = db.RollDefinitions.IgnoreQueryFilters()
                        .Where(d => d.SourceId != null
                                    && d.MonsterId != null
                                    && childMonsters.Contains(d.MonsterId.Value))
@@ -271,7 +271,7 @@ public static class CampaignPopulation
                       .OrderBy(d => d.Label)
                       .ToList())
         {
-            if (yetCopiedRolls.Contains(template.Id))
+            if (alreadyCopiedRolls.Contains(template.Id))
             {
                 continue;
             }
@@ -279,7 +279,7 @@ public static class CampaignPopulation
             RollDefinition copy = new()
             {
                 Id           = Guid.CreateVersion7(),
-                MonsterId    = yetCopied[template.MonsterId!.Value],
+                MonsterId    = copyBySource[template.MonsterId!.Value],
                 SourceId     = template.Id,
                 Label        = template.Label,
                 Description  = template.Description,

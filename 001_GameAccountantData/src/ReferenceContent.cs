@@ -184,14 +184,14 @@ public static class ReferenceContent
     /// and only when it is not already there (soft-deleted included: a retired row stays retired).
     /// </summary>
     private static void EnsureRollCorpus(GameDb db, RollDefinition[] definitions, RollPart[] partRows,
-        HashSet<Guid> haveIds, HashSet<Guid> shelf)
+        HashSet<Guid> haveIds, HashSet<Guid> haveMonsters)
     {
         var seededDefinitions = new HashSet<Guid>();
 
         foreach (var definition in definitions)
         {
             // A definition with no monster id is never seeded from these corpora.
-            if (!haveIds.Contains(definition.Id) && definition.MonsterId is Guid monsterId && shelf.Contains(monsterId))
+            if (!haveIds.Contains(definition.Id) && definition.MonsterId is Guid monsterId && haveMonsters.Contains(monsterId))
             {
                 db.RollDefinitions.Add(definition);
                 seededDefinitions.Add(definition.Id);

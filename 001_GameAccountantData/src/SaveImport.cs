@@ -269,7 +269,7 @@ namespace GameAccountant.Data
                 // try/finally over a using declaration: the rehearsal must be
                 // disposed BEFORE the copy deletes its file - on Windows the
                 // unreleased handle is a second writer against the delete.
-                var target2 = new GameDb(
+                var rehearsal = new GameDb(
                     SaveFile.Options($"Data Source={path};Pooling=False"))
                 {
                     IsApplyingRemoteChanges = true,
@@ -278,7 +278,7 @@ namespace GameAccountant.Data
                 {
                     // Merging into the copy produces the same counts as the real import without
                     // touching the local database.
-                    var rehearsed = GameAccountant.Data.Sync.SyncMerge.Apply(target2, rows);
+                    var rehearsed = GameAccountant.Data.Sync.SyncMerge.Apply(rehearsal, rows);
                     MergeEvent("Import rehearsed", watch, rows.Count, rehearsed);
                     return rehearsed;
                 }
@@ -286,7 +286,7 @@ namespace GameAccountant.Data
                 {
                     // Disposed in this inner finally so the handle is gone before the outer
                     // finally deletes the file.
-                    target2.Dispose();
+                    rehearsal.Dispose();
                 }
             }
             finally

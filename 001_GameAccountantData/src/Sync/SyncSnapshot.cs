@@ -122,7 +122,7 @@ public static class SyncSnapshot
 
         foreach (var table in ReplicatedTables(db))
         {
-            var table_snapshot = new TableSnapshot();
+            var tableSnapshot = new TableSnapshot();
             using var command = connection.CreateCommand();
             // Every command has to join the transaction, or its reads would fall outside the
             // single consistent pass.
@@ -138,9 +138,9 @@ public static class SyncSnapshot
                     // produced the snapshot.
                     row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
                 }
-                table_snapshot.Rows.Add(row);
+                tableSnapshot.Rows.Add(row);
             }
-            snapshot[table] = table_snapshot;
+            snapshot[table] = tableSnapshot;
         }
 
         // Nothing was written, so committing only releases the read transaction.
