@@ -142,7 +142,7 @@ public partial class MainWindowViewModel : ViewModelBase
 
     public bool IsHomeActive => Content is WelcomeViewModel;
 
-    // The screens' own issues set these from Content when their view models join the build.
+    // Each is true while its screen is the one shown, so the sidebar can mark its button.
     public bool IsEncounterActive => Content is EncounterViewModel;
     public bool IsHospitalActive => Content is HospitalViewModel;
     public bool IsRollsActive => Content is RollDesignerViewModel;
@@ -172,7 +172,7 @@ public partial class MainWindowViewModel : ViewModelBase
     /// <summary>The actor types of this campaign, for the encounter's pickers.</summary>
     public ObservableCollection<ActorType> AvailableCharacterTypes { get; } = [];
 
-    /// <summary>Entries of the Action Logs and Counters menus; the character issues fill them.</summary>
+    /// <summary>Entries of the Action Logs and Counters menus, one for each of the campaign's characters.</summary>
     public ObservableCollection<CharacterMenuEntry> ActionLogMenuEntries { get; } = [];
     public ObservableCollection<CharacterMenuEntry> CounterMenuEntries { get; } = [];
 
