@@ -96,6 +96,20 @@ public class GameDb : DbContext
     /// </summary>
     public override int SaveChanges()
     {
+        StampSyncedRows();
+        return base.SaveChanges();
+    }
+
+    /// <summary>Stamps rows as <see cref="SaveChanges()"/> does, then writes asynchronously.</summary>
+    public override Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess,
+        CancellationToken cancellationToken = default)
+    {
+        StampSyncedRows();
+        return base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
+    }
+
+    private void StampSyncedRows()
+    {
         // While a peer's rows are applied, their UpdatedUtc and OriginNodeId are written as
         // received. Re-stamping them would make every replayed row look like a fresh local edit
         // and send it back out.
@@ -112,28 +126,6 @@ public class GameDb : DbContext
                 }
             }
         }
-
-        // SaveChangesAsync below stamps rows the same way before its write.
-        return base.SaveChanges();
-    }
-
-    /// <summary>Stamps rows as <see cref="SaveChanges()"/> does, then writes asynchronously.</summary>
-    public override Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess,
-        CancellationToken cancellationToken = default)
-    {
-        if (!IsApplyingRemoteChanges)
-        {
-            foreach (var entry in ChangeTracker.Entries<ISyncable>())
-            {
-                if (entry.State is EntityState.Added or EntityState.Modified)
-                {
-                    entry.Entity.UpdatedUtc = Clock.Next();
-                    entry.Entity.OriginNodeId = NodeId;
-                }
-            }
-        }
-
-        return base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
     }
 
     /// <summary>
