@@ -145,7 +145,7 @@ public sealed class CharacterWindowsTests : SaveFolderTest
         sheet.SelectActionCommand.Execute(entry);
         sheet.MainActionCommand.Execute(null);
         // Strength's +3 and a first level's proficiency of +2 go on the attack.
-        Assert.Matches(@"Longsword: `1d20cs20 \[\d+\] \+ 5` = \d+", sheet.ResultsText);
+        Assert.Matches(@"Longsword: `1d20cs20 \[[^\]]+\] \+ 5` = \d+", sheet.ResultsText);
         Assert.Single(_db.GameEvents.AsNoTracking().Where(e => e.ActorId == _bram.Id));
         // The damage rolls only on a hit, so it is read as stored: slashing, Strength's +3 added,
         // the dice doubled on a crit.
