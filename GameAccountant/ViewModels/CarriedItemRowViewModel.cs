@@ -144,9 +144,10 @@ public partial class CarriedItemRowViewModel : ObservableObject
     }
     partial void OnNameChanged(string value)
     {
-        // Blank names are ignored, so the model keeps its previous name while the box shows the
-        // blank text.
-        if (_isLoading || string.IsNullOrWhiteSpace(value)) return;
+        // Blank names, and names another item of the character holds, are ignored, so the model
+        // keeps its previous name while the box shows the text.
+        if (_isLoading || string.IsNullOrWhiteSpace(value)
+            || _db.InventoryItems.Any(i => i.Id != _item.Id && i.ActorId == _item.ActorId && i.Label == value.Trim())) return;
         _item.Label = value.Trim();
         Save();
     }

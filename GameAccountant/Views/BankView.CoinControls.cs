@@ -17,8 +17,9 @@ public partial class BankView : UserControl
             Margin = new Thickness(6, 0, 0, 0),
             HorizontalContentAlignment = HorizontalAlignment.Center,
         };
-        // Bound to the cell's Quantity, which saves the purse when it changes.
-        box.Bind(TextBox.TextProperty, new Binding("Quantity"));
+        // Bound to the cell's Quantity, which saves the purse when it changes; written once the box
+        // is left, so a typed amount is one audited change, not one per keystroke.
+        box.Bind(TextBox.TextProperty, new Binding("Quantity") { UpdateSourceTrigger = UpdateSourceTrigger.LostFocus });
         // Unlike the other bindings, this path goes through "Coinage", so the cell's coin names
         // the box.
         box.Bind(ToolTip.TipProperty, new Binding("Coinage.Label"));

@@ -96,8 +96,9 @@ public partial class BankView : UserControl
         public static object BankRowCellBox(IServiceProvider? provider)
         {
             var entry = new TextBox();
-            // TextBox.Text binds two-way by default, so edits here write back to the cell's Quantity.
-            entry.Bind(TextBox.TextProperty, new Binding("Quantity"));
+            // TextBox.Text binds two-way by default, so edits here write back to the cell's Quantity,
+            // once the box is left: each write is an audited change, not each keystroke.
+            entry.Bind(TextBox.TextProperty, new Binding("Quantity") { UpdateSourceTrigger = UpdateSourceTrigger.LostFocus });
             entry.Width = 84d;
             entry.Margin = new Thickness(6d, 0d, 0d, 0d);
             entry.HorizontalContentAlignment = HorizontalAlignment.Center;

@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
@@ -30,13 +31,7 @@ public sealed class BankInventoryTests : SaveFolderTest
         var bank = Assert.IsType<BankViewModel>(vm.Content);
         Assert.True(vm.IsBankActive);
 
-        // The cell is found in the code-built view, so its binding path is what is tested.
-        var goldCell = window.GetVisualDescendants().OfType<BankView>().Single()
-            .GetVisualDescendants().OfType<TextBox>()
-            .Single(t => t.DataContext is CoinCellViewModel c && c.Coinage.Id == MonetaryItem.GoldId
-                         && t.FindAncestorOfType<Grid>()?.DataContext is BankRowViewModel { Name: "Boudicca" });
-        goldCell.Text = "25";
-        Dispatcher.UIThread.RunJobs();
+        TypeGold(window, "Boudicca", "25");
 
         var boudicca = db.Actors.Single(a => a.Label == "Boudicca").Id;
         var jebb = db.Actors.Single(a => a.Label == "Mr. Jebb").Id;
@@ -93,6 +88,65 @@ public sealed class BankInventoryTests : SaveFolderTest
         inventory.AddNewItemCommand.Execute(null);
         Assert.Equal("1000 gp", inventory.Carried.Single(i => i.Name == "Wagon").LineValueText);
         window.Close();
+    }
+
+    /// <summary>Typing an amount key by key and leaving the cell writes it once: one audit row for
+    /// the whole change, not one for each key with balances that never were.</summary>
+    [AvaloniaFact]
+    public void Typing_an_amount_into_a_purse_cell_audits_it_once()
+    {
+        using var db = SaveFile.Open();
+        var (window, vm) = Open(db);
+        vm.ShowBankCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var bank = Assert.IsType<BankViewModel>(vm.Content);
+
+        TypeGold(window, "Boudicca", "25");
+
+        Assert.Equal("+25 gp", Assert.Single(bank.AuditRows, r => r.Purse == "Boudicca").Change);
+        window.Close();
+    }
+
+    /// <summary>Renaming a carried item through another of the character's item names (deleting back
+    /// from "Arrows (silvered)" passes "Arrows ") keeps its saved name, and a later give still saves.</summary>
+    [AvaloniaFact]
+    public void A_carried_item_renamed_to_another_items_name_keeps_its_own()
+    {
+        using var db = SaveFile.Open();
+        var (window, vm) = Open(db);
+        vm.ShowInventoryCommand.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        var inventory = Assert.IsType<InventoryViewModel>(vm.Content);
+        inventory.SelectedCharacter = inventory.Characters.Single(c => c.Label == "Mr. Jebb");
+        foreach (var name in new[] { "Arrows", "Arrows (silvered)" })
+        {
+            inventory.NewItemName = name;
+            inventory.AddNewItemCommand.Execute(null);
+        }
+
+        inventory.Carried.Single(i => i.Name == "Arrows (silvered)").Name = "Arrows ";
+        inventory.Library.Single(i => i.Name == "Potion of Healing").AddCommand.Execute(null);
+
+        // The give reloads the rows from the save, so they show what is stored.
+        Assert.Equal(["Arrows", "Arrows (silvered)", "Potion of Healing"], inventory.Carried.Select(i => i.Name));
+        window.Close();
+    }
+
+    /// <summary>Types <paramref name="text"/> key by key over what the purse's gold cell shows, then
+    /// moves on to the next cell. The cells are found in the code-built view, so their binding is
+    /// what is tested.</summary>
+    private static void TypeGold(Window window, string purse, string text)
+    {
+        var cells = window.GetVisualDescendants().OfType<BankView>().Single()
+            .GetVisualDescendants().OfType<TextBox>()
+            .Where(t => t.DataContext is CoinCellViewModel
+                        && t.FindAncestorOfType<Grid>()?.DataContext is BankRowViewModel row && row.Name == purse).ToList();
+        var gold = cells.Single(t => ((CoinCellViewModel)t.DataContext!).Coinage.Id == MonetaryItem.GoldId);
+        gold.Focus();
+        gold.SelectAll();
+        foreach (var key in text) window.KeyTextInput(key.ToString());
+        cells.First(t => t != gold).Focus();
+        Dispatcher.UIThread.RunJobs();
     }
 
     private static int Gold(GameDb db, Guid actorId) =>
