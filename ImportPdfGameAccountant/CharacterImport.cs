@@ -488,6 +488,9 @@ public static class CharacterImport
       db.RollParts.Add(part);
     }
     part.DeletedUtc = null;
+    // The sheet's figures already hold the ability modifier and proficiency, so a reused part
+    // (a weapon chosen before the import) adds neither again.
+    part.AddAbilityModifier = part.AddProficiency = false;
     fill(part);
   }
 

@@ -38,7 +38,7 @@ public sealed class Srd52CharacterSheet
   }
 
   private static readonly Regex Spaces = new(@"\s+");
-  private static readonly Regex Integer = new(@"[+-]?\d+");
+  private static readonly Regex Integer = new(@"[+-]?\d+(,\d{3})*");
   private static readonly Regex ClassPart = new(@"^(?<class>.*?)\s*(?<level>\d+)\s*$");
   private static readonly Regex Damage = new(
     @"^\s*(?<dice>\d*d\d+(\s*[+-]\s*\d*d\d+)*)?\s*(?<bonus>[+-]?\s*\d+)?\s*(?<type>.*?)\s*$",
@@ -109,9 +109,9 @@ public sealed class Srd52CharacterSheet
   public string Text(string field) =>
     _fields.TryGetValue(Key(field), out var value) ? value.Trim() : string.Empty;
 
-  /// <summary>The first whole number in the field, its sign kept: "+5" is 5, "30 ft." is 30; else 0.</summary>
+  /// <summary>The first whole number in the field, its sign kept: "+5" is 5, "30 ft." is 30, "1,200" is 1200; else 0.</summary>
   public int Number(string field) =>
-    Integer.Match(Text(field)) is { Success: true } m ? int.Parse(m.Value.Replace("+", "")) : 0;
+    Integer.Match(Text(field)) is { Success: true } m ? int.Parse(m.Value.Replace("+", "").Replace(",", "")) : 0;
 
   /// <summary>An ability score by its sheet code, "STR" to "CHA".</summary>
   public int Score(string code) => Number(code);

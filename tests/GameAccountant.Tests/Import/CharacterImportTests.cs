@@ -10,7 +10,7 @@ namespace GameAccountant.Tests.Import;
 public class CharacterImportTests
 {
   /// <summary>The sheet of the gaps list: a level 3 fighter with a longsword, a pack and a purse.</summary>
-  private static Srd52CharacterSheet Sheet(string folder, string strength = "16")
+  private static Srd52CharacterSheet Sheet(string folder, string strength = "16", string gold = "15")
   {
     var path = Path.Combine(folder, $"mira-{strength}.pdf");
     File.WriteAllBytes(path, FillablePdf.Build(
@@ -21,7 +21,7 @@ public class CharacterImportTests
       ("PLAYER NAME", "Sam"), ("RACE", "Human"), ("BACKGROUND", "Soldier"), ("ALIGNMENT", "Lawful Good"),
       ("Wpn Name", "Longsword"), ("Wpn1 AtkBonus", "+5"), ("Wpn1 Damage", "1d8+3 Slashing"),
       ("Eq Name0", "Potion of Healing"), ("Eq Qty0", "2"), ("Eq Name1", "Rope"), ("Eq Qty1", "1"),
-      ("GP", "15"), ("SP", "3")));
+      ("GP", gold), ("SP", "3")));
     return Srd52CharacterSheet.Load(path);
   }
 
@@ -77,6 +77,47 @@ public class CharacterImportTests
 
     var change = Assert.Single(CharacterImport.Compare(save.Db, Sheet(save.Folder, strength: "18"), result.ActorId));
     Assert.Equal(("Score:Str", "16", "18"), (change.Key, change.Current, change.Incoming));
+  }
+
+  /// <summary>Coins the sheet writes with a thousands comma are read whole: "1,200" gp is 1200, not 1.</summary>
+  [Fact]
+  public void Apply_ReadsCoinsWithAThousandsCommaWhole()
+  {
+    using var save = new TestSave();
+    var sheet = Sheet(save.Folder, gold: "1,200");
+
+    var result = CharacterImport.Apply(save.Db, sheet, Campaign.SundayId, null, sheet.Name);
+
+    using var read = save.Open();
+    Assert.Equal(1200, read.BankAssets.Single(b => b.ActorId == result.ActorId && b.MonetaryItemId == MonetaryItem.GoldId).Quantity);
+  }
+
+  /// <summary>
+  /// Imported onto a character who already chose the weapon (a plan adding the ability modifier and
+  /// proficiency), the sheet's +5 and 1d8+3, which already hold both, are what roll.
+  /// </summary>
+  [Fact]
+  public void Apply_OntoAChosenWeaponRollsTheSheetsFigures()
+  {
+    using var save = new TestSave();
+    var sheet = Sheet(save.Folder);
+    var mira = save.Character("Mira Dawnfield");
+    // As the choice window takes it up and saves: the library's Longsword, put in place as the
+    // program opens its save, gives the weapon its plan.
+    ReferenceContent.EnsureAll(save.Db);
+    SheetChoices.TakeUp(save.Db, mira.Id, ActionGroup.MainWeapon, FavoredActionKind.RollPlan, "Longsword");
+    save.Db.SaveChanges();
+    RollPlanConversion.EnsureAll(save.Db);
+
+    CharacterImport.Apply(save.Db, sheet, Campaign.SundayId, mira.Id, sheet.Name);
+
+    using var read = save.Open();
+    var swing = SheetActions.Run(read, mira.Id, read.FavoredActions.Single(a => a.ActorId == mira.Id && a.Label == "Longsword"));
+    Assert.Matches(@"Longsword: `1d20cs20 \[[^\]]+\] \+ 5` = \d+", swing.Detail);
+    // The damage rolls only on a hit, so its roll is built from the stored part.
+    var damage = read.RollParts.Single(p => p.Kind == RollPartKind.Damage && read.RollDefinitions.Any(d => d.Id == p.RollDefinitionId && d.ActorId == mira.Id));
+    Assert.Equal("1d8 [Base] + 3 [Base_Bonus]", RollPartPreview.BuildDamage(
+      RollData.StatsFor(read, mira.Id), RollData.ProfileFor(read, mira.Id), damage, isCritical: false));
   }
 
   private static (int, int, int, int, int) Counts(TestSave save)
