@@ -21,7 +21,7 @@ namespace GameAccountant.Data
         /// folder's <c>GameAccountant</c> subfolder.
         /// </summary>
         public static string Directory => System.IO.Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
             "GameAccountant");
 
         /// <summary>

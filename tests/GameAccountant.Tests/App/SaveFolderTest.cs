@@ -40,3 +40,20 @@ public abstract class SaveFolderTest : IDisposable
         Directory.Delete(Home, recursive: true);
     }
 }
+
+/// <summary>Where the save lands when the data folder is still to be made.</summary>
+[Collection("Save folder")]
+public sealed class SaveFolderTests : SaveFolderTest
+{
+    /// <summary>A data folder not made yet is made, and the save goes into it rather than into
+    /// whatever folder the program was started from.</summary>
+    [Fact]
+    public void The_save_goes_into_a_data_folder_not_made_yet()
+    {
+        var data = Path.Combine(Home, "share");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+
+        using (SaveFile.Open())
+            Assert.True(File.Exists(Path.Combine(data, "GameAccountant", SaveFile.FileName)));
+    }
+}
