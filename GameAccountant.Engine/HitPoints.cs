@@ -68,8 +68,8 @@ public static class HitPoints
             character.TempHp -= absorbed;
         }
 
-        // Damage is not capped here. Current clamps at zero once it passes the maximum.
-        actor.Damage += amount - absorbed;
+        // Damage stops at the maximum, so hit points stop at 0 and healing counts up from there.
+        actor.Damage = Math.Min(actor.Damage + amount - absorbed, Maximum(actor, character));
 
         return absorbed;
     }

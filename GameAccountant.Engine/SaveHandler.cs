@@ -8,9 +8,9 @@ namespace GameAccountant.Engine;
 /// </summary>
 /// <remarks>
 /// <para>
-/// The DC is the part's own, or the roller's spell save DC when the part sets none. Unless
-/// the part's save mode is <c>Make</c>, the save is left to the targets and only the DC is
-/// reported.
+/// The DC is the part's own. A save the roller imposes, one whose save mode is not
+/// <c>Make</c>, falls back to the roller's spell save DC when the part sets none; it is left to
+/// the targets and only the DC is reported.
 /// </para>
 /// <para>
 /// A made save is forced by a test scenario when it says so; otherwise it is a d20 plus the
@@ -28,8 +28,9 @@ public sealed class SaveHandler : IRollPartHandler
     public PartResult Execute(RollPart part, RollContext context)
     {
         string ability = part.SaveAbility ?? "Dex";
-        // A SaveDc of 0 means unset, so the roller's spell save DC is used.
-        int dc = part.SaveDc != 0 ? part.SaveDc : StatBlock.SpellSaveDc(context.Stats, context.Roller);
+        // A SaveDc of 0 means unset: an imposed save then takes the roller's spell save DC, and a
+        // made one has none.
+        int dc = part.SaveDc != 0 || part.SaveMode == "Make" ? part.SaveDc : StatBlock.SpellSaveDc(context.Stats, context.Roller);
 
         if (part.SaveMode != "Make")
         {

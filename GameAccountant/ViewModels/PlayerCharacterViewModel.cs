@@ -704,6 +704,8 @@ public partial class PlayerCharacterViewModel : ViewModelBase
 
         _db.SaveChanges();
         RefreshConditionBadges();
+        // The switches are built with the actions, so they are rebuilt to show the change.
+        RefreshActions();
     }
 
     private void RemoveCondition(ActorCondition actorCondition)
@@ -711,6 +713,7 @@ public partial class PlayerCharacterViewModel : ViewModelBase
         actorCondition.DeletedUtc = DateTime.UtcNow;
         _db.SaveChanges();
         RefreshConditionBadges();
+        RefreshActions();
     }
 
     [RelayCommand]

@@ -78,6 +78,46 @@ public sealed class CharacterSheetTests : SaveFolderTest
         Assert.Contains(_window.GetVisualDescendants().OfType<TextBlock>(), t => t.DataContext == sheet && t.Text == "-2");
     }
 
+    /// <summary>Hit points stop at 0: healing a character beaten past their maximum counts up from 0.</summary>
+    [AvaloniaFact]
+    public void Healing_after_damage_past_the_maximum_counts_up_from_zero()
+    {
+        var sheet = Select(_aria);
+        sheet.HitPointChange = "30";
+        sheet.TakeDamageCommand.Execute(null);
+        sheet.HitPointChange = "5";
+        sheet.HealCommand.Execute(null);
+
+        // The 10 past the maximum is not owed first.
+        Assert.Equal(5, sheet.CurrentHitPoints);
+    }
+
+    /// <summary>A caster's own save has no DC: their spell save DC is for saves they impose.</summary>
+    [AvaloniaFact]
+    public void A_casters_save_on_the_sheet_shows_its_total_with_no_dc()
+    {
+        var sheet = Select(_aria);
+        sheet.SpellcastingAbility = Ability.Intelligence;
+        sheet.RollSaveCommand.Execute(Ability.Dexterity);
+
+        // The total alone, neither passing nor failing, whatever the die shows.
+        Assert.Matches(@"Dexterity saving throw: \*\*-?\d+\*\*\.", sheet.ResultsText);
+    }
+
+    /// <summary>The Advantage and Disadvantage switches follow their conditions when a badge is removed
+    /// or a condition added.</summary>
+    [AvaloniaFact]
+    public void The_advantage_switches_follow_conditions_added_and_removed()
+    {
+        var sheet = Select(_aria);
+        sheet.AdvantageToggle!.IsActive = true;
+        Assert.Single(sheet.ConditionBadges).RemoveCommand.Execute(null);
+        Assert.False(sheet.AdvantageToggle!.IsActive);
+
+        sheet.SelectedCondition = sheet.AvailableConditions.Single(c => c.Label == "Disadvantage");
+        Assert.True(sheet.DisadvantageToggle!.IsActive);
+    }
+
     [AvaloniaFact]
     public void A_roll_shows_its_result_and_reaches_the_action_log_once()
     {
