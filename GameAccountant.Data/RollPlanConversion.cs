@@ -9,8 +9,9 @@ namespace GameAccountant.Data;
 public static class RollPlanConversion
 {
     /// <summary>Gives every weapon on a sheet that has no plan yet one of its own, built as an imported sheet's
-    /// weapon is: an attack on Strength with the ability modifier and proficiency added, and the weapon's dice
-    /// of its damage type on a hit, the modifier added and the dice doubled on a crit.  Saves.</summary>
+    /// weapon is: an attack on Strength (Dexterity for a ranged weapon) with the ability modifier and proficiency
+    /// added, and the weapon's dice of its damage type on a hit, the modifier added and the dice doubled on a crit.
+    /// Saves.</summary>
     public static void EnsureAll(GameDb db)
     {
         ArgumentNullException.ThrowIfNull(db);
@@ -25,9 +26,11 @@ public static class RollPlanConversion
 
             // "1d4 Piercing": the dice, then the damage type.
             var damage = weapon.DamageText.Split(' ', 2);
+            // A ranged weapon ("Martial Ranged Weapon") attacks and deals damage with Dexterity.
+            var ability = weapon.Kind.Contains("Ranged", StringComparison.Ordinal) ? Ability.Dexterity : Ability.Strength;
             PlanFor(db, entry, false,
-                new RollPart { Kind = RollPartKind.Attack, Label = entry.Label, Order = 10, Ability = Ability.Strength, AddAbilityModifier = true, AddProficiency = true },
-                WeaponDamage(new RollPart { Kind = RollPartKind.Damage, Label = "Base", Order = 20, Ability = Ability.Strength, AddAbilityModifier = true },
+                new RollPart { Kind = RollPartKind.Attack, Label = entry.Label, Order = 10, Ability = ability, AddAbilityModifier = true, AddProficiency = true },
+                WeaponDamage(new RollPart { Kind = RollPartKind.Damage, Label = "Base", Order = 20, Ability = ability, AddAbilityModifier = true },
                     damage[0], damage.ElementAtOrDefault(1) ?? string.Empty));
         }
 

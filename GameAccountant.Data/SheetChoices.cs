@@ -22,10 +22,12 @@ public static class SheetChoices
         ArgumentNullException.ThrowIfNull(db);
 
         // The Local set is checked first so an entry added earlier in the same unsaved context is
-        // reused rather than added twice; IgnoreQueryFilters then finds deleted rows to revive.
+        // reused rather than added twice; IgnoreQueryFilters then finds deleted rows to revive. A new
+        // entry takes the next ranking in its group, so it stands last.
         var action = db.FavoredActions.Local.FirstOrDefault(a => a.ActorId == actorId && a.Label == label)
             ?? db.FavoredActions.IgnoreQueryFilters().FirstOrDefault(a => a.ActorId == actorId && a.Label == label)
-            ?? db.FavoredActions.Add(new FavoredAction { Id = Guid.CreateVersion7(), ActorId = actorId, Label = label, CreatedUtc = DateTime.UtcNow }).Entity;
+            ?? db.FavoredActions.Add(new FavoredAction { Id = Guid.CreateVersion7(), ActorId = actorId, Label = label, CreatedUtc = DateTime.UtcNow,
+                Ranking = db.FavoredActions.Where(a => a.ActorId == actorId && a.ActionGroup == group).Max(a => (int?)a.Ranking) + 1 ?? 0 }).Entity;
 
         // Every field is overwritten each time, so omitted optional arguments clear earlier values
         // to null.
@@ -46,9 +48,11 @@ public static class SheetChoices
     {
         ArgumentNullException.ThrowIfNull(db);
 
-        // Same lookup order as TakeUp, so a forgotten spell comes back as its old row.
+        // Same lookup order as TakeUp, so a forgotten spell comes back as its old row; a new one
+        // takes the next ranking, as a new action does.
         var known = FindKnown(db, actorId, spellId)
-            ?? db.KnownSpells.Add(new KnownSpell { Id = Guid.CreateVersion7(), ActorId = actorId, SpellId = spellId, CreatedUtc = DateTime.UtcNow }).Entity;
+            ?? db.KnownSpells.Add(new KnownSpell { Id = Guid.CreateVersion7(), ActorId = actorId, SpellId = spellId, CreatedUtc = DateTime.UtcNow,
+                Ranking = db.KnownSpells.Where(k => k.ActorId == actorId).Max(k => (int?)k.Ranking) + 1 ?? 0 }).Entity;
 
         known.DeletedUtc = null;
         known.Prepared = prepared;

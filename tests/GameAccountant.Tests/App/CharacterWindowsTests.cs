@@ -69,6 +69,24 @@ public sealed class CharacterWindowsTests : SaveFolderTest
         Dispatcher.UIThread.RunJobs();
     }
 
+    /// <summary>Takes these weapons one after another in the choice window, closes it, and gives
+    /// the window's weapons as it listed them before closing.</summary>
+    private List<string> TakeWeapons(PlayerCharacterViewModel sheet, params string[] labels)
+    {
+        sheet.ChooseActionsCommand.Execute(null);
+        var (window, choice) = Opened<ActionChoiceWindow, ActionChoiceViewModel>();
+        var weapons = choice.Sections.Single(s => s.Group == ActionGroup.MainWeapon);
+        foreach (var label in labels)
+        {
+            weapons.SelectedAvailable = weapons.Available.Single(r => r.Label == label);
+            choice.AddCommand.Execute(weapons);
+        }
+
+        var listed = weapons.Chosen.Select(r => r.Label).ToList();
+        Close(window);
+        return listed;
+    }
+
     [AvaloniaFact]
     public void A_counter_added_and_stepped_shows_on_the_sheet_and_a_taken_name_is_refused()
     {
@@ -154,6 +172,36 @@ public sealed class CharacterWindowsTests : SaveFolderTest
         Assert.Equal((Applicability.OnHit, "slashing"), (damage.AppliesWhen, damage.DamageType));
         Assert.Equal("2d8 [Base] + 3 [Base_Bonus]", RollPartPreview.BuildDamage(
             RollData.StatsFor(_db, _bram.Id), RollData.ProfileFor(_db, _bram.Id), damage, isCritical: true));
+    }
+
+    /// <summary>A ranged weapon's plan attacks and deals damage with Dexterity; a melee one keeps Strength.</summary>
+    [AvaloniaFact]
+    public void A_ranged_weapon_chosen_in_the_choice_window_rolls_on_dexterity()
+    {
+        var sheet = Select(_bram);
+        TakeWeapons(sheet, "Dagger", "Longbow");
+
+        // Both the attack and the damage of each weapon's plan carry its ability.
+        string[] Abilities(string weapon)
+        {
+            var plan = sheet.ClassEntries.Single(e => e.Label == weapon).Action!.RollDefinitionId;
+            return _db.RollParts.AsNoTracking().Where(p => p.RollDefinitionId == plan).OrderBy(p => p.Order).Select(p => p.Ability!).ToArray();
+        }
+        Assert.Equal([Ability.Dexterity, Ability.Dexterity], Abilities("Longbow"));
+        Assert.Equal([Ability.Strength, Ability.Strength], Abilities("Dagger"));
+    }
+
+    /// <summary>Weapons taken one after another stand in the order taken, in the window and on the sheet.</summary>
+    [AvaloniaFact]
+    public void Weapons_taken_one_after_another_stand_in_the_order_taken()
+    {
+        var sheet = Select(_bram);
+        string[] taken = ["Dagger", "Longsword", "Club", "Mace"];
+
+        Assert.Equal(taken, TakeWeapons(sheet, taken));
+        Assert.Equal(taken, sheet.ClassEntries.Select(e => e.Label));
+        // The first taken is the main action the sheet falls back on.
+        Assert.Equal("Dagger", sheet.SelectedMain?.Label);
     }
 
     [AvaloniaFact]
