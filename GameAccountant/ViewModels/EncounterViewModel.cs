@@ -250,10 +250,17 @@ public partial class EncounterViewModel : ViewModelBase
 
         // The row is marked with DeletedUtc rather than removed from the context.
         card.Combatant.DeletedUtc = DateTime.UtcNow;
-        // The current pointer is cleared so that EnsureCurrentTimerRunning below reassigns the
-        // turn to the first combatant in order.
+        // The turn passes to the next visible combatant, as Next Turn would hand it; with fewer
+        // than two the pointer is cleared, and EnsureCurrentTimerRunning below falls back to the
+        // first. Either way it starts the new turn's clock. The removal is not saved yet, so the
+        // order read here still holds the removed one.
         if (_encounter.CurrentCombatantId == card.Combatant.Id)
-            _encounter.CurrentCombatantId = null;
+        {
+            var acting = EncounterTracker.VisibleOrder(_db, _encounter.Id);
+            _encounter.CurrentCombatantId = acting.Count > 1
+                ? acting[(acting.FindIndex(c => c.Id == card.Combatant.Id) + 1) % acting.Count].Id
+                : null;
+        }
 
         _db.SaveChanges();
         RefreshCombatants();
@@ -270,8 +277,8 @@ public partial class EncounterViewModel : ViewModelBase
         if (combatants.Count == 0)
             return;
 
-        // This falls back to the first combatant in turn order when the stored current id no
-        // longer matches anyone, such as after the current combatant is removed.
+        // This falls back to the first combatant in turn order when the stored current id matches
+        // no one who takes turns, such as when the first combatant is added.
         var current = combatants.FirstOrDefault(c => c.Id == _encounter.CurrentCombatantId)
                       ?? combatants[0];
         _encounter.CurrentCombatantId = current.Id;
