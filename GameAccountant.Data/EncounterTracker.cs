@@ -325,12 +325,14 @@ public static class EncounterTracker
         return (roll, roll + bonus);
     }
 
-    /// <summary>A combatant's Dexterity modifier (0 when it has no score), off the data set.</summary>
-    public static int DexModifier(GameDb db, Guid actorId)
+    /// <summary>
+    /// A combatant's Dexterity modifier off the data set, by the sheet's rule: a score not set (0
+    /// or less) counts as 10. With no score at all it is <paramref name="noScore"/>, 0 unless given.
+    /// </summary>
+    public static int DexModifier(GameDb db, Guid actorId, int noScore = 0)
     {
         ArgumentNullException.ThrowIfNull(db);
-        return RollData.StatsFor(db, actorId).Score("Dex") is { } score
-            ? (int)Math.Floor((score - 10) / 2.0)
-            : 0;
+        var stats = RollData.StatsFor(db, actorId);
+        return stats.Score("Dex") is null ? noScore : StatBlock.Modifier(stats, "Dex");
     }
 }

@@ -46,7 +46,7 @@ public partial class CombatantCardViewModel : ObservableObject
         {
             _actor = db.Actors.FirstOrDefault(a => a.Id == actorId);
             _character = db.GameCharacters.FirstOrDefault(g => g.ActorId == actorId);
-            InitiativeBonus = EncounterTracker.DexModifier(db, actorId);
+            InitiativeBonus = EncounterTracker.DexModifier(db, actorId, (int)Math.Round(combatant.Initiative) - combatant.InitiativeRoll);
         }
 
         EntityIsCharacter = _character is not null;
@@ -72,7 +72,10 @@ public partial class CombatantCardViewModel : ObservableObject
     public int Roll => Combatant.InitiativeRoll;
     public int ArmorClass => Combatant.Ac;
 
-    /// <summary>The actor's Dexterity modifier, as the party's initiative is rolled with.</summary>
+    /// <summary>
+    /// The actor's Dexterity modifier, as the party's initiative is rolled with; with no score, as
+    /// a spawned monster's copy has none, the bonus its initiative was rolled with.
+    /// </summary>
     public int InitiativeBonus { get; }
 
     /// <summary>Whether the seat's actor has a character sheet: only then can its type be switched.</summary>

@@ -33,9 +33,10 @@ public partial class EditInitiativeViewModel : ViewModelBase
     private int BonusFor(EncounterActor combatant)
     {
         // A seat tied to no actor has a bonus of 0; an actor's is its Dexterity modifier, as the
-        // party's initiative is rolled with (0 when it has no score).
+        // party's initiative is rolled with. With no score, as a spawned monster's copy has none,
+        // it is the bonus the seat's initiative was rolled with.
         if (combatant.ActorId is not { } actorId) return 0;
-        return EncounterTracker.DexModifier(_db, actorId);
+        return EncounterTracker.DexModifier(_db, actorId, (int)Math.Round(combatant.Initiative) - combatant.InitiativeRoll);
     }
 
     public string Title { get; }

@@ -106,6 +106,59 @@ public sealed class EncounterTests : SaveFolderTest
         window.Close();
     }
 
+    /// <summary>
+    /// Removing the combatant whose turn it is hands the turn to the one after it, as Next Turn
+    /// would, with its clock started and the round unchanged.
+    /// </summary>
+    [AvaloniaFact]
+    public void Removing_the_current_combatant_hands_the_turn_to_the_next_in_order()
+    {
+        using var db = SaveFile.Open();
+        var (window, main) = Open(db);
+        main.ShowEncounterCommand.Execute(null);
+        var vm = (EncounterViewModel)main.Content!;
+        // Below any roll the goblin sits last; adding it starts the first seat's turn, and Next
+        // Turn gives it to the second.
+        vm.NewActorName = "Goblin";
+        vm.NewActorInitiative = -30;
+        vm.AddActorCombatantCommand.Execute(null);
+        vm.NextTurnCommand.Execute(null);
+
+        vm.Combatants[1].RemoveCommand.Execute(null);
+        Assert.Equal("Goblin", vm.CurrentActorName);
+        Assert.NotNull(vm.Combatants[1].Combatant.TurnStartedUtc);
+        Assert.Equal(1, vm.CurrentRound);
+        window.Close();
+    }
+
+    /// <summary>
+    /// A Dexterity left unset counts as 10, as on the sheet, so it adds nothing to the rolled
+    /// initiative; a spawned goblin's card and initiative editor carry its own +2, which a typed
+    /// roll adds to.
+    /// </summary>
+    [AvaloniaFact]
+    public void An_unset_dexterity_adds_nothing_and_a_spawned_monster_keeps_its_own_bonus()
+    {
+        using var db = SaveFile.Open();
+        var (window, main) = Open(db);
+        // Opening the sheet stores Boudicca's untyped scores as 0, "not set".
+        main.SelectCharacterCommand.Execute(Seeded(db, "Boudicca"));
+        main.ShowEncounterCommand.Execute(null);
+        var vm = (EncounterViewModel)main.Content!;
+        var boudicca = vm.Combatants.Single(c => c.Name == "Boudicca");
+        Assert.Equal((0, (double)boudicca.Roll), (boudicca.InitiativeBonus, boudicca.Initiative));
+
+        EncounterTracker.Spawn(db, vm.SelectedEncounter!.Id, db.Monsters.Single(m => m.Label == "Goblin").Id, 1);
+        vm.RefreshFromDatabase();
+        Assert.Equal(2, vm.Combatants.Single(c => c.Name.StartsWith("Goblin")).InitiativeBonus);
+        // The editor as Edit Initiative builds it over the cards.
+        var editor = new EditInitiativeViewModel(db, vm.SelectedEncounter!, vm.Combatants.Select(c => c.Combatant), () => { });
+        var goblin = editor.Rows.Single(r => r.Name.StartsWith("Goblin"));
+        goblin.InitiativeRoll = 10;
+        Assert.Equal(12, goblin.Initiative);
+        window.Close();
+    }
+
     [AvaloniaFact]
     public void The_hospital_lists_the_hurt_most_hurt_first_and_lets_the_healed_go()
     {
