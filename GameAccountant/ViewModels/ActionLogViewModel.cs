@@ -26,10 +26,10 @@ namespace GameAccountant.ViewModels
         private string _title = string.Empty;
 
         /// <summary>
-        /// Stands in for an absent character with Guid.Empty, so the all-characters log always
-        /// yields that key.
+        /// Stands in for an absent character with the campaign's id, so each campaign's
+        /// all-characters log has a key of its own.
         /// </summary>
-        public Guid Key => _characterId ?? Guid.Empty;
+        public Guid Key => _characterId ?? _campaignId;
 
         /// <summary>Only a character's own log can widen to everyone's.</summary>
         public bool CanShowAllCharacters => _characterId.HasValue;

@@ -6,6 +6,7 @@ using Avalonia.Styling;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using GameAccountant.Data;
+using GameAccountant.Domain;
 using GameAccountant.ViewModels;
 using GameAccountant.Views;
 
@@ -75,6 +76,30 @@ public sealed class MainWindowTests : SaveFolderTest
         Assert.Equal(ThemeVariant.Dark, app.RequestedThemeVariant);
         Assert.Equal(UiSize.Compact, UiScale.Current.Size);
         Assert.Equal("BowlWars", again.Heading);
+    }
+
+    /// <summary>
+    /// After a campaign switch, Action Logs → All Characters opens the new campaign's log rather
+    /// than raising the old campaign's.
+    /// </summary>
+    [AvaloniaFact]
+    public void The_all_characters_log_after_a_campaign_switch_is_the_new_campaigns()
+    {
+        using var db = SaveFile.Open();
+        db.GameEvents.Add(new GameEvent { Id = Guid.CreateVersion7(), CampaignId = Campaign.SundayId, Description = "Sunday's roll", StartedUtc = DateTime.UtcNow });
+        db.SaveChanges();
+        // The opener keeps no handle on its window, so windows are caught as they open.
+        var opened = new List<ActionLogWindow>();
+        using var watch = Window.WindowOpenedEvent.AddClassHandler<ActionLogWindow>((log, _) => opened.Add(log));
+        var (window, vm) = Open(db);
+
+        vm.OpenActionLogCommand.Execute(vm.ActionLogMenuEntries.Single(e => e.Character is null));
+        vm.SelectCampaignCommand.Execute("Wednesday");
+        vm.OpenActionLogCommand.Execute(vm.ActionLogMenuEntries.Single(e => e.Character is null));
+        Dispatcher.UIThread.RunJobs();
+
+        Assert.DoesNotContain("Sunday's roll", ((ActionLogViewModel)opened[^1].DataContext!).LogMarkdown);
+        window.Close();
     }
 
     public override void Dispose()
