@@ -31,8 +31,8 @@ public static class CampaignContent
 			[.. listed.Where(m => m.CampaignId == campaignId).Select(m => m.Label)];
 		listed.RemoveAll(m => m.CampaignId == null && own.Contains(m.Label));
 		// Only labels of the campaign's own and shared rows are gathered, so a source monster is
-		// dropped when either of those uses its name. The match is exact and case-sensitive, while
-		// FindMonster matches ignoring case.
+		// dropped when either of those uses its name. The match is exact and case-sensitive, so
+		// FindMonster looks for an exact match before one ignoring case.
 		HashSet<string> taken =
 			[.. listed.Select(m => m.Label)];
 
@@ -57,9 +57,12 @@ public static class CampaignContent
 		ArgumentNullException.ThrowIfNull(db);
 
 		// Builds and sorts the whole bestiary for one lookup. A null or unmatched name gives null.
-		return Bestiary(db, campaignId).FirstOrDefault(
-			m => string.Equals(
-				m.Label, name, StringComparison.OrdinalIgnoreCase));
+		// A row named exactly so wins over one matching only in case.
+		List<Monster> bestiary = Bestiary(db, campaignId);
+		return bestiary.FirstOrDefault(m => m.Label == name)
+			?? bestiary.FirstOrDefault(
+				m => string.Equals(
+					m.Label, name, StringComparison.OrdinalIgnoreCase));
 	}
 
 	/// <summary>

@@ -63,6 +63,36 @@ public class EncounterWorkbookTests
         Assert.Equal("Ambush at the Ford", db.Encounters.Single(e => e.Id == result.EncounterId).Label);
     }
 
+    /// <summary>
+    /// A name that matches the campaign's own monster exactly spawns that one, not the shared one
+    /// whose name differs only in case.
+    /// </summary>
+    [Fact]
+    public void AMonsterNamedExactlySpawnsThatOne()
+    {
+        using var save = new TestSave();
+        ReferenceContent.EnsureAll(save.Db);
+        // The shared "orc" sorts ahead of the campaign's own "Orc", so a lookup ignoring case meets it first.
+        var shared = save.Db.Monsters.Single(m => m.Label == "Orc");
+        shared.Label = "orc";
+        save.Db.Monsters.Add(new Monster { Id = Guid.CreateVersion7(), CampaignId = Campaign.SundayId, CreatureTypeId = shared.CreatureTypeId, Label = "Orc", HpMax = 99 });
+        save.Db.SaveChanges();
+        var path = Path.Combine(save.Folder, "orcs.xlsx");
+        EncounterWorkbook.WriteTemplate(save.Db, Campaign.SundayId, path);
+        // The template's sample row asks for one of the bestiary's first monster; it becomes "Orc".
+        using (var book = new XLWorkbook(path))
+        {
+            book.Worksheet("Monsters").Cell(2, 1).Value = "Orc";
+            book.Save();
+        }
+
+        Assert.True(EncounterWorkbook.TryRead(path, out var workbook, out var error), error);
+        EncounterImport.Apply(save.Db, Campaign.SundayId, workbook!);
+
+        using var db = save.Open();
+        Assert.Equal(99, db.Actors.Single(a => a.Label.StartsWith("Orc ")).HpMax);
+    }
+
     /// <summary>A workbook with neither a Monsters nor an Extras sheet is refused with a message.</summary>
     [Fact]
     public void WorkbookWithoutItsSheetsIsRefused()
