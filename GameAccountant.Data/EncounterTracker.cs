@@ -327,12 +327,14 @@ public static class EncounterTracker
 
     /// <summary>
     /// A combatant's Dexterity modifier off the data set, by the sheet's rule: a score not set (0
-    /// or less) counts as 10. With no score at all it is <paramref name="noScore"/>, 0 unless given.
+    /// or less) counts as 10. With no score at all, as a spawned monster's copy has none, it is the
+    /// bonus <paramref name="seat"/>'s initiative was rolled with, or 0 with no seat.
     /// </summary>
-    public static int DexModifier(GameDb db, Guid actorId, int noScore = 0)
+    public static int DexModifier(GameDb db, Guid actorId, EncounterActor? seat = null)
     {
         ArgumentNullException.ThrowIfNull(db);
         var stats = RollData.StatsFor(db, actorId);
-        return stats.Score("Dex") is null ? noScore : StatBlock.Modifier(stats, "Dex");
+        return stats.Score("Dex") is not null ? StatBlock.Modifier(stats, "Dex")
+            : seat is null ? 0 : (int)Math.Round(seat.Initiative) - seat.InitiativeRoll;
     }
 }

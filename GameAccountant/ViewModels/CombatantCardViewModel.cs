@@ -46,7 +46,7 @@ public partial class CombatantCardViewModel : ObservableObject
         {
             _actor = db.Actors.FirstOrDefault(a => a.Id == actorId);
             _character = db.GameCharacters.FirstOrDefault(g => g.ActorId == actorId);
-            InitiativeBonus = EncounterTracker.DexModifier(db, actorId, (int)Math.Round(combatant.Initiative) - combatant.InitiativeRoll);
+            InitiativeBonus = EncounterTracker.DexModifier(db, actorId, combatant);
         }
 
         EntityIsCharacter = _character is not null;

@@ -36,7 +36,7 @@ public partial class EditInitiativeViewModel : ViewModelBase
         // party's initiative is rolled with. With no score, as a spawned monster's copy has none,
         // it is the bonus the seat's initiative was rolled with.
         if (combatant.ActorId is not { } actorId) return 0;
-        return EncounterTracker.DexModifier(_db, actorId, (int)Math.Round(combatant.Initiative) - combatant.InitiativeRoll);
+        return EncounterTracker.DexModifier(_db, actorId, combatant);
     }
 
     public string Title { get; }
