@@ -41,7 +41,7 @@ namespace GameAccountant.Data.SeedData
                 Id = Guid.Parse("f4000000-0000-0000-0000-000000000002"),
                 RollDefinitionId = Guid.Parse("f3000000-0000-0000-0000-000000000001"),
                 Label = "The Monster Response",
-                Expression = "2d20",
+                Expression = "1d20",
                 Order = 1
             }
         ];

@@ -152,8 +152,12 @@ public partial class EncounterViewModel : ViewModelBase
 
     partial void OnSelectedCharacterChanged(Actor? value)
     {
-        if (value is not null)
-            NewCharacterMaxHitPoints = value.HpMax;
+        if (value is null)
+            return;
+
+        NewCharacterMaxHitPoints = value.HpMax;
+        // The armor class is kept on the character's sheet, which every listed character has.
+        NewCharacterArmorClass = _db.GameCharacters.First(g => g.ActorId == value.Id).ArmorClass;
     }
 
     partial void OnSelectedActorChanged(Actor? value)

@@ -41,11 +41,14 @@ public sealed class EncounterTests : SaveFolderTest
         vm.NewActorName = "Goblin";
         vm.NewActorInitiative = 30;
         vm.AddActorCombatantCommand.Execute(null);
-        // A character can sit twice: a second seat for Boudicca, ahead of the party's rolls.
+        // A character can sit twice: a second seat for Boudicca, ahead of the party's rolls, with
+        // the armor class on her sheet.
+        db.GameCharacters.Single(g => g.ActorId == Seeded(db, "Boudicca").Id).ArmorClass = 16;
         vm.SelectedCharacter = vm.AvailableCharacters.Single(c => c.Label == "Boudicca");
         vm.NewCharacterInitiative = 25;
         vm.AddCharacterCombatantCommand.Execute(null);
         Assert.Equal(["Goblin", "Boudicca", .. vm.Combatants.Skip(2).Select(c => c.Name)], vm.Combatants.Select(c => c.Name));
+        Assert.Equal(16, vm.Combatants[1].ArmorClass);
         Assert.Equal(4, vm.Combatants.Count);
 
         // Adding the first combatant started the first turn; three more turns reach the last seat.
